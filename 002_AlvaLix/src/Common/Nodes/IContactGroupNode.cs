@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using AlvaLix.Entities;
+
+namespace AlvaLix.Common.Nodes
+{
+    public interface IContactGroupNode
+    {
+        /// <summary>
+        /// Returns the contacts held by this group node.
+        /// </summary>
+        IList<IContact> GetContactList();
+    }
+}

@@ -1,0 +1,30 @@
+using AlvaLix.Services.Contact;
+using AlvaLix.Entities.Impl;
+
+namespace AlvaLix.ControlLib.Common.Trees.Nodes
+{
+	public class PublicContactDefaultGroupNode : PublicContactGroupNode
+    {
+		/// <summary>
+		/// Static, so the default group is fetched once for this type, before the first node is
+		/// built, and every instance shares it.
+		/// </summary>
+		private static PublicContactGroup defaultGroup = ContactManagerFacade.PublicContactGroupManager.GetDefaultGroup();
+
+        public PublicContactDefaultGroupNode() : base(defaultGroup)
+        {
+            // Replaces the label set by the base constructor with a fixed name while keeping the
+            // count.
+            this.Text = "默认分组 (" + defaultGroup.ItemsProxy.Count + ")";
+        }
+
+        public override void UpdateText()
+        {
+            this.Text = "默认分组 (" + this.Nodes.Count + ")";
+
+            // 重绘节点
+            if (this.TreeView != null)
+                this.TreeView.Invalidate(this.Bounds);
+        }
+	}
+}

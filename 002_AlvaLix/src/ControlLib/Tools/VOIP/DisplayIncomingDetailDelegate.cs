@@ -1,0 +1,7 @@
+namespace AlvaLix.ControlLib.Tools.VOIP
+{
+    /// <summary>
+    /// Signature for showing incoming call details; it passes no arguments.
+    /// </summary>
+    public delegate void DisplayIncomingDetailDelegate();
+}

@@ -1,0 +1,28 @@
+using AlvaLix.Entities.Impl;
+using AlvaLix.Daos.Base;
+using AlvaLix.Xmpp.Protocol.Iq.Contact;
+
+namespace AlvaLix.Daos
+{
+	public class PrivateContactDao : XmppDaoBase<PrivateContact, PrivateContactQuery, PrivateContactS>
+	{
+        protected override PrivateContact NewInstance()
+        {
+           // Each contact resolves its groups through the group DAO's shared cache.
+           return new PrivateContact(PrivateContactGroupDao.All);
+
+        }
+
+        protected override void ReleaseEntityAssociation(PrivateContact entity)
+        {
+            base.ReleaseEntityAssociation(entity);
+
+            // Each group that held the released contact has its item proxy refreshed.
+            foreach (PrivateContactGroup group in entity.GroupsProxy.GetValues())
+            {
+                group.ItemsProxy.Refresh();
+            }
+
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using AlvaLix.Entities.Impl;
+using AlvaLix.Xmpp.Protocol.Iq.Contact;
+using AlvaLix.Daos.Help;
+using AlvaLix.Entities;
+using AlvaLix.Daos.Base;
+
+namespace AlvaLix.Daos
+{
+    /// <summary>
+    /// Public contacts loaded over XMPP, each linked to the shared group and company collections.
+    /// </summary>
+    public class PublicContactDao : XmppDaoBase<PublicContact, PublicContactQuery, PublicContactS>
+    {
+        protected override PublicContact NewInstance()
+        {
+            return new PublicContact(PublicContactGroupDao.All, CompanyDao.All);
+        }
+
+        protected override void ReleaseEntityAssociation(PublicContact entity)
+        {
+            base.ReleaseEntityAssociation(entity);
+            // After unlinking, each group this contact belonged to refreshes its item list so it
+            // no longer shows the contact.
+            foreach (PublicContactGroup group in entity.GroupsProxy.GetValues())
+            {
+                group.ItemsProxy.Refresh();
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace AlvaLix.Entities
+{
+    /// <summary>
+    /// Chat group bound to one department.
+    /// </summary>
+    public interface IDepartmentGroup : IChatGroup
+    {
+        IDepartment Department { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using AlvaLix.Entities.Attribute;
+
+namespace AlvaLix.Entities
+{
+    /// <summary>
+    /// Object identified by its form id.
+    /// </summary>
+    public interface ISingletonObject
+    {
+        string FormId { get;}
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using agsXMPP.protocol.client;
+using agsXMPP.protocol.extensions.shim;
+using AlvaLix.Daos.Local;
+using AlvaLix.Enums;
+
+namespace AlvaLix.Entities
+{
+    /// <summary>
+    /// Reads and writes the custom type and value headers on chat messages.
+    /// </summary>
+    public static class MessageHeaderManager
+    {
+        /// <summary>
+        /// Any message without headers is NORMAL. One with a non-empty custom type header is
+        /// CUSTOM.
+        /// </summary>
+        public static ChatMessageType GetChatMsgType(this MessageS messageS)
+        {
+            if (messageS.Headers == null)
+                return ChatMessageType.NORMAL;
+            // This assumes the type header exists whenever Headers is non-null. A missing header
+            // would throw on the next line.
+            Header header = messageS.Headers.GetHeader(CustomMessageFlag.CUSTOM_MESSAGE_TYPE);
+            string typeValue = header.Value ?? string.Empty;
+            if (string.IsNullOrEmpty(typeValue))
+                return ChatMessageType.NORMAL;
+            return ChatMessageType.CUSTOM;
+        }
+
+        /// <summary>
+        /// Maps the type header back to an enum value. Unknown or empty values give NONE.
+        /// </summary>
+        public static CustomMsgType GetCustomMsgType(this MessageS messageS)
+        {
+            if (messageS.Headers == null)
+                return CustomMsgType.NONE;
+            Header header = messageS.Headers.GetHeader(CustomMessageFlag.CUSTOM_MESSAGE_TYPE);
+            string typeValue = header.Value ?? string.Empty;
+            // ONLINE_TO_OFFLINE is matched by prefix, so values that only start with that flag
+            // still match it. All other types must match exactly.
+            if (typeValue.StartsWith(CustomMessageFlag.ONLINE_TO_OFFLINE))
+                return CustomMsgType.ONLINE_TO_OFFLINE;
+            else if (typeValue.Equals(CustomMessageFlag.OFFLINE_FILE_ACCEPTED))
+                return CustomMsgType.OFFLINE_FILE_ACCEPTED;
+            else if (typeValue.Equals(CustomMessageFlag.OFFLINE_FILE_REFUSED))
+                return CustomMsgType.OFFLINE_FILE_REFUSED;
+            else if (typeValue.Equals(CustomMessageFlag.CHAT_IMAGE_FILE))
+                return CustomMsgType.CHAT_IMAGE_FILE;
+            else if (typeValue.Equals(CustomMessageFlag.OFFLINE_FILE_CANCEL))
+                return CustomMsgType.OFFLINE_FILE_CANCEL;
+            else if (typeValue.Equals(CustomMessageFlag.CANCEL_TRANSFER))
+                return CustomMsgType.CANCEL_TRANSFER;
+            else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_CHANGE_SUBJECT))
+                return CustomMsgType.WORK_GROUP_CHANGE_SUBJECT;
+            else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_CHANGE_NAME))
+                return CustomMsgType.WORK_GROUP_CHANGE_NAME;
+            else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_ADD_MEMBER))
+                return CustomMsgType.WORK_GROUP_ADD_MEMBER;
+            else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_DEL_MEMBER))
+                return CustomMsgType.WORK_GROUP_DEL_MEMBER;
+            else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_ADD_FILE))
+                return CustomMsgType.WORK_GROUP_ADD_FILE;
+            else if (typeValue.Equals(CustomMessageFlag.INPUT_STATUS))
+                return CustomMsgType.INPUT_STATUS;
+            else
+                return CustomMsgType.NONE;
+        }
+
+        /// <summary>
+        /// Sets only the type header, with no value header.
+        /// </summary>
+        public static void SetHeaderValue(this MessageS messageS, CustomMsgType customMsgType)
+        {
+            SetHeaderValue(messageS, customMsgType, null);
+        }
+
+        public static void SetHeaderValue(this MessageS messageS, CustomMsgType customMsgType, string customMsgValue)
+        {
+            // Replaces any existing headers, so earlier headers on the message are lost.
+            messageS.Headers = new Headers();
+            string customMessageType = GetCustomMsgConst(customMsgType);
+            messageS.Headers.AddHeader(CustomMessageFlag.CUSTOM_MESSAGE_TYPE, customMessageType);
+            // The value header is written only when it is non-empty. Readers then get an empty
+            // string back.
+            if (!string.IsNullOrEmpty(customMsgValue))
+                messageS.Headers.AddHeader(CustomMessageFlag.CUSTOM_MESSAGE_VALUE, customMsgValue);
+        }
+
+        /// <summary>
+        /// Returns the custom value header, or an empty string when there are no headers, no value
+        /// header, or the value is null.
+        /// </summary>
+        public static string GetHeaderValue(this MessageS messageS)
+        {
+            if (messageS.Headers == null)
+                return string.Empty;
+            Header header = messageS.Headers.GetHeader(CustomMessageFlag.CUSTOM_MESSAGE_VALUE);
+            string typeValue = header != null ? (header.Value ?? string.Empty) : string.Empty;
+            return typeValue;
+        }
+
+        /// <summary>
+        /// Enum to header constant. Any type without a case here gives an empty string, and
+        /// GetChatMsgType then reads that message as NORMAL.
+        /// </summary>
+        private static string GetCustomMsgConst(CustomMsgType customMsgType)
+        {
+            string customMsgTypeConst = string.Empty;
+            switch (customMsgType)
+            {
+                case CustomMsgType.ONLINE_TO_OFFLINE:
+                    customMsgTypeConst = CustomMessageFlag.ONLINE_TO_OFFLINE;
+                    break;
+                case CustomMsgType.OFFLINE_FILE_ACCEPTED:
+                    customMsgTypeConst = CustomMessageFlag.OFFLINE_FILE_ACCEPTED;
+                    break;
+                case CustomMsgType.OFFLINE_FILE_REFUSED:
+                    customMsgTypeConst = CustomMessageFlag.OFFLINE_FILE_REFUSED;
+                    break;
+                case CustomMsgType.CHAT_IMAGE_FILE:
+                    customMsgTypeConst = CustomMessageFlag.CHAT_IMAGE_FILE;
+                    break;
+                case CustomMsgType.OFFLINE_FILE_CANCEL:
+                    customMsgTypeConst = CustomMessageFlag.OFFLINE_FILE_CANCEL;
+                    break;
+                case CustomMsgType.CANCEL_TRANSFER:
+                    customMsgTypeConst = CustomMessageFlag.CANCEL_TRANSFER;
+                    break;
+                case CustomMsgType.WORK_GROUP_CHANGE_SUBJECT:
+                    customMsgTypeConst = CustomMessageFlag.WORK_GROUP_CHANGE_SUBJECT;
+                    break;
+                case CustomMsgType.WORK_GROUP_CHANGE_NAME:
+                    customMsgTypeConst = CustomMessageFlag.WORK_GROUP_CHANGE_NAME;
+                    // WORK_GROUP_ADD_MEMBER and WORK_GROUP_DEL_MEMBER have no case, so setting
+                    // either type writes an empty type header.
+                    break;
+                case CustomMsgType.WORK_GROUP_ADD_FILE:
+                    customMsgTypeConst = CustomMessageFlag.WORK_GROUP_ADD_FILE;
+                    break;
+                case CustomMsgType.INPUT_STATUS:
+                    customMsgTypeConst = CustomMessageFlag.INPUT_STATUS;
+                    break;
+            }
+            return customMsgTypeConst;
+        }
+        
+    }
+}

@@ -1,0 +1,9 @@
+namespace AlvaLix.Services.Sys.Deploy
+{
+    /// <summary>
+    /// 本地缓存库更新
+    /// </summary>
+    public class DbUpgrade : UpgraderBase
+    {
+    }
+}
