@@ -6,6 +6,8 @@ namespace AlvaLix.Util
 {
     public class CNSpellTranslator
     {
+        private static readonly Encoding Gb2312 = Encoding.GetEncoding(936);
+
         /// <summary>
         /// Returns one initial letter per Chinese character; a character that is one byte in the
         /// ANSI code page is copied unchanged. Null input throws.
@@ -23,9 +25,9 @@ namespace AlvaLix.Util
 
         private static string GetSpellCode(string cnChar)
         {
-            // Depends on the system ANSI code page; the table assumes a two-byte GB2312-style
-            // encoding.
-            byte[] arrCN = Encoding.Default.GetBytes(cnChar);
+            // The table is of GB2312 codes, so the character is encoded as GB2312 whatever the
+            // system code page is.
+            byte[] arrCN = Gb2312.GetBytes(cnChar);
             if (arrCN.Length > 1)
             {
                 int area = (short)arrCN[0];
@@ -48,7 +50,7 @@ namespace AlvaLix.Util
                     }
                     if (areacode[i] <= code && code < max)
                     {
-                        return Encoding.Default.GetString(new byte[] { (byte)(start + i) });
+                        return Gb2312.GetString(new byte[] { (byte)(start + i) });
                     }
                 }
                 // Two-byte characters outside every range get "?".
