@@ -260,7 +260,7 @@ namespace Update
             {
                 baseDir += sep;
             }
-            string full = Path.GetFullPath(Config.DownloadedFileDir + file);
+            string full = Path.GetFullPath(Config.DownloadedFileDir + file.Replace('\\', Path.DirectorySeparatorChar));
             return full.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
         }
 

@@ -132,7 +132,7 @@ namespace PluginImplUtil
                         {// 根据ActionInfo的IsOwner，决定调用SyviZo命名空间中的Commons.Action还是系统默认的Process.Start，用于不同程序的调度
                             if (this.appAdapter.Application.ExeInfo.IsOwner)
                             {
-                                Commons.Action(this.appAdapter.Application.ExeInfo.AssemblyName, this.appAdapter.Application.ExeInfo.ClassFullName, this.appAdapter.Application.ExeInfo.MethodName, this.appAdapter.Application.ExeInfo.ActionType, this.appAdapter.Application.ExeInfo.ActionArguments);
+                                Commons.Action(this.appAdapter.Application.ExeInfo.AssemblyName, this.appAdapter.Application.ExeInfo.ClassFullName, this.appAdapter.Application.ExeInfo.MethodName, this.appAdapter.Application.ExeInfo.ActionArguments);
                             }
                             else // 使用系统默认动态调度
                             {

@@ -1,0 +1,11 @@
+using System;
+
+namespace SyviZo.Interface
+{
+    /// <summary>
+    /// 自定义类插件
+    /// </summary>
+    public interface IClass : IPlugin, IDisposable
+    {
+    }
+}
