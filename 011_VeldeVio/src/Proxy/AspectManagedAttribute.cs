@@ -30,7 +30,7 @@ namespace VeldeVio.Proxy
             if (aspectManaged)
             {
                 RealProxy mrp = new AspectProxy(serverType, orgProxy);
-                MarshalByRefObject newProxy = mrp.GetTransparentProxy() as MarshalByRefObject;
+                MarshalByRefObject newProxy = (MarshalByRefObject)mrp.GetTransparentProxy();
                 return newProxy;
             }
             else
