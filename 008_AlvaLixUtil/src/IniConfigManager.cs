@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
+using static Win32.Kernel32;
 
 namespace AlvaLix.Util
 {
@@ -15,22 +16,6 @@ namespace AlvaLix.Util
         {
             this.iniPath = iniPath;
         }
-
-        [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(
-           string section,
-           string key,
-           string val,
-           string filePath);
-
-        [DllImport("kernel32")]
-        private static extern int GetPrivateProfileString(
-           string section,
-           string key,
-           string def,
-           StringBuilder retVal,
-           int size,
-           string filePath);
 
         public bool ExistsFile()
         {

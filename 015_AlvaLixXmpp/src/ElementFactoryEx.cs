@@ -2,6 +2,9 @@ using agsXMPP;
 using agsXMPP.Factory;
 using agsXMPP.protocol.extensions.filetransfer;
 using agsXMPP.protocol.extensions.ibb;
+using agsXMPP.protocol.Base;
+using agsXMPP.protocol.iq.chatter;
+using agsXMPP.protocol.x.muc.iq.user;
 using AlvaLix.Xmpp.Protocol.extensions.filetransfer;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
 using AlvaLix.Xmpp.Protocol.Iq.Electronalert;
@@ -11,6 +14,7 @@ using AlvaLix.Xmpp.Protocol.Iq.Structure;
 using AlvaLix.Xmpp.Protocol.Iq.Sys;
 using AlvaLix.Xmpp.Protocol.Iq.Video;
 using AlvaLix.Xmpp.Protocol.Iq.Voip;
+using AlvaLix.Xmpp.Protocol.Iq.WorkGroup;
 
 namespace AlvaLix.Xmpp
 {
@@ -43,9 +47,6 @@ namespace AlvaLix.Xmpp
             ElementFactory.AddElementType("query", "http://x.jabber.org/protocol/voip#mobile", typeof(MobileMemoryQuery));
             ElementFactory.AddElementType("query", "http://x.jabber.org/protocol/user#setting", typeof(UserSettingQuery));
             ElementFactory.AddElementType("item", "jabber:x:iq:sip", typeof(SipAccount));
-            // Items under jabber:x:iq:sys parse as ServerArgs, while the server args query uses
-            // the server#args namespace.
-            ElementFactory.AddElementType("item", "jabber:x:iq:sys", typeof(ServerArgs));
             ElementFactory.AddElementType("item", "http://x.jabber.org/protocol/voip#mobile", typeof(MobileMemory));
             ElementFactory.AddElementType("out", "jabber:x:iq:sip", typeof(OutLine));
             ElementFactory.AddElementType("file", "http://x.jabber.org/protocol/si/profile/file-transfer", typeof(FileExt));
@@ -71,6 +72,19 @@ namespace AlvaLix.Xmpp
             ElementFactory.AddElementType("file", "http://x.jabber.org/protocol/bytestreams", typeof(ShareFile));
             ElementFactory.AddElementType("query", "jabber:x:iq:meeting", typeof(MeetingQuery));
             ElementFactory.AddElementType("item", "jabber:x:iq:meeting", typeof(MeetingS));
+            ElementFactory.AddElementType("searchcompany", "jabber:x:iq:structure", typeof(SearchCompanyS));
+            ElementFactory.AddElementType("item", "jabber:x:iq:contact", typeof(ContactS));
+            ElementFactory.AddElementType("query", "jabber:x:iq:privateContactGroup", typeof(PrivateContactGroupQuery));
+            ElementFactory.AddElementType("group", "jabber:x:iq:privateContactGroup", typeof(PrivateContactGroupS));
+            ElementFactory.AddElementType("group", "jabber:x:iq:privateContact", typeof(PrivateContactGroupS));
+            ElementFactory.AddElementType("query", "jabber:x:iq:privateContact", typeof(PrivateContactQuery));
+            ElementFactory.AddElementType("item", "jabber:x:iq:privateContact", typeof(PrivateContactS));
+            ElementFactory.AddElementType("query", "jabber:x:iq:workgroup", typeof(WorkGroupList));
+            ElementFactory.AddElementType("workgroup", "jabber:x:iq:workgroup", typeof(WorkGroupS));
+            ElementFactory.AddElementType("query", Uri.X_IQ_CHATTER, typeof(ChatterQuery));
+            ElementFactory.AddElementType("item", Uri.X_IQ_CHATTER, typeof(ChatterS));
+            ElementFactory.AddElementType("query", Uri.X_MUC_MEMBER, typeof(GroupMemberQuery));
+            ElementFactory.AddElementType("item", Uri.X_MUC_MEMBER, typeof(GroupMemberS));
         }
 
         /// <summary>

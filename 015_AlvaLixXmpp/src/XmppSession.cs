@@ -13,6 +13,7 @@ namespace AlvaLix.Xmpp
 		private XmppClientConnection xmppConnection;
 		private XmppSession(XmppClientConnection xmppConnection)
 		{
+			ElementFactoryEx.Init();
 			this.xmppConnection = xmppConnection;
 		}
 

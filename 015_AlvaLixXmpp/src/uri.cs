@@ -144,5 +144,15 @@ namespace AlvaLix.Xmpp
         /// 客户端加载完成
         /// </summary>
         public const string X_IQ_CLIENTLOADED = "jabber:iq:clientloaded";
+
+        /// <summary>
+        /// 联系人信息 (ChatterS)
+        /// </summary>
+        public const string X_IQ_CHATTER = "jabber:x:iq:chatter";
+
+        /// <summary>
+        /// 讨论组成员列表 (GroupMemberS)
+        /// </summary>
+        public const string X_MUC_MEMBER = "http://x.jabber.org/protocol/muc#member";
     }
 }

@@ -6,8 +6,8 @@ namespace AlvaLix.Enums
     public enum FileElementTag
     {
         /// <summary>
-        /// The member names are lowercase, so ToString and Enum.Parse work with lowercase text;
-        /// unDefined comes last, with the value 12.
+        /// Written by name into the tag attribute and read back with a case-sensitive parse, so
+        /// refusefile and RefuseFile stay apart; every member has its own value.
         /// </summary>
         sendfile = 0,
         acceptfile = 1,
@@ -21,6 +21,17 @@ namespace AlvaLix.Enums
         getall = 9,
         remove = 10,
         rename = 11,
-        unDefined = 12
+        unDefined = 12,
+        None = 13,
+        data = 14,
+        TransferFile = 15,
+        GetChatImage = 16,
+        CancelUpload = 17,
+        CancelTransFile = 18,
+        RefuseFile = 19,
+        GetReceiveResult = 20,
+        Field = 21,
+        Group = 22,
+        ImFileExt = 23
     }
 }

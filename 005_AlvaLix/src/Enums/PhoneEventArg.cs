@@ -41,6 +41,8 @@ namespace AlvaLix.Enums
         REDIRECTION = 11, //A redirect (300 or 301) was returned from the server//重定向
         REQUESTFAILURE = 12,//The request was generally malformed and couldn't be executed//请求错误
         SERVERFAILURE = 13, //The server died, but the request was otherwise valid//服务器宕机
-        SUCCESSTOCONNECT = 14//通话接通
+        SUCCESSTOCONNECT = 14,//通话接通
+        CONFERENCELOST = 15,//会议断开
+        CONFERENCEAPPEND = 16//会议加入
     }
 }

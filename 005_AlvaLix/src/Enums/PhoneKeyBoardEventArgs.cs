@@ -36,6 +36,7 @@ namespace AlvaLix.Enums
         NUM,//输入的数字
         SHOWCALLLOG,//显示通话记录
         SHOWKEYBOARD,//显示键盘
-        BACK//回退
+        BACK,//回退
+        DTMF//拨号盘按键
     }
 }

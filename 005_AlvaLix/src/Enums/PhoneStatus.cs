@@ -23,7 +23,9 @@ namespace AlvaLix.Enums
             CALLING = 6,			// 通话中
             HOLD = 7,				// 保持
             RECORD = 8,			// 录音
-            CALLEND = 9				// 通话结束
+            CALLEND = 9,			// 通话结束
+            MEETING = 10,			// 会议中
+            LINK = 11				// 已连接(转接)
         };
 
         /// <summary>

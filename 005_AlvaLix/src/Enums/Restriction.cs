@@ -7,6 +7,7 @@ namespace AlvaLix.Enums
         /// </summary>
         None = 0,//无限制
         Inherit = 1,//继承他所在的部门
-        Independent = 2//他有自己的设置
+        Independent = 2,//他有自己的设置
+        Read = 3//只读
     }
 }

@@ -11,5 +11,6 @@ namespace AlvaLix.Enums
         none = 0,
         all = 1,     // 满足某条件的用户发送
         offline = 2, // 满足某条件的账户发送
+        None = none, // 不发送短信
     }
 }

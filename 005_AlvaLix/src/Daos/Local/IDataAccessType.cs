@@ -37,5 +37,9 @@ namespace AlvaLix.Daos.Local
         WorkGroupDelMember = 9,                 //工作组删除成员
         WorkGroupAddFile = 10,                   //工作组添加文件
         InputStatus = 12,//正在输入的状态
+        WorkGroupAddOfflineFile = 13,
+        FileCompleted = 14,
+        ipcc = 15,
+        pcr = 16,
     }
 }

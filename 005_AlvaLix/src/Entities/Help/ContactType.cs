@@ -15,5 +15,7 @@ namespace AlvaLix.Entities.Help
         Company = 7,// 公司
         Department = 8,// 部门
         WorkGroup=9,//工作组
+        ServerExtension=10,
+        ColleagueAndPublicAndAddress=11,
     }
 }

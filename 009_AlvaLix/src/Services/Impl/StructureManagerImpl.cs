@@ -12,6 +12,7 @@ namespace AlvaLix.Services.Impl
     using AlvaLix.Xmpp.Protocol.Iq.Structure;
     using agsXMPP;
     using agsXMPP.protocol.client;
+    using agsXMPP.protocol.iq.roster;
     using agsXMPP.Xml.Dom;
     using AlvaLix.Services;
 

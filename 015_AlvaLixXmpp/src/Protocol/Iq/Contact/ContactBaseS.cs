@@ -1,4 +1,3 @@
-using AlvaLix.Xmpp.Protocol.Base;
 using agsXMPP.Xml.Dom;
 using agsXMPP.protocol.iq.Base;
 using agsXMPP.protocol.iq.roster;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using agsXMPP.Xml.Dom;
 using agsXMPP.protocol.iq.roster;
-using AlvaLix.Xmpp.Protocol.Base;
 using AlvaLix.Enums;
 
 namespace AlvaLix.Xmpp.Protocol.Iq.Contact

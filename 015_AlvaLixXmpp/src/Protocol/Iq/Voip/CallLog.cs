@@ -1,7 +1,6 @@
 using System;
 using agsXMPP.Xml.Dom;
 using agsXMPP.protocol.x.data;
-using AlvaLix.Xmpp.Protocol.Base;
 using agsXMPP.protocol.client;
 using agsXMPP.protocol.iq.Base;
 
