@@ -6,9 +6,7 @@ using AlvaLix.Entities.Impl.Base;
 using AlvaLix.Entities.Proxy;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
 using AlvaLix.Xmpp;
-using AlvaLix.Xmpp.Util;
 using AlvaLix.Xmpp.Exceptions;
-using AlvaLix.Xmpp.Protocol.Iq.CompanyInfo;
 
 namespace AlvaLix.Daos
 {

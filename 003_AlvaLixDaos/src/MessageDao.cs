@@ -129,7 +129,7 @@ namespace AlvaLix.Daos
 				var textChatMessage = entity as ITextChatMessage;
 				fields.Add("BodyRtf", textChatMessage.BodyRtf);
 				if (entity is ITextChatMessage) {
-					msgType = ChatMessageType.TextMessage;
+					msgType = ChatMessageType.TextChatMessage;
 				}
 			}
 			else if (entity is ICustomMessage) {
@@ -220,7 +220,7 @@ namespace AlvaLix.Daos
 			// The stored MessageType value picks the concrete class; it must match the numbers
 			// DoBuildInsert writes.
 			var messageType = readerHelper.GetEnum<ChatMessageType>("MessageType");
-			if (messageType == ChatMessageType.TextMessage) {
+			if (messageType == ChatMessageType.TextChatMessage) {
 				return this.BuildEntity(new TextChatMessage(), readerHelper);
 			}
 			else if (messageType == ChatMessageType.ReceiveFileMessage) {

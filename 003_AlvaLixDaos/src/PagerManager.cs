@@ -17,6 +17,7 @@ namespace AlvaLix.Daos
         private DAO dao;
         private string coutSql;
         private string sql;
+        private string condition;
         private Pager pager;
         private IList<IHistoryMsgPageInfo> pageInfoList;
         private IList<DbParameter> parameters;
@@ -63,9 +64,20 @@ namespace AlvaLix.Daos
 
         }
 
+        public PagerManager(DAO dao)
+            : this(dao, null, null)
+        {
+        }
+
+        public PagerManager(DAO dao, string condition)
+            : this(dao, condition, null)
+        {
+        }
+
         public PagerManager(DAO dao, string condition, string orderBy)
         {
             this.dao = dao;
+            this.condition = condition;
             this.coutSql = dao.BuildCountSql(condition);
             this.sql = dao.BuildSql(condition, orderBy);
         }
@@ -81,6 +93,16 @@ namespace AlvaLix.Daos
         public int GetCount()
         {
             return this.dao.Count(this.coutSql, this.parameters);
+        }
+
+        /// <summary>
+        /// Without a condition every row is returned; otherwise the pager's current page.
+        /// </summary>
+        public List<E> GetList()
+        {
+            if (String.IsNullOrEmpty(this.condition))
+                return this.dao.Find(this.sql, this.parameters);
+            return this.dao.Find(this.sql, this.Pager.StartRow, this.Pager.PageSize, this.parameters);
         }
 
     }

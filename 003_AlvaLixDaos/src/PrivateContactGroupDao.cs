@@ -1,4 +1,3 @@
-using AlvaLix.Entities.Service;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Daos.Base;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;

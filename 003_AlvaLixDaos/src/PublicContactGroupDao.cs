@@ -1,11 +1,9 @@
 using AlvaLix.Daos.Base;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Entities.Proxy;
-using AlvaLix.Entities.Repository;
 using AlvaLix.Xmpp.Exceptions;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
 using AlvaLix.Xmpp;
-using AlvaLix.Xmpp.Protocol.Iq.CompanyInfo;
 
 namespace AlvaLix.Daos
 {

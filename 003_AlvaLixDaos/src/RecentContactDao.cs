@@ -22,6 +22,15 @@ namespace AlvaLix.Daos
             return new String[] {"Id", "Name", "Key", "Type", "LastContactTime" };
         }
 
+        public override void Create(RecentContact entity)
+        {
+            Dictionary<string, object> fields = new Dictionary<string, object>();
+            this.DoBuildInsert(entity, fields);
+            long key;
+            this.DbUtility.Insert(TableName, fields, out key);
+            entity.Id = key;
+        }
+
         protected override void DoBuildInsert(RecentContact entity, Dictionary<string, object> fields)
         {
             fields.Add("Name", entity.Name);

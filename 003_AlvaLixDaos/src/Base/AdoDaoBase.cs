@@ -31,14 +31,11 @@ namespace AlvaLix.Daos.Base
         }
 
         /// <summary>
-        /// This initializer reads DbHelper.DB when the DAO is constructed, so DbHelper.Init must
-        /// already have run by then.
+        /// Read at each use, so a DAO built before DbHelper.Init works once Init has run.
         /// </summary>
-        private DbUtility dbUtility = DbHelper.DB;
-
         protected DbUtility DbUtility
         {
-            get { return dbUtility; }
+            get { return DbHelper.DB; }
         }
 
         public DbParameter CreateParameter(String name, Object value)

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 
 using AlvaLix.Xmpp;
-using AlvaLix.Xmpp.Protocol.Base;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
 using AlvaLix.Entities.Base;
 using AlvaLix.Xmpp.Exceptions;
-using AlvaLix.Xmpp.Util;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Entities.Tools.BBS;
@@ -13,10 +11,8 @@ using AlvaLix.Entities.Tools.BBS.Impl;
 using System.Data.Common;
 using AlvaLix.Daos.Help;
 using AlvaLix.Entities.Proxy;
-using AlvaLix.Xmpp.Protocol.Iq.CompanyInfo;
 using AlvaLix.Entities.Help;
 using AlvaLix.Services;
-using AlvaLix.Xmpp.Protocol.Iq.File;
 
 namespace AlvaLix.Daos.Base
 {

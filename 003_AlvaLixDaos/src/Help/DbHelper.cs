@@ -15,8 +15,7 @@ namespace AlvaLix.Daos.Help
         
 
         /// <summary>
-        /// This only stores the connection string. DB caches a DbUtility built from whatever string
-        /// is set at its first use, so a later Init does not change an existing instance.
+        /// Stores the connection string; DB builds its DbUtility anew at its next use.
         /// </summary>
         public static void Init(string dbPath)
         {
@@ -26,6 +25,7 @@ namespace AlvaLix.Daos.Help
                        , AlvaLix.Setting.DefaultSetting.DB_NAME)
                        + "; Version=3";
             connectionString = connectstr;
+            db = null;
         }
 
         private static DbUtility db;

@@ -70,7 +70,7 @@ namespace AlvaLix.Daos.Local
 
 		public String GetContentById(long id)
 		{
-			return this.GetColumnValue<string>("Content", id) ?? String.Empty;
+			return this.GetColumnValue<object>("Content", id) as string ?? String.Empty;
 		}
 
 		/// <summary>

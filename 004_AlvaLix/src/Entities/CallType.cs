@@ -9,7 +9,9 @@ namespace AlvaLix.Entities {
         None=0,
         Outgoing=1,
         IncomingNotAnswer=2,
-        Incoming=3
+        Incoming=3,
+        Transfer=4,
+        Meeting=5
     }
 
 }

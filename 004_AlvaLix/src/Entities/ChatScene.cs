@@ -23,6 +23,8 @@ namespace AlvaLix.Entities
         /// <summary>
         /// 系统消息
         /// </summary>
-        System=4
+        System=4,
+
+        Plugin=5
     }
 }

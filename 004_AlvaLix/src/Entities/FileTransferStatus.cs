@@ -48,7 +48,9 @@ namespace AlvaLix.Entities
 
         Waiting,
 
-        Undefined
+        Undefined,
+
+        FileSizeOutofRange
     }
 
 }

@@ -1,4 +1,3 @@
-using AlvaLix.Entities.Attribute;
 
 namespace AlvaLix.Entities
 {

@@ -4,7 +4,7 @@ namespace AlvaLix.Entities {
     /// <summary>
     /// Sent SMS record. ErrMsg gives the reason when Sent is false.
     /// </summary>
-    public interface ISmsLog  {
+    public interface ISmsLog : AlvaLix.Entities.Base.IStandardLocalEntity {
         long Id { get; set; }
         String MessageContent { get; set; }
         DateTime LogTime { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using agsXMPP;
 using AlvaLix.Entities.Tools;
+using AlvaLix.Entities.Tools.IM;
 
 namespace AlvaLix.Entities
 {

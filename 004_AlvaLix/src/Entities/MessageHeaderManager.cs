@@ -12,59 +12,59 @@ namespace AlvaLix.Entities
     public static class MessageHeaderManager
     {
         /// <summary>
-        /// Any message without headers is NORMAL. One with a non-empty custom type header is
-        /// CUSTOM.
+        /// Any message without headers is TextChatMessage. One with a non-empty custom type header is
+        /// CustomMessage.
         /// </summary>
         public static ChatMessageType GetChatMsgType(this MessageS messageS)
         {
             if (messageS.Headers == null)
-                return ChatMessageType.NORMAL;
+                return ChatMessageType.TextChatMessage;
             // This assumes the type header exists whenever Headers is non-null. A missing header
             // would throw on the next line.
             Header header = messageS.Headers.GetHeader(CustomMessageFlag.CUSTOM_MESSAGE_TYPE);
             string typeValue = header.Value ?? string.Empty;
             if (string.IsNullOrEmpty(typeValue))
-                return ChatMessageType.NORMAL;
-            return ChatMessageType.CUSTOM;
+                return ChatMessageType.TextChatMessage;
+            return ChatMessageType.CustomMessage;
         }
 
         /// <summary>
-        /// Maps the type header back to an enum value. Unknown or empty values give NONE.
+        /// Maps the type header back to an enum value. Unknown or empty values give Undefined.
         /// </summary>
         public static CustomMsgType GetCustomMsgType(this MessageS messageS)
         {
             if (messageS.Headers == null)
-                return CustomMsgType.NONE;
+                return CustomMsgType.Undefined;
             Header header = messageS.Headers.GetHeader(CustomMessageFlag.CUSTOM_MESSAGE_TYPE);
             string typeValue = header.Value ?? string.Empty;
             // ONLINE_TO_OFFLINE is matched by prefix, so values that only start with that flag
             // still match it. All other types must match exactly.
             if (typeValue.StartsWith(CustomMessageFlag.ONLINE_TO_OFFLINE))
-                return CustomMsgType.ONLINE_TO_OFFLINE;
+                return CustomMsgType.OnlineToOffline;
             else if (typeValue.Equals(CustomMessageFlag.OFFLINE_FILE_ACCEPTED))
-                return CustomMsgType.OFFLINE_FILE_ACCEPTED;
+                return CustomMsgType.OfflineFileAcceptSuccess;
             else if (typeValue.Equals(CustomMessageFlag.OFFLINE_FILE_REFUSED))
-                return CustomMsgType.OFFLINE_FILE_REFUSED;
+                return CustomMsgType.OfflineFileAcceptRefused;
             else if (typeValue.Equals(CustomMessageFlag.CHAT_IMAGE_FILE))
-                return CustomMsgType.CHAT_IMAGE_FILE;
+                return CustomMsgType.ChatImageMessage;
             else if (typeValue.Equals(CustomMessageFlag.OFFLINE_FILE_CANCEL))
-                return CustomMsgType.OFFLINE_FILE_CANCEL;
+                return CustomMsgType.OfflineFileCancel;
             else if (typeValue.Equals(CustomMessageFlag.CANCEL_TRANSFER))
-                return CustomMsgType.CANCEL_TRANSFER;
+                return CustomMsgType.FileCancelMessage;
             else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_CHANGE_SUBJECT))
-                return CustomMsgType.WORK_GROUP_CHANGE_SUBJECT;
+                return CustomMsgType.WorkGroupSubjectChanged;
             else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_CHANGE_NAME))
-                return CustomMsgType.WORK_GROUP_CHANGE_NAME;
+                return CustomMsgType.WorkGroupNameChanged;
             else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_ADD_MEMBER))
-                return CustomMsgType.WORK_GROUP_ADD_MEMBER;
+                return CustomMsgType.WorkGroupAddMember;
             else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_DEL_MEMBER))
-                return CustomMsgType.WORK_GROUP_DEL_MEMBER;
+                return CustomMsgType.WorkGroupDelMember;
             else if (typeValue.Equals(CustomMessageFlag.WORK_GROUP_ADD_FILE))
-                return CustomMsgType.WORK_GROUP_ADD_FILE;
+                return CustomMsgType.WorkGroupAddFile;
             else if (typeValue.Equals(CustomMessageFlag.INPUT_STATUS))
-                return CustomMsgType.INPUT_STATUS;
+                return CustomMsgType.InputStatus;
             else
-                return CustomMsgType.NONE;
+                return CustomMsgType.Undefined;
         }
 
         /// <summary>
@@ -102,43 +102,43 @@ namespace AlvaLix.Entities
 
         /// <summary>
         /// Enum to header constant. Any type without a case here gives an empty string, and
-        /// GetChatMsgType then reads that message as NORMAL.
+        /// GetChatMsgType then reads that message as TextChatMessage.
         /// </summary>
         private static string GetCustomMsgConst(CustomMsgType customMsgType)
         {
             string customMsgTypeConst = string.Empty;
             switch (customMsgType)
             {
-                case CustomMsgType.ONLINE_TO_OFFLINE:
+                case CustomMsgType.OnlineToOffline:
                     customMsgTypeConst = CustomMessageFlag.ONLINE_TO_OFFLINE;
                     break;
-                case CustomMsgType.OFFLINE_FILE_ACCEPTED:
+                case CustomMsgType.OfflineFileAcceptSuccess:
                     customMsgTypeConst = CustomMessageFlag.OFFLINE_FILE_ACCEPTED;
                     break;
-                case CustomMsgType.OFFLINE_FILE_REFUSED:
+                case CustomMsgType.OfflineFileAcceptRefused:
                     customMsgTypeConst = CustomMessageFlag.OFFLINE_FILE_REFUSED;
                     break;
-                case CustomMsgType.CHAT_IMAGE_FILE:
+                case CustomMsgType.ChatImageMessage:
                     customMsgTypeConst = CustomMessageFlag.CHAT_IMAGE_FILE;
                     break;
-                case CustomMsgType.OFFLINE_FILE_CANCEL:
+                case CustomMsgType.OfflineFileCancel:
                     customMsgTypeConst = CustomMessageFlag.OFFLINE_FILE_CANCEL;
                     break;
-                case CustomMsgType.CANCEL_TRANSFER:
+                case CustomMsgType.FileCancelMessage:
                     customMsgTypeConst = CustomMessageFlag.CANCEL_TRANSFER;
                     break;
-                case CustomMsgType.WORK_GROUP_CHANGE_SUBJECT:
+                case CustomMsgType.WorkGroupSubjectChanged:
                     customMsgTypeConst = CustomMessageFlag.WORK_GROUP_CHANGE_SUBJECT;
                     break;
-                case CustomMsgType.WORK_GROUP_CHANGE_NAME:
+                case CustomMsgType.WorkGroupNameChanged:
                     customMsgTypeConst = CustomMessageFlag.WORK_GROUP_CHANGE_NAME;
                     // WORK_GROUP_ADD_MEMBER and WORK_GROUP_DEL_MEMBER have no case, so setting
                     // either type writes an empty type header.
                     break;
-                case CustomMsgType.WORK_GROUP_ADD_FILE:
+                case CustomMsgType.WorkGroupAddFile:
                     customMsgTypeConst = CustomMessageFlag.WORK_GROUP_ADD_FILE;
                     break;
-                case CustomMsgType.INPUT_STATUS:
+                case CustomMsgType.InputStatus:
                     customMsgTypeConst = CustomMessageFlag.INPUT_STATUS;
                     break;
             }

@@ -1,6 +1,5 @@
 using AlvaLix.Entities.Impl;
 using AlvaLix.Entities.Tools;
-using AlvaLix.Xmpp.Protocol.Iq.ChatRoom;
 
 namespace AlvaLix.Entities
 {

@@ -6,33 +6,31 @@ namespace AlvaLix.Services
     {
         /// <summary>
         /// Converts a protocol show value to a client status. Types not listed here fall through to
-        /// Available.
+        /// Online.
         /// </summary>
         public static OnlineStatus ToOnlineStatus(agsXMPP.protocol.client.ShowType showType)
         {
-            OnlineStatus status = OnlineStatus.Available;
+            OnlineStatus status = OnlineStatus.Online;
 
-            // A plain presence with no show value counts as QMe, not Available.
             if (showType == agsXMPP.protocol.client.ShowType.chat || showType == agsXMPP.protocol.client.ShowType.NONE)
-                status = OnlineStatus.QMe;
+                status = OnlineStatus.Online;
             else if (showType == agsXMPP.protocol.client.ShowType.dnd)
                 status = OnlineStatus.Busy;
             else if (showType == agsXMPP.protocol.client.ShowType.away)
-                status = OnlineStatus.Hidden;
+                status = OnlineStatus.Left;
             return status;
         }
 
         /// <summary>
-        /// Inverse mapping. Available and any other unlisted status send NONE. A round trip of
-        /// Available therefore comes back as QMe.
+        /// Inverse mapping. Online is sent as chat and any other unlisted status as NONE.
         /// </summary>
         public static agsXMPP.protocol.client.ShowType ToShowType(OnlineStatus status)
         {
             switch (status)
             {
-                case OnlineStatus.QMe:
+                case OnlineStatus.Online:
                     return agsXMPP.protocol.client.ShowType.chat;
-                case OnlineStatus.Hidden:
+                case OnlineStatus.Left:
                     return agsXMPP.protocol.client.ShowType.away;
                 case OnlineStatus.Busy:
                     return agsXMPP.protocol.client.ShowType.dnd;

@@ -134,14 +134,14 @@ namespace AlvaLix.Setting
         /// <summary>
         /// 获取或设置当前语言
         /// </summary>
-        private LanguageType currentLan = LanguageType.Chinese;
+        private LanguageType currentLan = LanguageType.SimpleChinese;
         public LanguageType LanguageType
         {
             get
             {
                 // Re-read from the file on every get and cached, so the setter compares against
                 // the last value read.
-                this.currentLan = (LanguageType)this.ConfigManager.GetItem(S_BASE, "language", (int)LanguageType.Chinese);
+                this.currentLan = (LanguageType)this.ConfigManager.GetItem(S_BASE, "language", (int)LanguageType.SimpleChinese);
                 return this.currentLan;
             }
             set

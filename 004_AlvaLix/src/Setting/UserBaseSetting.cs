@@ -39,11 +39,11 @@ namespace AlvaLix.Setting
             get
             {
                 // Defaults to true when the key is absent, so sound is on for a fresh account.
-                return ConfigManager.GetItem<bool>(S_BASE, "sound_open", true);
+                return ConfigManager.GetItem(S_BASE, "sound_open", true);
             }
             set
             {
-                ConfigManager.SetItem<bool>(S_BASE, "sound_open", value);
+                ConfigManager.SetItem(S_BASE, "sound_open", value);
                 // Raised on every assignment, even when the value has not changed.
                 if (SoundSettingChanged != null)
                 {
@@ -114,7 +114,7 @@ namespace AlvaLix.Setting
 
         public event LanguageChangedHandler LanguageChanged;
 
-        private LanguageType currentLan = LanguageType.CHINESE_SIMPLIFIED;
+        private LanguageType currentLan = LanguageType.SimpleChinese;
 
         /// <summary>
         /// The getter reloads from the file and refreshes the cached value, so the setter compares
@@ -124,7 +124,7 @@ namespace AlvaLix.Setting
         {
             get
             {
-                this.currentLan = this.ConfigManager.GetItem(UserBaseSetting.S_BASE, "language", LanguageType.CHINESE_SIMPLIFIED);
+                this.currentLan = this.ConfigManager.GetItem(UserBaseSetting.S_BASE, "language", LanguageType.SimpleChinese);
                 return this.currentLan;
             }
             set
@@ -208,7 +208,7 @@ namespace AlvaLix.Setting
         {
             get
             {
-                departDisplayStyle = ConfigManager.GetItem<DepartDisplayStyle>(S_BASE, "DepartDisplayStyle", DepartDisplayStyle.Lines);
+                departDisplayStyle = ConfigManager.GetItem<DepartDisplayStyle>(S_BASE, "DepartDisplayStyle", DepartDisplayStyle.All);
                 return departDisplayStyle;
             }
             set
@@ -233,7 +233,7 @@ namespace AlvaLix.Setting
         {
             get
             {
-                colleagueDisplayStyle = ConfigManager.GetItem<ColleagueDisplayStyle>(S_BASE, "ColleagueDisplayStyle", ColleagueDisplayStyle.Lines);
+                colleagueDisplayStyle = ConfigManager.GetItem<ColleagueDisplayStyle>(S_BASE, "ColleagueDisplayStyle", ColleagueDisplayStyle.All);
                 return colleagueDisplayStyle;
             }
             set
@@ -258,7 +258,7 @@ namespace AlvaLix.Setting
         {
             get
             {
-                publicDisplayStyle = ConfigManager.GetItem<PublicDisplayStyle>(S_BASE, "PublicDisplayStyle", PublicDisplayStyle.Lines);
+                publicDisplayStyle = ConfigManager.GetItem<PublicDisplayStyle>(S_BASE, "PublicDisplayStyle", PublicDisplayStyle.Group);
                 return publicDisplayStyle;
             }
             set
@@ -285,7 +285,7 @@ namespace AlvaLix.Setting
             {
                 // Unlike the other list styles, this one defaults to Unconnection rather than
                 // Lines.
-                companyDisplayStyle = ConfigManager.GetItem<CompanyDisplayStyle>(S_BASE, "CompanyDisplayStyle", CompanyDisplayStyle.Unconnection);
+                companyDisplayStyle = ConfigManager.GetItem<CompanyDisplayStyle>(S_BASE, "CompanyDisplayStyle", CompanyDisplayStyle.Company);
                 return companyDisplayStyle;
             }
             set

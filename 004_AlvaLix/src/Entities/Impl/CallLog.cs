@@ -1,5 +1,4 @@
 using System;
-using Enums;
 
 namespace AlvaLix.Entities.Impl
 {

@@ -109,6 +109,21 @@ namespace AlvaLix.Entities.Impl
             }
         }
 
+        /// <summary>
+        /// Swaps sender and receiver, as for a reply.
+        /// </summary>
+        public void SwitchDirection()
+        {
+            Jid oldFrom = this.From;
+            this.From = this.To;
+            this.To = oldFrom;
+        }
+
+        public void GenerateId()
+        {
+            this.MsgId = Guid.NewGuid().ToString("N");
+        }
+
         private string fromBareStr;
         public string FromBareStr
         {

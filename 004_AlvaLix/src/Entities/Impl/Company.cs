@@ -4,7 +4,6 @@ using System.Data.Common;
 using AlvaLix.Entities.Proxy;
 using agsXMPP.Xml.Dom;
 using AlvaLix.Entities;
-using AlvaLix.Entities.Press.Serializer;
 using AlvaLix.Entities.Security;
 using AlvaLix.Enums;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
@@ -14,7 +13,7 @@ namespace AlvaLix.Entities.Impl
     /// <summary>
     /// 企业列表对象
     /// </summary>
-    public class Company : ContactObject<Company>, ICompany
+    public class Company : ContactObject<Company>, ICompany, IServerEntity<CompanyS>
     {
         #region 构造函数
         public Company(Dictionary<long, CompanyGroup> allGroupsDict, InstanceDic<long, PublicContact> allContactDict)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using agsXMPP.protocol.Base;
-using AlvaLix.Entities.Enums.Impl;
 using AlvaLix.Enums;
 
 namespace AlvaLix.Entities.Impl

@@ -1,6 +1,5 @@
 using System;
 using AlvaLix.Entities.Base;
-using AlvaLix.Entities.Enums.Impl;
 
 namespace AlvaLix.Entities.Impl
 {

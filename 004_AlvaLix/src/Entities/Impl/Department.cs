@@ -71,7 +71,7 @@ namespace AlvaLix.Entities.Impl
         /// separately using ParentId.
         /// </summary>
         public Department(DepartmentS obj, Jid jid)
-            : this(obj.Id, jid)
+            : this(obj.Id, jid.ToString())
         {
             this.Name = obj.Name;
             this.ParentId = obj.ParentId;

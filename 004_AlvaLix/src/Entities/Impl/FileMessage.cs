@@ -1,5 +1,4 @@
 using System;
-using AlvaLix.Entities.Enums.Impl;
 using AlvaLix.Entities.Tools.IM;
 using AlvaLix.Daos.Local;
 using AlvaLix.Enums;

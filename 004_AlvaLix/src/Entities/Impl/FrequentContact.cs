@@ -2,7 +2,7 @@ namespace AlvaLix.Entities.Impl {
     /// <summary>
     /// 常用联系人
     /// </summary>
-    public class FrequentContact : ContactObjectRefrence<FrequentContact>
+    public class FrequentContact : ContactObjectRefrence<FrequentContact>, IFrequentContact
     {
         /// <summary>
         /// Reference to an existing contact object for the frequent-contacts list.

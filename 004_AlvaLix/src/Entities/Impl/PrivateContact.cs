@@ -13,6 +13,11 @@ namespace AlvaLix.Entities.Impl
     /// </summary>
     public class PrivateContact : ContactBase<PrivateContact, PrivateContactGroup, PrivateContactS>, IPrivateContact
     {
+        public static InstanceDic<long, PrivateContact> All
+        {
+            get { return Daos.PrivateContactDao.All; }
+        }
+
         public PrivateContact(Dictionary<long, PrivateContactGroup> allGroupsDict)
             : base(allGroupsDict)
         { }

@@ -14,6 +14,11 @@ namespace AlvaLix.Entities.Impl
     /// </summary>
     public class PublicContact : ContactBase<PublicContact, PublicContactGroup, PublicContactS>, IPublicContact
     {
+        public static InstanceDic<long, PublicContact> All
+        {
+            get { return Daos.PublicContactDao.All; }
+        }
+
         #region 私有变量
         /// <summary>
         /// 所属公司实体代理！

@@ -28,7 +28,7 @@ namespace AlvaLix.Entities.Impl
             this.SenderName = senderName;
             this.Unread = true;
 
-            this.MessageFlag = ChatMessageType.DialogMessage;
+            this.MessageFlag = ChatMessageType.TextChatMessage;
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace AlvaLix.Entities.Impl
 
             this.SenderName = senderName;
             this.Unread = true;
-            this.MessageFlag = ChatMessageType.DialogMessage;
+            this.MessageFlag = ChatMessageType.TextChatMessage;
         }
         #endregion
         #region ITextChatMessage 成员

@@ -8,7 +8,7 @@ namespace AlvaLix.Entities.Import
         public SexColumnInfo(String name, bool isNecessary) : base(name, isNecessary) { }
 
         /// <summary>
-        /// An empty value in an optional column becomes Sex.male. A required column always parses,
+        /// An empty value in an optional column becomes Sex.Male. A required column always parses,
         /// and throws on empty or unknown text.
         /// </summary>
         protected override Sex Cast(object value)
@@ -19,7 +19,7 @@ namespace AlvaLix.Entities.Import
             }
             if (String.IsNullOrEmpty(value.ToString()))
             {
-                return Sex.male;
+                return Sex.Male;
             }
             return (Sex)Enum.Parse(typeof(Sex), value.ToString());
         }

@@ -69,7 +69,7 @@ namespace AlvaLix.Services.Impl {
                 From = chatSession.Jid;
                 To = iq.To;
                 MsgId = iq.MsgId;
-                MessageFlag = Daos.Local.ChatMessageType.OnlineReceiveFile;
+                MessageFlag = Daos.Local.ChatMessageType.ReceiveFileMessage;
             }
 
             this.si = si;

@@ -66,7 +66,7 @@ namespace AlvaLix.Services.Impl
                 //MSG191={0}:是否要传输？
                 msgBody = string.Format(Resources.MSG191, this.FileName);
             }
-            else if (this.Status == FileTransferStatus.Sent)
+            else if (this.Status == FileTransferStatus.Completed)
             {
                 //MSG192=发送文件{0}({1})成功。
                 msgBody = string.Format(Resources.MSG192, this.FileName, StringUtils.HRSize(this.FileSize));
@@ -118,7 +118,7 @@ namespace AlvaLix.Services.Impl
                 //MSG191 = "{0}:是否要传输？";
                 msgBody = string.Format(Resources.MSG191, this.FileName);
             }
-            else if (this.Status == FileTransferStatus.Sent)
+            else if (this.Status == FileTransferStatus.Completed)
             {
                 //MSG199=发送离线文件{0}({1})成功。
                 msgBody = string.Format(Resources.MSG199, this.FileName, StringUtils.HRSize(this.FileSize));

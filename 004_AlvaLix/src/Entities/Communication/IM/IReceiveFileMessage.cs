@@ -1,7 +1,6 @@
 using agsXMPP;
 using agsXMPP.protocol.client;
 using agsXMPP.protocol.extensions.si;
-using AlvaLix.Entities.Action;
 using AlvaLix.Entities.Tools.IM;
 
 namespace AlvaLix.Entities.Communication.IM

@@ -3,7 +3,6 @@ using AlvaLix.Entities.Base;
 using AlvaLix.Entities.Help;
 using AlvaLix.Entities.Impl.Base;
 using AlvaLix.Entities.Security;
-using AlvaLix.Xmpp.Protocol.Extensions.Avatar;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
 
 namespace AlvaLix.Entities.Impl.Base

@@ -1,6 +1,5 @@
 using agsXMPP;
 using AlvaLix.Daos.Local;
-using AlvaLix.Summer.Utils.Collection;
 
 namespace AlvaLix.Entities.Tools.IM
 {

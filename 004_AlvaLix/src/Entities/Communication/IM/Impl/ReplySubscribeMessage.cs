@@ -1,4 +1,3 @@
-using AlvaLix.Entities.Communication.Impl;
 using AlvaLix.Enums;
 using AlvaLix.Entities.Tools.IM.Impl;
 using AlvaLix.Resource.Properties;
@@ -13,11 +12,11 @@ namespace AlvaLix.Entities.Communication.IM.Impl
         /// </summary>
         public override string GetNotifyTitle()
         {
-            if (this.Result == ReplyResult.Accept)
+            if (this.Result == ReplyResult.Agree)
             {
                 return this.SenderLabel + Resources.MSG217;
             }
-            else if (this.Result == ReplyResult.Reject)
+            else if (this.Result == ReplyResult.Refuse)
             {
                 return this.SenderLabel + Resources.MSG218;
             }

@@ -57,14 +57,14 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
 
         private void ProcessMessage(MessageS msg) {
             switch (customMsgType) {
-                case CustomMsgType.OfflineFile:
+                case CustomMsgType.OfflineFileAcceptSuccess:
                 case CustomMsgType.WorkGroupAddOfflineFile:
                     ProcessOfflineFileMessage(msg);
                     break;
-                case CustomMsgType.PostCopyChatImageFile:
+                case CustomMsgType.ChatImageMessage:
                     ProcessChatImageMessage(msg);
                     break;
-                case CustomMsgType.OnlineFileCancel:
+                case CustomMsgType.FileCancelMessage:
                 case CustomMsgType.OfflineFileCancel:
                     ProcessFileCancelMessage(msg);
                     break;
@@ -83,7 +83,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
                 case CustomMsgType.WorkGroupSubjectChanged:
                     ProcessWorkGroupSubjectChanged(msg);
                     break;
-                case CustomMsgType.OnlineToOfflineCancel:
+                case CustomMsgType.OnlineToOffline:
                     ProcessOfflineFileCancel(msg);
                     break;
                 case CustomMsgType.InputStatus:
@@ -207,7 +207,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
         private void CancelFileFilckMsgNotify(string sid) {
             var message = ChatSession.UnreadMessageQueue.OfType<ReceiveFileMessage>().SingleOrDefault(f => f.Sid == sid);
             if (message != null) {
-                message.Status = (FileTransferStatus)((CustomMessageType == CustomMsgType.OnlineFileCancel) ? 4 : 1);
+                message.Status = (FileTransferStatus)((CustomMessageType == CustomMsgType.FileCancelMessage) ? 4 : 1);
             }
         }
 
@@ -247,7 +247,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
 
             bool isServerFile = Convert.ToBoolean(contentArray[2]);
             string messageShowContent = string.Empty;
-            if (customMsgType == Daos.Local.CustomMsgType.OfflineFile && isServerFile) {
+            if (customMsgType == Daos.Local.CustomMsgType.OfflineFileAcceptSuccess && isServerFile) {
                 // 离线上传
                 messageShowContent = string.Format(Resource.AppMessage.GetMessage(Resource.Properties.Resources.MSG146), contentArray[0], contentArray[1]);
             } else {

@@ -41,9 +41,9 @@ namespace AlvaLix.Entities.Tools.SMS.Impl
             : this(template.Id, template.Title, template.Content, template.Createdate, template.Created)
         {
             // When the type id is not registered in SmsTemplateType.All, Type stays null.
-            if (Entities.Impl.SmsTemplateType.All.ContainsKey(template.Type))
+            if (SmsTemplateType.All.ContainsKey(template.Type))
             {
-                ISmsTemplateType type = Entities.Impl.SmsTemplateType.All[template.Type];
+                ISmsTemplateType type = SmsTemplateType.All[template.Type];
                 this.Type = type;
             }
         }

@@ -1,0 +1,21 @@
+namespace AlvaLix.Entities.Help
+{
+    /// <summary>
+    /// 搜索结果：匹配的文字与对应的联系人
+    /// </summary>
+    public class SearchResultObject
+    {
+        public SearchResultObject(string matchedText, IContact contact, bool isCompany)
+        {
+            MatchedText = matchedText;
+            Contact = contact;
+            IsCompany = isCompany;
+        }
+
+        public string MatchedText { get; private set; }
+
+        public IContact Contact { get; private set; }
+
+        public bool IsCompany { get; private set; }
+    }
+}
