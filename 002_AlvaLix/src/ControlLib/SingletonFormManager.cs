@@ -35,6 +35,32 @@ namespace AlvaLix.ControlLib
             return formDictionary.ContainsKey(formKey);
         }
 
+        /// <summary>
+        /// 显示与对象对应的唯一窗体：没有时用 CreateForm 新建并登记，已有时还原并激活。
+        /// </summary>
+        public static TForm Show(ISingletonObject obj = null)
+        {
+            string classNameWithNamespace = typeof(TForm).FullName;
+            string formKey = obj == null ? classNameWithNamespace : classNameWithNamespace + obj.FormId;
+            TForm form;
+            lock (lockObj)
+            {
+                if (!formDictionary.TryGetValue(formKey, out form))
+                {
+                    form = (TForm)CreateForm(typeof(TForm), obj);
+                    form.FormClosed += form_FormClosed;
+                    formDictionary.Add(formKey, form);
+                }
+            }
+            if (form.WindowState == FormWindowState.Minimized)
+            {
+                form.WindowState = FormWindowState.Normal;
+            }
+            form.Show();
+            form.Activate();
+            return form;
+        }
+
         ///生成对应窗体
         ///此方法可以窗体支持构造函数传参问题
         private static Form CreateForm(Type type, ISingletonObject obj)

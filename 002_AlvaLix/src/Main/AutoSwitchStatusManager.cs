@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using static Win32.User32;
 
 namespace AlvaLix.Main
 {
@@ -8,21 +9,6 @@ namespace AlvaLix.Main
     /// </summary>
     public sealed class AutoSwitchStatusManager
     {
-        #region ----------external--------------
-        [StructLayout(LayoutKind.Sequential)]
-		private struct LASTINPUTINFO
-		{
-			[MarshalAs(UnmanagedType.U4)]
-			public int cbSize;
-			[MarshalAs(UnmanagedType.U4)]
-			public uint dwTime;
-		}
-
-		[DllImport("user32.dll", CharSet=CharSet.Auto)]
-        private static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
-
-        #endregion
-
         #region ----------公有方法---------------
 
         /// <summary>

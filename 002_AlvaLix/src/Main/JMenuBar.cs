@@ -9,18 +9,14 @@ using System.Reflection;
 using AlvaLix.Common;
 using AlvaLix.Common.Setup;
 using AlvaLix.Entities;
-using AlvaLix.Entities.Business;
 using AlvaLix.Resource;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Services;
-using AlvaLix.Services.ManagerFacade;
 using AlvaLix.Setting;
-using AlvaLix.SyviZo;
 using AlvaLix.Tools.History;
 using AlvaLix.ControlLib;
 using AlvaLix.ControlLib.Main;
 using AlvaLix.ControlLib.Main.Workspace;
-using AlvaLix.Help;
 using System.Security.Cryptography;
 using AlvaLix.Skin;
 

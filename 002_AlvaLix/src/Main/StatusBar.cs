@@ -6,7 +6,7 @@ using AlvaLix.Entities;
 using AlvaLix.Enums;
 using AlvaLix.Common.Setup;
 using AlvaLix.Resource.Properties;
-using AlvaLix.Services.ManagerFacade;
+using static AlvaLix.Services.ManagerFacade;
 using System.Drawing;
 using AlvaLix.Tools;
 
@@ -93,23 +93,23 @@ namespace AlvaLix.Main
 
             switch (currStatus)
             {
-                case OnlineStatus.DND:
+                case OnlineStatus.Busy:
                     // The avatar goes in the background and the badge is drawn over it as the
                     // foreground image.
                     picHeaderPhoto.BackgroundImage = image;
                     picHeaderPhoto.Image = Resources.chat_busy;
                     break;
-                case OnlineStatus.AWAY:
+                case OnlineStatus.Left:
                     picHeaderPhoto.BackgroundImage = image;
                     picHeaderPhoto.Image = Resources.chat_left;
                     break;
-                case OnlineStatus.OFFLINE:
+                case OnlineStatus.Offline:
                     // Grays a copy, so the shared source image is left unchanged. No badge is
                     // shown while offline.
                     picHeaderPhoto.BackgroundImage = ImageGrayClass.ImageToGray(new Bitmap(image));
                     picHeaderPhoto.Image = null;
                     break;
-                case OnlineStatus.ONLINE:
+                case OnlineStatus.Online:
                     picHeaderPhoto.BackgroundImage = image;
                     picHeaderPhoto.Image = null;
                     break;
@@ -133,8 +133,8 @@ namespace AlvaLix.Main
                 if (myselfchatter.Sex.HasValue)
                 {
                     Sex? sex = myselfchatter.Sex;
-                    // Only Sex.MAN gets the male default; any other set value gets the female one.
-                    image = (sex.GetValueOrDefault() == Sex.MAN) && sex.HasValue ? Resources.HeaderPhoto : Resources.HeaderPhotoFemale;
+                    // Only Sex.Male gets the male default; any other set value gets the female one.
+                    image = (sex.GetValueOrDefault() == Sex.Male) && sex.HasValue ? Resources.HeaderPhoto : Resources.HeaderPhotoFemale;
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace AlvaLix.Main
                 }
 
                 // A vcard is requested only when there is no photo and the user is not offline.
-                if (currStatus != OnlineStatus.OFFLINE)
+                if (currStatus != OnlineStatus.Offline)
                 {
                     //请求自己头像
                     ChatManager.RequestVcard(myselfchatter);

@@ -80,7 +80,7 @@ namespace AlvaLix.Tools
             sipForm.BringToFront();
             // Dialling and the recent-contact record only happen once the phone is registered;
             // otherwise the window is just shown and the call is dropped.
-            if (sipForm.RegisterState == Enums.PhoneStatus.SipRegisterState.Registered)
+            if (sipForm.RegisterState == Enums.PhoneStatus.SipRegisterState.SUCCESS)
             {
                 sipForm.DialCall(contact, phone);
                 // Calls to a raw number pass a null contact, so they are never added to the recent

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using Client;
 
 using AlvaLix.Common;
-using AlvaLix.Common.Controls;
 using AlvaLix.Setting;
 using AlvaLix.Services;
 using AlvaLix.Util;
@@ -81,7 +80,7 @@ namespace AlvaLix.Upgrade
             while (true)
             {
                 //离线模式下，不能做升级检测
-                if (ManagerFacade.SessionManager.Myself.OnlineState != OnlineStatus.OffLine)
+                if (ManagerFacade.SessionManager.Myself.OnlineState != OnlineStatus.Offline)
                 {
                     bool flag = CheckUpgradeInfo();
                     if (flag)
@@ -179,11 +178,11 @@ namespace AlvaLix.Upgrade
                     sourcePath = LANGUAGE_US;
                     tmpLanPath += LANGUAGE_US;
                     break;
-                case LanguageType.TraditionalChinese:
+                case LanguageType.ComplexChinese:
                     sourcePath = LANGUAGE_TW;
                     tmpLanPath += LANGUAGE_TW;
                     break;
-                case LanguageType.SimplifiedChinese:
+                case LanguageType.SimpleChinese:
                     sourcePath = LANGUAGE_CN;
                     tmpLanPath += LANGUAGE_CN;
                     break;
@@ -218,8 +217,8 @@ namespace AlvaLix.Upgrade
             {
                 Directory.CreateDirectory(tempDir);
             }
-            CopyLanguageDll(LanguageType.SimplifiedChinese);
-            CopyLanguageDll(LanguageType.TraditionalChinese);
+            CopyLanguageDll(LanguageType.SimpleChinese);
+            CopyLanguageDll(LanguageType.ComplexChinese);
             CopyLanguageDll(LanguageType.English);
 
             // Old copies are removed before the fresh copies are written.

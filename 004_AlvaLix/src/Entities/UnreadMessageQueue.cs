@@ -43,6 +43,15 @@ namespace AlvaLix.Entities
                 all.Add(this);
         }
 
+        /// <summary>
+        /// 消息已被读取（聊天窗体打开）：清空并移出All
+        /// </summary>
+        public void Clear()
+        {
+            messages.Clear();
+            all.Remove(this);
+        }
+
         public abstract string GetNotifyTitle();
 
         public IEnumerator<IChatMessage> GetEnumerator()

@@ -7,7 +7,6 @@ using AlvaLix.Entities;
 using AlvaLix.Services;
 using System.Windows.Forms;
 using AlvaLix.Entities.Help;
-using AlvaLix.Xmpp.Im;
 using agsXMPP.protocol.x.muc.iq.user;
 using agsXMPP.protocol.iq.roster;
 using AlvaLix.Entities.Impl;
@@ -25,14 +24,11 @@ using AlvaLix.Setting;
 using agsXMPP.protocol.iq.vcard;
 using AlvaLix.Util;
 using System.Drawing;
-using AlvaLix.Util.SysFoundation;
 using System.Threading;
 using System.IO;
 using agsXMPP.Net;
-using AlvaLix.Xmpp.MultiUser.wg;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
-using AlvaLix.Xmpp.Protocol.Iq.Gsetting;
-using AlvaLix.Services.Impl.Log;
+using AlvaLix.Services.Log;
 
 namespace AlvaLix.Services
 {
@@ -270,6 +266,28 @@ namespace AlvaLix.Services
             }
         }
 
+        /// <summary>
+        /// Sends a text message to the session (chat, department "user" or work group "groupchat"
+        /// by scene) and stores it in the chat log as read.
+        /// </summary>
+        public IChatMessage SendMessage(IChatSession chatSession, ChatScene scene, string body, string bodyRtf)
+        {
+            MessageS msg = new MessageS();
+            msg.Type = scene == ChatScene.WorkGroup ? MessageType.groupchat : (scene == ChatScene.DepartmentGroup ? MessageType.user : MessageType.chat);
+            msg.From = Connection.MyJID;
+            msg.To = chatSession.Jid;
+            msg.Body = body;
+            msg.BodyRtf = bodyRtf;
+            msg.SenderName = SessionManager.Myself.Name;
+            msg.SendTime = ManagerFacade.TimerManager.Now;
+            msg.GenerateId();
+            Connection.Send(msg);
+
+            IChatMessage chatMessage = new TextChatMessage(msg, msg.SendTime, scene, msg.SenderName, chatSession);
+            chatMessage.Unread = false;
+            return LogManagerFacade.ChatLogManager.Create(chatMessage);
+        }
+
         private void ProcessCustomMsg(object obj, MessageType msgType, ChatScene chatScene, CustomMsgType customMsgType)
         {
             IQ iq = (obj as IQ);
@@ -285,7 +303,7 @@ namespace AlvaLix.Services
             }
 
             ICustomMessage chatMessage = CreateCustomMessage(chatter, iq, msgType, chatScene, customMsgType);
-            chatMessage.MessageFlag = ChatMessageType.ReceivedUnreadCustom;
+            chatMessage.MessageFlag = ChatMessageType.CustomMessage;
             messageQueue.Enqueue(chatMessage);
         }
 
@@ -344,7 +362,7 @@ namespace AlvaLix.Services
             if (fileMessageNotification != null && fileMessageNotification.File != null)
             {
                 IFileChatMessage chatMessage = CreateReceiveFileMessage(chatter, iq, si);
-                chatMessage.MessageFlag = ChatMessageType.ReceivedUnreadFile;
+                chatMessage.MessageFlag = ChatMessageType.ReceiveFileMessage;
                 messageQueue.Enqueue(chatMessage);
             }
         }

@@ -1,4 +1,3 @@
-using AlvaLix.Xmpp.Core;
 using agsXMPP.protocol.iq.disco;
 using agsXMPP;
 using agsXMPP.protocol.client;

@@ -2,7 +2,6 @@ using agsXMPP.protocol.iq.vcard;
 using agsXMPP;
 using agsXMPP.protocol.iq.roster;
 using agsXMPP.protocol.x.muc.iq.user;
-using AlvaLix.Xmpp.Protocol.Iq.Ldap;
 using agsXMPP.protocol.client;
 
 namespace AlvaLix.Services {

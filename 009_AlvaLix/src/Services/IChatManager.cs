@@ -5,7 +5,7 @@ namespace AlvaLix.Services
     using agsXMPP.protocol.iq.roster;
     using agsXMPP.protocol.x.muc.iq.user;
     using AlvaLix.Entities;
-    using AlvaLix.Entities.IM;
+    using AlvaLix.Entities.Tools.IM;
     using AlvaLix.Services.Tools.Impl;
 
     /// <summary>
@@ -23,6 +23,7 @@ namespace AlvaLix.Services
         void RequestChatterItem(IChatter chatter);
         void RequestMySelfInfo();
         void ConflictProcessCompleted();
+        IChatMessage SendMessage(IChatSession chatSession, ChatScene scene, string body, string bodyRtf);
 
         XmppMessageQueue MessageQueue { get; }
     }

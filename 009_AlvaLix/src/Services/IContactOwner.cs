@@ -1,5 +1,4 @@
 using agsXMPP.protocol.Base;
-using AlvaLix.Xmpp.Protocol.Iq.Ldap;
 
 namespace AlvaLix.Services
 {

@@ -1,6 +1,4 @@
 using AlvaLix.Daos;
-using AlvaLix.Daos.Main;
-using AlvaLix.Framework.Util;
 
 namespace AlvaLix.Services
 {

@@ -1,4 +1,3 @@
-using AlvaLix.Xmpp.Core;
 using agsXMPP;
 
 namespace AlvaLix.Services

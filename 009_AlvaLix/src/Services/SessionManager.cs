@@ -25,7 +25,7 @@ namespace AlvaLix.Services
 
         private XmppSession xmppSession;
 
-        private OfflineCondition offlineCondition = OfflineCondition.None;
+        private OfflineCondition offlineCondition = OfflineCondition.NONE;
         private System.Nullable<OnlineStatus> onlineState = null;
 
         private MyselfChatter myself;
@@ -333,7 +333,7 @@ namespace AlvaLix.Services
 
         public void Offline(OfflineCondition condition)
         {
-            if (condition == OfflineCondition.User)
+            if (condition == OfflineCondition.ManMade)
             {
                 // Only a user-requested offline keeps the current state, so the next login can
                 // restore it.
@@ -490,9 +490,9 @@ namespace AlvaLix.Services
 
             // Offline sets offlineCondition before closing, so here App or User means an intended
             // close. Any other close is treated as a socket drop and starts the reconnect timer.
-            if (offlineCondition != OfflineCondition.App && offlineCondition != OfflineCondition.User)
+            if (offlineCondition != OfflineCondition.ManMade && offlineCondition != OfflineCondition.ManMade)
             {
-                offlineCondition = OfflineCondition.Socket;
+                offlineCondition = OfflineCondition.NetError;
 
                 StartKeepLoginTimer();
             }
@@ -535,7 +535,7 @@ namespace AlvaLix.Services
             // After a successful login the reconnect timer stops and the condition is cleared, so
             // a later drop triggers reconnecting again.
             DestroyKeepLoginTimer();
-            offlineCondition = OfflineCondition.None;
+            offlineCondition = OfflineCondition.NONE;
 
         }
 
@@ -554,7 +554,7 @@ namespace AlvaLix.Services
             }
             else if (state == OnlineStatus.Offline)
             {
-                Offline(OfflineCondition.App);
+                Offline(OfflineCondition.ManMade);
             }
             else
             {

@@ -35,7 +35,7 @@ namespace AlvaLix.Common.ContactButton
             this.Visible = contact.HaveMobile;
             if (contact.HaveMobile)
             {
-                this.Enabled = ManagerFacade.PermissionManager.CanContact(contact, ContactToolType.CallAnotherPhone);
+                this.Enabled = ManagerFacade.PermissionManager.CanContact(contact, ContactToolType.Phone);
 
                 // A disabled button gets a tooltip explaining that. An enabled one gets a tooltip
                 // describing the call.

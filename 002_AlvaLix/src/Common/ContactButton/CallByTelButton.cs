@@ -25,7 +25,7 @@ namespace AlvaLix.Common.ContactButton
 
             if (contact.HaveMobile)
             {
-                this.Enabled = Services.ManagerFacade.PermissionManager.CanContact(contact, Entities.Help.ContactToolType.CallByTelephone);
+                this.Enabled = Services.ManagerFacade.PermissionManager.CanContact(contact, Entities.Help.ContactToolType.Phone);
                 // When permission is refused the tooltip switches to a different message.
                 if (!this.Enabled)
                 {

@@ -28,7 +28,7 @@ namespace AlvaLix.Common.ContactButton
             Visible = contact.HaveMobile;
             if (contact.HaveMobile)
             {
-                Enabled = ManagerFacade.PermissionManager.CanContact(contact, Entities.Help.ContactToolType.SendSMS);
+                Enabled = ManagerFacade.PermissionManager.CanContact(contact, Entities.Help.ContactToolType.SMS);
                 if (!Enabled)
                 {
                     // When permission is denied, the tooltip is swapped for the message that

@@ -15,7 +15,6 @@ using AlvaLix.Resource.Properties;
 using AlvaLix.Services;
 using AlvaLix.Skin;
 using AlvaLix.Tools;
-using AlvaLix.PluginImplUtil;
 using AlvaLix.Xmpp.Protocol.Iq.Sys;
 using ContactButton = AlvaLix.Common.ContactButton;
 using AlvaLix.Resource;
@@ -199,9 +198,9 @@ namespace AlvaLix.Common.ContactPerson
             btnEmail.Contact = contactPerson;
             btnSms.Contact = contactPerson;
             bool myIsOnLine = ManagerFacade.SessionManager.Myself.IsOnline;
-            if (myIsOnLine && ManagerFacade.SessionManager.Myself.SipAccount != null && ManagerFacade.PermissionManager.CanContact(ContactToolType.VideoCall))
+            if (myIsOnLine && ManagerFacade.SessionManager.Myself.SipAccount != null && ManagerFacade.PermissionManager.CanContact(ContactToolType.Video))
             {
-                RegisterState registerState = SIPForm2.Instance.RegisterState;
+                PhoneStatus.SipRegisterState registerState = SIPForm2.Instance.RegisterState;
             }
             if (contactPerson is IChatterWrapper)
             {

@@ -71,7 +71,7 @@ namespace AlvaLix.Common.MenuItems
                 else if (ContactObject is IFrequentContact)
                 {
                     // Only IM contacts qualify, and only when their Key is not already a friend.
-                    rs = ((ContactObject as IFrequentContact).Type == ContactType.IM) &&
+                    rs = ((ContactObject as IFrequentContact).Type == ContactType.Colleague) &&
                         (!Friend.All.ContainsKey((ContactObject as IFrequentContact).Key));
                 }
             }

@@ -19,6 +19,9 @@ using AlvaLix.Services.Contact;
 using AlvaLix.ControlLib.Contact.Private;
 using AlvaLix.ControlLib.Contact.Public;
 using AlvaLix.Entities.Impl.Base;
+using AlvaLix.Common.Trees;
+using AlvaLix.Skin;
+using agsXMPP;
 
 namespace AlvaLix.Common.MenuItems
 {
@@ -82,9 +85,10 @@ namespace AlvaLix.Common.MenuItems
                 if (MessageBoxHelper.Confirm(MainForm.Instance, _msg) == DialogResult.Yes)
                 {
                     // Only the roster item is removed through the XMPP connection; the local
-                    // friend list is expected to follow the roster change. The two null arguments
-                    // pass no callback.
-                    ManagerFacade.SessionManager.XmppConnection.RosterManager.RemoveRosterItem(_friend.Chatter.Jid, null, null);
+                    // friend list follows the server's roster push. A failure is reported by the
+                    // friend tree the item was opened from.
+                    FriendTreeView tree = ((TreeNode)_bmenuItem.DataSource).TreeView as FriendTreeView;
+                    ManagerFacade.SessionManager.XmppConnection.RosterManager.RemoveRosterItem(_friend.Chatter.Jid, tree == null ? null : new IqCB(tree.RemoveRosterCallback), null);
                 }
             }
         }
@@ -310,7 +314,15 @@ namespace AlvaLix.Common.MenuItems
 
         private static void sharePrivateContactMenuItem_Click(object sender, EventArgs e)
         {
-
+            BaseMenuItem bmenuItem = sender as BaseMenuItem;
+            if (bmenuItem == null)
+            {
+                return;
+            }
+            using (ShareContactForm form = new ShareContactForm(bmenuItem.DataSource.Entity as PrivateContact))
+            {
+                DialogFormManager.ShowDialog(form, MainForm.Instance);
+            }
         }
 
         #endregion
@@ -410,9 +422,7 @@ namespace AlvaLix.Common.MenuItems
         private ToolStripItem[] GetMenuItems(object contactObject)
         {
             // Order matters: the first interface that matches wins, so an object that implements
-            // more than one of these gets the menu of the earlier check. Companies, company
-            // groups, private groups and private contacts are not handled here, so for them this
-            // returns null.
+            // more than one of these gets the menu of the earlier check.
             if (contactObject is IColleague)//通讯录
             {
                 return GetColeagueMenuItems(contactObject as IColleague);
@@ -445,6 +455,22 @@ namespace AlvaLix.Common.MenuItems
             if (contactObject is IPublicContact)
             {
                 return GetPublicContactMenuItems(contactObject as IPublicContact);
+            }
+            if (contactObject is IPrivateContactGroup)
+            {
+                return GetPrivateContactGroupMenuItems(contactObject as IPrivateContactGroup);
+            }
+            if (contactObject is IPrivateContact)
+            {
+                return GetPrivateContactMenuItems(contactObject as IPrivateContact);
+            }
+            if (contactObject is ICompanyGroup)
+            {
+                return GetCompanyGroupMenuItems(contactObject as ICompanyGroup);
+            }
+            if (contactObject is ICompany)
+            {
+                return GetCompanyMenuItems(contactObject as ICompany);
             }
             // Callers get null rather than an empty array when the object type has no menu.
             return null;
@@ -582,7 +608,7 @@ namespace AlvaLix.Common.MenuItems
         {
             // Adding a company depends on the ADD permission of the selected company group; the
             // item is disabled rather than hidden when the permission is missing.
-            var isHaveRight = companyGroup.CheckPermission(FunctionWeight.ADD);
+            var isHaveRight = companyGroup.CheckPermission(FunctionWeight.AddItem);
             // Enabled is set on the shared static item, so the permission result stays on it and
             // also shows in the company menu, which reuses addCompanyMenuItem without setting
             // Enabled itself.

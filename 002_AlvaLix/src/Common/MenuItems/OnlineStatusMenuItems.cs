@@ -7,14 +7,11 @@ using AlvaLix.Entities;
 using AlvaLix.Resource;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Services;
-using AlvaLix.ControlLib.Common.Controls;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Enums;
-using AlvaLix.Common.Logger;
 using AlvaLix.Common.Nodes;
 using AlvaLix.Common.Trees;
 using AlvaLix.ControlLib;
-using AlvaLix.ControlLib.Navigation;
 
 namespace AlvaLix.Common.MenuItems
 {

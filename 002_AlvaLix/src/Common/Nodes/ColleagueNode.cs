@@ -1,6 +1,5 @@
 using AlvaLix.Common.MenuItems;
 using AlvaLix.Entities;
-using AlvaLix.Plugin.Implement;
 using System.Windows.Forms;
 
 namespace AlvaLix.Common.Nodes

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Entities;
 using AlvaLix.ControlLib.Common.Trees.Nodes;
 using AlvaLix.Entities;
 using AlvaLix.Tools;

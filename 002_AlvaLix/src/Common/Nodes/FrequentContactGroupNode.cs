@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
-using AlvaLix.ControlLib.Core;
 using AlvaLix.ControlLib.Common.Trees.Nodes;
 
 using AlvaLix.Resource;

@@ -8,7 +8,6 @@ using AlvaLix.Forms;
 using agsXMPP;
 using AlvaLix.Services;
 using AlvaLix.Skin;
-using AlvaLix.Skin.Properties;
 using AlvaLix.Tools.IM;
 using agsXMPP.protocol.client;
 using AlvaLix.Entities.Impl;

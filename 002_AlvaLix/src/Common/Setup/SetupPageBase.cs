@@ -1,8 +1,7 @@
 using AlvaLix.Common.Pages;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Resource.Properties;
-using AlvaLix.Services;
-using AlvaLix.Services.ManagerFacade;
+using static AlvaLix.Services.ManagerFacade;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

@@ -69,9 +69,8 @@ namespace AlvaLix.Common.Setup
             if (!this.DesignMode)
             {
                 string assFolder = Assembly.GetEntryAssembly().Location;
-                // Keeps everything up to and including the last backslash, so "X\app.exe" becomes
-                // "X\" and then "X\Resources\HeadPhotos".
-                this.photoFolder = assFolder.Remove(assFolder.LastIndexOf('\\') + 1) + "Resources\\HeadPhotos";
+                // The photos live in Resources/HeadPhotos beside the program.
+                this.photoFolder = Path.Combine(Path.GetDirectoryName(assFolder), "Resources", "HeadPhotos");
                 this.photoPath = Directory.GetFiles(this.photoFolder);
                 this.LoadPhoto();
             }

@@ -218,12 +218,12 @@ namespace AlvaLix.Common.Trees
             base.OnAfterChatterChanged(curNode, newStatus, oldStatus);
             // When the current user's own state is Online, no re-sorting is done on a colleague's
             // status change.
-            if ((ManagerFacade.SessionManager.Myself as AlvaLix.Entities.Impl.Chatter).OnlineState == OnlineStatus.OnlineStatus_Online)
+            if ((ManagerFacade.SessionManager.Myself as AlvaLix.Entities.Impl.Chatter).OnlineState == OnlineStatus.Online)
             {
                 return;
             }
             //人上线或者人下线都排列。
-            if (newStatus == OnlineStatus.OnlineStatus_Online || oldStatus == OnlineStatus.OnlineStatus_Online)
+            if (newStatus == OnlineStatus.Online || oldStatus == OnlineStatus.Online)
             {
                 if (curNode is ColleagueNode)
                 {

@@ -14,13 +14,14 @@ using AlvaLix.Resource;
 using AlvaLix.Services;
 using AlvaLix.Skin;
 using AlvaLix.Common.Nodes;
+using AlvaLix.ControlLib;
 
 namespace AlvaLix.Common.Trees
 {
     /// <summary>
     /// 好友树形控件类
     /// </summary>
-    public class FriendTreeView : ChatterTreeView, IContactsToBeSelected
+    public class FriendTreeView : ChatterTreeView, IContactsToBeSelected, ITreeViewBulider
     {
         private ContextMenuStrip contextMenuStrip1;
         private System.ComponentModel.IContainer components;
@@ -303,7 +304,7 @@ namespace AlvaLix.Common.Trees
 
         #endregion
 
-        private void RemoveRosterCallback(object sender, IQ iq, object data)
+        public void RemoveRosterCallback(object sender, IQ iq, object data)
         {
             //此处有可能是线程调用，再次确认执行线程与Form线程的一致性;
             if (this.InvokeRequired)

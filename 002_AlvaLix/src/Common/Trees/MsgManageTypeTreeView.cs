@@ -89,11 +89,11 @@ namespace AlvaLix.Common.Trees
         public void BuildCallDataTree()
         {
             Nodes.Clear();
-            // CallType.UNKOWN is used as the "all records" filter value for the VOIP category.
-            AlvaLix.Common.Nodes.MessageManageTypeNode allCallDataNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.UNKOWN, Resources.TEXT_TREE_NODE_CALL_ALL);
-            AlvaLix.Common.Nodes.MessageManageTypeNode noAnswerNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.INCOMING, Resources.TEXT_TREE_NODE_CALL_NO_ANSWER);
-            AlvaLix.Common.Nodes.MessageManageTypeNode yesAnswerNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.ANSWERED, Resources.TEXT_TREE_NODE_CALL_YES_ANSWER);
-            AlvaLix.Common.Nodes.MessageManageTypeNode outgoingNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.OUTGOING, Resources.TEXT_TREE_NODE_CALL_DIAL);
+            // CallType.None is used as the "all records" filter value for the VOIP category.
+            AlvaLix.Common.Nodes.MessageManageTypeNode allCallDataNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.None, Resources.TEXT_TREE_NODE_CALL_ALL);
+            AlvaLix.Common.Nodes.MessageManageTypeNode noAnswerNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.IncomingNotAnswer, Resources.TEXT_TREE_NODE_CALL_NO_ANSWER);
+            AlvaLix.Common.Nodes.MessageManageTypeNode yesAnswerNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.Incoming, Resources.TEXT_TREE_NODE_CALL_YES_ANSWER);
+            AlvaLix.Common.Nodes.MessageManageTypeNode outgoingNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(HistoryEnum.HistoryType.VOIP, CallType.Outgoing, Resources.TEXT_TREE_NODE_CALL_DIAL);
             Nodes.AddRange(new TreeNode[] { allCallDataNode, noAnswerNode, yesAnswerNode, outgoingNode });
 
             // 展开TreeView中的所有节点
@@ -162,13 +162,13 @@ namespace AlvaLix.Common.Trees
             Nodes.Clear();
             //同事
             AlvaLix.Common.Nodes.MessageManageTypeNode colleagueNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(
-                HistoryEnum.HistoryType.IM, ChatScene.IM, AppMessage.GetMessage(Resources.ContactType_Colleague));
+                HistoryEnum.HistoryType.IM, ChatScene.OneToOne, AppMessage.GetMessage(Resources.ContactType_Colleague));
             //工作圈
             AlvaLix.Common.Nodes.MessageManageTypeNode workGroupNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(
-                    HistoryEnum.HistoryType.IM, ChatScene.WorkGroupIM, AppMessage.GetMessage(Resources.TEXT_TREE_NODE_WORKGROUP));
+                    HistoryEnum.HistoryType.IM, ChatScene.WorkGroup, AppMessage.GetMessage(Resources.TEXT_TREE_NODE_WORKGROUP));
             //群
             AlvaLix.Common.Nodes.MessageManageTypeNode groupNode = new AlvaLix.Common.Nodes.MessageManageTypeNode(
-                HistoryEnum.HistoryType.IM, ChatScene.GroupIM, AppMessage.GetMessage(Resources.TEXT_TREE_NODE_GROUP));
+                HistoryEnum.HistoryType.IM, ChatScene.DepartmentGroup, AppMessage.GetMessage(Resources.TEXT_TREE_NODE_GROUP));
             Nodes.Add((TreeNode)colleagueNode);
             Nodes.Add((TreeNode)workGroupNode);
             Nodes.Add((TreeNode)groupNode);

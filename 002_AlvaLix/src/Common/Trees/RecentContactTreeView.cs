@@ -119,7 +119,7 @@ namespace AlvaLix.Common.Trees
                 var rc = node.RecentContact;
                 // Only chatter-type contacts were tracked, so only they are dropped from the
                 // status map.
-                if (rc.Type == Entities.Help.ContactType.Chatter || rc.Type == Entities.Help.ContactType.ChatterColleague)
+                if (rc.Type == Entities.Help.ContactType.Chater || rc.Type == Entities.Help.ContactType.Colleague)
                 {
                     IChatter chatter = ((rc.ContactObject as ChatterWrapper).Chatter as IChatter);
                     // The node leaves the map but the status handler stays attached to the

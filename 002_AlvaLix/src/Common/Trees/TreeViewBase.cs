@@ -312,7 +312,7 @@ namespace AlvaLix.Common.Trees
             {
                 // Keys are in the list as "maleOnline" and so on. IndexOfKey ignores case, so
                 // "Male" still matches.
-                key1 = (sex.Value == Sex.male) ? "Male" : "female";
+                key1 = (sex.Value == Sex.Male) ? "Male" : "female";
             }
             if (status.HasValue)
             {
@@ -355,7 +355,7 @@ namespace AlvaLix.Common.Trees
             int returnValue = 0;
             if (sex.HasValue)
             {
-                key1 = (sex.Value == Sex.male) ? "contact_male" : "contact_female";
+                key1 = (sex.Value == Sex.Male) ? "contact_male" : "contact_female";
 
             }
             returnValue = this.imageList1.Images.IndexOfKey(key1);

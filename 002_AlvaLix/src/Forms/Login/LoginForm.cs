@@ -296,7 +296,7 @@ namespace AlvaLix.Forms.Login
             if (!exist)
             {
                 passwordTextBox.Text = "";
-                stateListControl1.CurrentStatus = OnlineStatus.Hidden;
+                stateListControl1.CurrentStatus = OnlineStatus.Online;
                 remPasswordCB.Checked = false;
                 autoLoginCB.Checked = false;
             }
@@ -420,7 +420,7 @@ namespace AlvaLix.Forms.Login
             else
             {
                 //假使没这个account，就是所有设置重置
-                stateListControl1.CurrentStatus = OnlineStatus.Hidden;
+                stateListControl1.CurrentStatus = OnlineStatus.Online;
                 passwordTextBox.Text = "";
                 remPasswordCB.Checked = false;
                 autoLoginCB.Checked = false;
@@ -442,7 +442,7 @@ namespace AlvaLix.Forms.Login
                 if (account.UserName == accountComboBox.Text)
                 {
                     passwordTextBox.Text = "";
-                    stateListControl1.CurrentStatus = OnlineStatus.Hidden;
+                    stateListControl1.CurrentStatus = OnlineStatus.Online;
                     remPasswordCB.Checked = false;
                     autoLoginCB.Checked = false;
                 }

@@ -39,7 +39,7 @@ namespace AlvaLix.Main.Search
                 {
                     photoName += "Online";
                 }
-                else if (chatterWrapper.Chatter.OnlineState == OnlineStatus.InCallOrBusy)
+                else if (chatterWrapper.Chatter.OnlineState == OnlineStatus.Busy)
                 {
                     photoName += "Busy";
                 }

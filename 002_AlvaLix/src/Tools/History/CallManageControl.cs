@@ -13,6 +13,7 @@ using AlvaLix.Resource;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Services;
 using AlvaLix.Services.Log;
+using AlvaLix.Services.Tools.VOIP;
 using AlvaLix.Skin;
 using AlvaLix.Util;
 using AlvaLix.ControlLib;

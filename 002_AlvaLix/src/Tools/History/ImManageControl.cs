@@ -9,7 +9,6 @@ using AlvaLix.Services;
 using AlvaLix.Services.Log;
 using AlvaLix.Entities;
 using AlvaLix.Daos;
-using AlvaLix.Common.Facade;
 using AlvaLix.Common.RichTextBox;
 using AlvaLix.Resource;
 using AlvaLix.Services.Impl;
@@ -40,7 +39,7 @@ namespace AlvaLix.Tools.History
         private static ImManageControl instance;
         private IChatLogManager chatLogManager = LogManagerFacade.ChatLogManager;
         private IPagerManager<IChatMessage> pagerManager;
-        private ChatScene currentScene = ChatScene.CsUser;
+        private ChatScene currentScene = ChatScene.OneToOne;
 
         private string currentFriendBareStr = string.Empty;
         private string currentDeptmentBareStr = string.Empty;
@@ -83,14 +82,14 @@ namespace AlvaLix.Tools.History
 
             // Choosing a contact clears every other filter, and the sender name becomes null
             // rather than empty.
-            BindDataToList(ChatScene.CsUser, chatter.Jid.Bare, string.Empty, null, string.Empty, string.Empty, string.Empty);
+            BindDataToList(ChatScene.OneToOne, chatter.Jid.Bare, string.Empty, null, string.Empty, string.Empty, string.Empty);
         }
 
         public void BindDataToList(string toBareStr)
         {
             // This overload keeps the department, sender, date range and find text from the
             // previous call and changes only the contact.
-            BindDataToList(ChatScene.CsUser, toBareStr, currentDeptmentBareStr, currentSenderName, currentStartDate, currentEndDate, currentFindText);
+            BindDataToList(ChatScene.OneToOne, toBareStr, currentDeptmentBareStr, currentSenderName, currentStartDate, currentEndDate, currentFindText);
         }
 
         public void BindDataToList(ChatScene scene, string toBareStr)
@@ -105,7 +104,7 @@ namespace AlvaLix.Tools.History
                 return;
             }
 
-            BindDataToList(ChatScene.CsDepartment, string.Empty, department.Jid.Bare, null, string.Empty, string.Empty, string.Empty);
+            BindDataToList(ChatScene.DepartmentGroup, string.Empty, department.Jid.Bare, null, string.Empty, string.Empty, string.Empty);
         }
 
         public void BindDataToList(IWorkGroup workGroup)
@@ -115,7 +114,7 @@ namespace AlvaLix.Tools.History
                 return;
             }
 
-            BindDataToList(ChatScene.CsWorkGroup, string.Empty, workGroup.Jid.Bare, null, string.Empty, string.Empty, string.Empty);
+            BindDataToList(ChatScene.WorkGroup, string.Empty, workGroup.Jid.Bare, null, string.Empty, string.Empty, string.Empty);
         }
 
         public void BindDataToList(ChatScene scene)
@@ -280,7 +279,7 @@ namespace AlvaLix.Tools.History
             {
                 // In the user scene the sender is compared by FromBareStr, and in every other
                 // scene by ToBareStr, against the current user's bare JID.
-                string bareStr = (msg.Scene == ChatScene.CsUser) ? msg.FromBareStr : msg.ToBareStr;
+                string bareStr = (msg.Scene == ChatScene.OneToOne) ? msg.FromBareStr : msg.ToBareStr;
 
                 if (bareStr.Equals(ManagerFacade.SessionManager.Myself.Jid.Bare))
                 {
@@ -292,7 +291,7 @@ namespace AlvaLix.Tools.History
                 }
                 rtbChat.SelectionColor = Color.Black;
 
-                if (message.Scene == ChatScene.CsAnnouncement && message is Announcement)
+                if (message.Scene == ChatScene.System && message is Announcement)
                 {
                     Announcement announcement = message as Announcement;
                     rtbChat.AppendTextAsRtf(AppMessage.GetMessage(Properties.Resources.HistoryTitle01) + announcement.Title + "\n");
@@ -300,7 +299,7 @@ namespace AlvaLix.Tools.History
 
                 if (string.IsNullOrEmpty(message.Rtf))
                 {
-                    if (message.Scene == ChatScene.CsAnnouncement)
+                    if (message.Scene == ChatScene.System)
                     {
                         rtbChat.AppendTextAsRtf(AppMessage.GetMessage(Properties.Resources.HistoryTitle02) + message.Body + "\n");
                     }
@@ -311,7 +310,7 @@ namespace AlvaLix.Tools.History
                 }
                 else
                 {
-                    if (message.Scene == ChatScene.CsAnnouncement)
+                    if (message.Scene == ChatScene.System)
                     {
                         rtbChat.AppendTextAsRtf(AppMessage.GetMessage(Properties.Resources.HistoryTitle01) + message.Rtf + "\n");
                     }
@@ -331,8 +330,8 @@ namespace AlvaLix.Tools.History
             rtbChat.SelectionStart = rtbChat.TextLength;
 
             // The own-side title and icon are used only for accepted or refused transfers.
-            bool me = (fileMsg.Status == FileTransferStatus.TsAccept ||
-                        fileMsg.Status == FileTransferStatus.TsRefuse);
+            bool me = (fileMsg.Status == FileTransferStatus.Completed ||
+                        fileMsg.Status == FileTransferStatus.Rejected);
             ChatRichTextBox.AppendTitleAndIcon(rtbChat, me, fileMsg.SendTime);
 
             if (fileMsg.Rtf == null)
@@ -346,7 +345,7 @@ namespace AlvaLix.Tools.History
 
             // The thumbnail, file size and link are added only for a received file that was
             // accepted.
-            if (fileMsg.Status == FileTransferStatus.TsAccept
+            if (fileMsg.Status == FileTransferStatus.Completed
                 && (fileMsg is ReceiveFileMessage))
             {
                 rtbChat.AppendTextAsRtf("\n");
@@ -383,7 +382,7 @@ namespace AlvaLix.Tools.History
 
         private void DisplayCustomMessage(ICustomMessage message)
         {
-            if (message.CustomMessageType == CustomMsgType.ShareFile)
+            if (message.CustomMessageType == CustomMsgType.WorkGroupAddFile)
             {
                 DisplayShareFileInfo(message);
             }
@@ -395,8 +394,8 @@ namespace AlvaLix.Tools.History
 
         private void DisplayFileTransferStatusMsg(ICustomMessage message)
         {
-            bool me = (message.CustomMessageType == CustomMsgType.FileTransKeyAccept ||
-                        message.CustomMessageType == CustomMsgType.FileTransKeyRefuse);
+            bool me = (message.CustomMessageType == CustomMsgType.OfflineFileAcceptSuccess ||
+                        message.CustomMessageType == CustomMsgType.OfflineFileAcceptRefused);
             ChatRichTextBox.AppendTitleAndIcon(rtbChat, me, message.SendTime);
             if (message.Rtf == null)
             {

@@ -30,7 +30,7 @@ namespace AlvaLix.Tools.IM
         private LabelExt lblWGInfo;
         private PictureBox pictureBox1;
         private PageManagerContainer wgManagerContainer;
-        private ButtonBase btChangePhoto;
+        private AlvaLix.Skin.ButtonBase btChangePhoto;
         private IWorkGroup workGroup;
         private IWorkGroup tmpWorkGroup;
         private Action<string> uiInvoker;

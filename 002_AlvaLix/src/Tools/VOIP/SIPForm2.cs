@@ -183,7 +183,7 @@ namespace AlvaLix.Tools.VOIP
 		{
 			foreach (OneToOneCall call in SoftPhone.Instance.CallList.Values)
 			{
-				 if (call.CallStatus == PhoneStatus.CallStatus.Talking)
+				 if (call.CallStatus == PhoneStatus.CallStatus.CALLING)
                 {
                     return false;
                 }
@@ -241,12 +241,15 @@ namespace AlvaLix.Tools.VOIP
 			{ phoneMainControl1.getSelectContactForm.Close(); }
 			
 			HangupAllCall();
-			TransferType = TransferType.None;
+			TransferType = TransferType.NONE;
 			
 			SoftPhone.Instance.PowerOff();
 
-			SoftPhone.Instance.RegisterState = PhoneStatus.SipRegisterState.UnRegiseted;
-			RegisterEvent(false);
+			SoftPhone.Instance.RegisterState = PhoneStatus.SipRegisterState.NONE;
+			if (RegisterEvent != null)
+			{
+				RegisterEvent(false);
+			}
 			phoneMainControl1.SetRegisterStr(Resource.AppMessage.GetMessage(Resource.Properties.Resources.MSG238));
 		}
 		#endregion
@@ -265,7 +268,7 @@ namespace AlvaLix.Tools.VOIP
 				timer1.Enabled = true;
 				// In fixed binding to a telephone, calls are forwarded to the desk phone as soon
 				// as registration succeeds.
-				if (serverSetting.BindingMode == BindMode.FixedMode && serverSetting.BindType == BindType.Telephone)
+				if (serverSetting.BindingMode == BindMode.SwitchMode && serverSetting.BindType == BindType.BindDeskPhone)
 				{
 					SoftPhone.Instance.ForwardCall(true, serverSetting.DesktopPhone);
 				}
@@ -290,7 +293,7 @@ namespace AlvaLix.Tools.VOIP
 				return;
 			}
 			
-			if (call.CallStatus == PhoneStatus.CallStatus.HangUp)
+			if (call.CallStatus == PhoneStatus.CallStatus.CALLEND)
 			{
 				phoneCallDetailControl1.DelCallFormCallDetail(call);
 				// When the last line hangs up, TransferStation closes the open transfer window,
@@ -302,7 +305,7 @@ namespace AlvaLix.Tools.VOIP
 					{
 						TransferStation(TransferType);
 					}
-					TransferType = TransferType.None;
+					TransferType = TransferType.NONE;
 					phoneMainControl1.Visible = true;
 					phoneCallDetailControl1.Visible = false;
 				}
@@ -389,16 +392,19 @@ namespace AlvaLix.Tools.VOIP
 			}
 			if (e.NewStatus == OnlineStatus.Offline)
 			{
-				// Power-off is marshalled to the UI thread only when the event arrives off that
-				// thread.
+				// Power-off is marshalled to the UI thread when the event arrives off that thread.
 				if (InvokeRequired)
 				{
 					BeginInvoke(new PowerOffDelegate(PowerOff));
-				}	
+				}
+				else
+				{
+					PowerOff();
+				}
 			}
 			else
 			{
-                if (SoftPhone.Instance.RegisterState != PhoneStatus.SipRegisterState.Registered)
+                if (SoftPhone.Instance.RegisterState != PhoneStatus.SipRegisterState.SUCCESS)
                 {
                     PowerOn(ManagerFacade.SessionManager.Myself.SipAccount);
                 }
@@ -459,7 +465,7 @@ namespace AlvaLix.Tools.VOIP
 		private void DialCall(CallObject callObject)
 		{
 			// Does nothing silently while unregistered.
-			if (SoftPhone.Instance.RegisterState != PhoneStatus.SipRegisterState.Registered)
+			if (SoftPhone.Instance.RegisterState != PhoneStatus.SipRegisterState.SUCCESS)
 			{
 				return;
 			}
@@ -489,18 +495,18 @@ namespace AlvaLix.Tools.VOIP
 			
 			switch (TransferType)
 			{
-				case TransferType.None:
+				case TransferType.NONE:
 					SoftPhone.Instance.DialCall(callObject);
 					break;
-				case TransferType.AddCall:
+				case TransferType.METTING:
 					// The current call joins the meeting before the new party is added.
 					SoftPhone.Instance.CallMeeting.AddCallToMeeting(SoftPhone.Instance.CurrentCall);
 					SoftPhone.Instance.AddCallToMeeting(callObject);
 					break;
-				case TransferType.BlindTransfer:
+				case TransferType.TRANSFER:
 					// A blind transfer is refused while the current call is still dialing or
 					// ringing.
-					if (SoftPhone.Instance.CurrentCall.CallStatus == PhoneStatus.CallStatus.Dial || SoftPhone.Instance.CurrentCall.CallStatus == PhoneStatus.CallStatus.Ring)
+					if (SoftPhone.Instance.CurrentCall.CallStatus == PhoneStatus.CallStatus.DIALING || SoftPhone.Instance.CurrentCall.CallStatus == PhoneStatus.CallStatus.OUTRUNING)
 					{
 						MessageBoxHelper.ShowWarning(Instance, Resource.AppMessage.GetMessage(Resource.Properties.Resources.MSG173));
 						return;
@@ -536,7 +542,7 @@ namespace AlvaLix.Tools.VOIP
 				return;
 			}
 			// The extension-only rule applies only to blind transfers.
-			if (!StringUtils.ValidateTelephoneExt(phoneNo) && TransferType == TransferType.BlindTransfer)
+			if (!StringUtils.ValidateTelephoneExt(phoneNo) && TransferType == TransferType.TRANSFER)
 			{
 				MessageBoxHelper.ShowError(this, Resource.AppMessage.GetMessage(Resource.Properties.Resources.MSG239));
 				return;
@@ -639,52 +645,52 @@ namespace AlvaLix.Tools.VOIP
 		{
 			// While not registered, only CancelCall and ShowCallLog get through, so the log and
 			// the main view stay reachable.
-			if (SoftPhone.Instance.RegisterState != PhoneStatus.SipRegisterState.Registered 
-				&& args.eventType != PhoneKeyBoardEventType.CancelCall 
-				&& args.eventType != PhoneKeyBoardEventType.ShowCallLog)
+			if (SoftPhone.Instance.RegisterState != PhoneStatus.SipRegisterState.SUCCESS 
+				&& args.eventType != PhoneKeyBoardEventType.BACK 
+				&& args.eventType != PhoneKeyBoardEventType.SHOWCALLLOG)
 			{
 				return;
 			}
 			switch (args.eventType)
 			{
-				case PhoneKeyBoardEventType.NumberInput:
+				case PhoneKeyBoardEventType.NUM:
 					SoftPhone.Instance.DigitDTMF(args.eventArg.ToString());
 					break;
-				case PhoneKeyBoardEventType.Call:
+				case PhoneKeyBoardEventType.DIAL:
 					DialCall(args.eventArg.ToString());
 					break;
-				case PhoneKeyBoardEventType.Dtmf:
+				case PhoneKeyBoardEventType.DTMF:
 					SoftPhone.Instance.KeyBoard.Dtmf = args.eventArg.ToString();
 					break;
-				case PhoneKeyBoardEventType.Hangup:
+				case PhoneKeyBoardEventType.HANGUP:
 					this.Hangup();
 					break;
-				case PhoneKeyBoardEventType.Record:
+				case PhoneKeyBoardEventType.RECORD:
 					SoftPhone.Instance.Record();
 					break;
-				case PhoneKeyBoardEventType.Hold:
+				case PhoneKeyBoardEventType.HOLD:
 					SoftPhone.Instance.Hold();
 					break;
-				case PhoneKeyBoardEventType.Transfer:
+				case PhoneKeyBoardEventType.TRANSFER:
 					TransferStation((TransferType)args.eventArg);
 					break;
-				case PhoneKeyBoardEventType.MuteMic:
+				case PhoneKeyBoardEventType.MIC_MUTE:
 					SoftPhone.Instance.MuteMic();
 					break;
-				case PhoneKeyBoardEventType.AdjustMic:
+				case PhoneKeyBoardEventType.MIC_VOL_CONTROL:
 					// The volume argument must parse as an int, or int.Parse throws.
 					SoftPhone.Instance.SetMicVol(int.Parse(args.eventArg.ToString()));
 					break;
-				case PhoneKeyBoardEventType.MuteSpk:
+				case PhoneKeyBoardEventType.SPK_MUTE:
 					SoftPhone.Instance.MuteSpk();
 					break;
-				case PhoneKeyBoardEventType.AdjustSpk:
+				case PhoneKeyBoardEventType.SPK_VOL_CONTROL:
 					SoftPhone.Instance.SetSpkVol(int.Parse(args.eventArg.ToString()));
 					break;
-				case PhoneKeyBoardEventType.ShowCallLog:
+				case PhoneKeyBoardEventType.SHOWCALLLOG:
 					ShowCallLog();
 					break;
-				case PhoneKeyBoardEventType.CancelCall:
+				case PhoneKeyBoardEventType.BACK:
 					BackMainForm();
 					break;
 			}
@@ -696,9 +702,9 @@ namespace AlvaLix.Tools.VOIP
 		/// </summary>
 		private void timer1_Tick(object sender, EventArgs e)
 		{
-			if (SoftPhone.Instance.RegisterState == PhoneStatus.SipRegisterState.Registered)
+			if (SoftPhone.Instance.RegisterState == PhoneStatus.SipRegisterState.SUCCESS)
 			{
-				phoneMainControl1.SetTime(CommonUtil.builderFormatDate(SystemTimer.Now, CommonUtil.DateFormat.shortTime));
+				phoneMainControl1.SetTime(CommonUtil.builderFormatDate(SystemTimer.Now, CommonUtil.DateFormat.HHSS));
 			}
 			
 			if (!SoftPhone.Instance.IsRegistering)
@@ -715,7 +721,7 @@ namespace AlvaLix.Tools.VOIP
 			{
 				// Talk time counts whole seconds, one per tick, for Talking, Record and Hold
 				// lines. Dial and Ring lines are not counted.
-				if (call.CallStatus == PhoneStatus.CallStatus.Talking || call.CallStatus == PhoneStatus.CallStatus.Record || call.CallStatus == PhoneStatus.CallStatus.Hold)
+				if (call.CallStatus == PhoneStatus.CallStatus.CALLING || call.CallStatus == PhoneStatus.CallStatus.RECORD || call.CallStatus == PhoneStatus.CallStatus.HOLD)
 				{
 					call.TalkTime = call.TalkTime + 1;
 					phoneCallDetailControl1.SetCallTalkTime(call.LineNo);

@@ -7,7 +7,7 @@ using agsXMPP.protocol.x.data;
 using agsXMPP.protocol.extensions.bytestreams;
 
 using System.Net.Sockets;
-using agsXMPP.protocol;
+using agsXMPP.Collections;
 using System.Net;
 using AlvaLix.Enums;
 using AlvaLix.Tools.IM;
@@ -19,11 +19,8 @@ using AlvaLix.Daos.Local;
 using AlvaLix.Resource;
 using agsXMPP.protocol.client;
 using AlvaLix.Entities.Tools;
-using AlvaLix.Daos.Local.Impl;
-using AlvaLix.Daos.Impl;
 using agsXMPP.protocol.stream.c2s;
 using AlvaLix.Entities.Impl;
-using AlvaLix.Tools.Generic;
 using AlvaLix.Xmpp.Protocol.Iq.offline;
 using AlvaLix.Services.Impl;
 namespace AlvaLix.Services.FileTransfer
@@ -298,7 +295,7 @@ namespace AlvaLix.Services.FileTransfer
                     //用户取消
                     if (errCode == ErrorCode.NotFound)
                     {
-                        FireError(FileTransferStatus.TargetCancel);
+                        FireError(FileTransferStatus.CanceledByReceive);
                     }
                 }
             }
@@ -388,7 +385,7 @@ namespace AlvaLix.Services.FileTransfer
             catch (IOException ex)
             {
                 // A file read failure cancels and notifies the contact.
-                CancelTransfer(FileTransferStatus.FileStreamError, ex);
+                CancelTransfer(FileTransferStatus.FileReadError, ex);
             }
             catch (Exception)
             {
@@ -496,7 +493,7 @@ namespace AlvaLix.Services.FileTransfer
             SendSiIq();
             // Status is set after the offer is sent. A very fast reply may see the previous
             // status.
-            FileMessage.Status = FileTransferStatus.Wait;
+            FileMessage.Status = FileTransferStatus.Waiting;
         }
         public void SendFile()
         {
@@ -510,7 +507,7 @@ namespace AlvaLix.Services.FileTransfer
 
         public void SendCancelFileMsg(bool transferOnlineToOffline)
         {
-            CustomMsgType cmt = transferOnlineToOffline ? CustomMsgType.FileCancelOnlineToOffline : CustomMsgType.FileCanceled;
+            CustomMsgType cmt = transferOnlineToOffline ? CustomMsgType.OnlineToOffline : CustomMsgType.FileCancelMessage;
             MessageS msg = MsgExtensionFactory.Create(MessageType.chat, FileMessage.To, cmt, Sid);
 
             Connection.Send(msg);
@@ -573,13 +570,13 @@ namespace AlvaLix.Services.FileTransfer
                 //对方关闭了Socket
                 if (errorCode == SocketError.ConnectionAborted)
                 {
-                    FireError(FileTransferStatus.Disconnect, null);
+                    FireError(FileTransferStatus.Interrupted, null);
                 }
                 //对方非正常下线
                 if (errorCode == SocketError.ConnectionReset)
                 {
                     //传输前,对方非正常下线.
-                    FireError(FileTransferStatus.SocketError);
+                    FireError(FileTransferStatus.NotConnectToHost);
                 }
                 //对方正常下线.
                 if (errorCode == SocketError.Success)
@@ -590,7 +587,7 @@ namespace AlvaLix.Services.FileTransfer
                         {
                             return;
                         }
-                        FireError(FileTransferStatus.SocketError);
+                        FireError(FileTransferStatus.NotConnectToHost);
                     }
                 }
             }
@@ -598,7 +595,7 @@ namespace AlvaLix.Services.FileTransfer
 
         public override void CancelTransfer()
         {
-            CancelTransfer(FileTransferStatus.Cancel, null);
+            CancelTransfer(FileTransferStatus.CanceledBySender, null);
         }
 
         protected override void DoDispose()

@@ -1,7 +1,7 @@
 using AlvaLix.Entities;
 using AlvaLix.Enums;
 using AlvaLix.Tools.IM;
-using Xmpp.Protocol.Iq.offline;
+using AlvaLix.Xmpp.Protocol.Iq.offline;
 using agsXMPP;
 using agsXMPP.Exceptions;
 using agsXMPP.protocol;
@@ -62,7 +62,7 @@ namespace AlvaLix.Services.FileTransfer
         /// </summary>
         /// <param name="fileMessage"></param>
         public FileTarget(Jid initiatorJid, ReceiveFileMessage fileMessage, bool notifyResultToSender)
-            : base(fileMessage.Initiator, Connection.MyJID)
+            : base(fileMessage.Initiator, new Jid[] { Connection.MyJID })
         {
             this.msg = fileMessage;
             this.notifyResultToSender = notifyResultToSender;
@@ -80,7 +80,7 @@ namespace AlvaLix.Services.FileTransfer
         }
 
         public FileTarget(Jid initiatorJid, Jid targetJid, ReceiveFileMessage fileMessage, bool notifyResultToSender)
-            : base(initiatorJid, targetJid)
+            : base(initiatorJid, new Jid[] { targetJid })
         {
             this.notifyResultToSender = notifyResultToSender;
             this.saveFilePath = fileMessage.FileFullName;
@@ -127,11 +127,11 @@ namespace AlvaLix.Services.FileTransfer
                 //发送端socket关闭，主动关闭了socket
                 if (exSockt.ErrorCode == 10054)
                 {
-                    this.FireError(FileTransferStatus.Interrupt);
+                    this.FireError(FileTransferStatus.Interrupted);
                 }
                 else if (exSockt.ErrorCode == 10061)
                 {
-                    this.FireError(FileTransferStatus.Unable);
+                    this.FireError(FileTransferStatus.NotConnectToHost);
                 }
                 else
                 {
@@ -143,14 +143,14 @@ namespace AlvaLix.Services.FileTransfer
                 SocketError exSocketError = (ex as SocketErrorException).ErrorCode;
                 if (exSocketError == SocketError.ConnectionAborted || exSocketError == SocketError.ConnectionReset)
                 {
-                    this.FireError(FileTransferStatus.FileReceiveError);
+                    this.FireError(FileTransferStatus.OverwriteFileInUse);
                 }
                 else if (exSocketError == SocketError.Success)
                 {
                     //// 在传输在对方没有关闭端口并没有传输完文件的情况下主动关闭端口会触发此方法
                     if (!this.IsTransferCompleted)
                     {
-                        this.FireError(FileTransferStatus.Interrupt);
+                        this.FireError(FileTransferStatus.Interrupted);
                     }
                 }
                 else
@@ -248,7 +248,7 @@ namespace AlvaLix.Services.FileTransfer
                             {
                                 // The error is reported but the method goes on and still opens the
                                 // temporary file.
-                                FireError(FileTransferStatus.UnauthorizedAccess);
+                                FireError(FileTransferStatus.OverwriteFileInUse);
                                 string errorInfo = string.Format(" 接收文件时，删除同名文件失败{0} ：\r\n" + ex.Message, this.saveFilePath);
                                 LogManager.AddError(errorInfo);
                             }
@@ -473,7 +473,7 @@ namespace AlvaLix.Services.FileTransfer
                     // Only when every host fails does the sender get item-not-found and the local
                     // transfer get marked unreachable.
                     this.ResponseError(iq, ErrorCondition.ItemNotFound, ErrorCode.NotFound, ErrorType.cancel);
-                    this.FireError(FileTransferStatus.FileUnableToConnectProxy);
+                    this.FireError(FileTransferStatus.ProxySocks5Error);
                 }
             }
         }
@@ -604,7 +604,7 @@ namespace AlvaLix.Services.FileTransfer
             {
                 return;
             }
-            this.FireError(FileTransferStatus.Interrupt);
+            this.FireError(FileTransferStatus.Interrupted);
         }
         /// <summary>
         /// 拒绝文件的传送
@@ -698,16 +698,16 @@ namespace AlvaLix.Services.FileTransfer
             }
             else if (iq.Type == IqType.error)
             {
-                FileTransferStatus status = FileTransferStatus.FileSendError;
+                FileTransferStatus status = FileTransferStatus.NotConnectToHost;
                 // item-not-found means no proxy holds the file; every other error condition is
                 // reported as unable to reach the proxy.
                 if (iq.Error.Condition == ErrorCondition.ItemNotFound)
                 {
-                    status = FileTransferStatus.OnlyReciverAndWithoutProxy;
+                    status = FileTransferStatus.NotConnectToHost;
                 }
                 else
                 {
-                    status = FileTransferStatus.FileUnableToConnectProxy;
+                    status = FileTransferStatus.ProxySocks5Error;
                 }
                 this.CancelTransfer();
                 this.FireError(status);
@@ -721,7 +721,7 @@ namespace AlvaLix.Services.FileTransfer
             // Anything other than a file transfer is reported as an image; the last field of the
             // message text is that flag, e.g. "a.gif;12 KB;True".
             bool sendSuccess = (this.offlineType == FileElementTag.TransferFile);
-            CustomMsgType customMsgType = sendSuccess ? CustomMsgType.FileSendSuccess : CustomMsgType.ImageSend;
+            CustomMsgType customMsgType = sendSuccess ? CustomMsgType.OfflineFileAcceptSuccess : CustomMsgType.ChatImageMessage;
             string msgContent = this.FileMessage.FileName + ";" + StringUtils.HRSize(this.FileMessage.FileSize) + ";" + sendSuccess;
             MessageS messageS = MsgExtensionFactory.Create(MessageType.chat, InitiatorJid, customMsgType, msgContent);
             Connection.Send(messageS);

@@ -17,7 +17,6 @@ using agsXMPP.protocol.stream.c2s;
 using AlvaLix.Entities.Impl;
 using agsXMPP.protocol.x.data;
 using AlvaLix.Services.Impl;
-using AlvaLix.Tools.Generic;
 
 namespace AlvaLix.Services.FileTransfer
 {
@@ -489,7 +488,7 @@ namespace AlvaLix.Services.FileTransfer
                     FileMessage.FileFullName = filePath;
                 // 标记已经收到完整文件.
                 FileMessage.TransferCompleted = true;
-                FileMessage.Status = FileTransferStatus.Complete;
+                FileMessage.Status = FileTransferStatus.Completed;
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 using AlvaLix.Entities;
@@ -21,6 +22,16 @@ namespace AlvaLix.Services.Impl
         public DAO Dao
         {
             get { return dao; }
+        }
+
+        public void Remove(long id)
+        {
+            dao.Delete(id);
+        }
+
+        public ICollection<E> FindAll()
+        {
+            return dao.FindAll();
         }
 
         #region 获取联系人列表缓存

@@ -5,7 +5,6 @@ using agsXMPP.protocol.client;
 using AlvaLix.Xmpp.Protocol.Iq.Sys;
 using AlvaLix.Services.Sys;
 using agsXMPP.Xml.Dom;
-using AlvaLix.Xmpp.Builders;
 using agsXMPP.protocol.iq.roster;
 using agsXMPP.protocol.iq.chatter;
 using agsXMPP;

@@ -110,9 +110,9 @@ namespace AlvaLix.Services.Impl
                 return false;
             switch (toolType)
             {
-                case ContactToolType.MediaCall:
+                case ContactToolType.Phone:
                     return functions.AllowCall;
-                case ContactToolType.SendSMS:
+                case ContactToolType.SMS:
                     return functions.AllowSMS;
                 default:
                     // Once the list is loaded, tools other than calls and text messages are always

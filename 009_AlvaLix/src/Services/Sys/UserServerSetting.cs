@@ -37,7 +37,7 @@ namespace AlvaLix.Services.Sys
         public BindType BindType 
         {
             // Falls back to Desktop when the form has no bindType value.
-            get { return data.GetFieldValue("bindType", BindType.Desktop); }
+            get { return data.GetFieldValue("bindType", BindType.BindDeskPhone); }
             set { data.SetFieldValue("bindType", value); }
         }
 
@@ -54,13 +54,13 @@ namespace AlvaLix.Services.Sys
 
         public BindMode BindingMode 
         {
-            get { return data.GetFieldValue("bindMode", BindMode.Auto); }
+            get { return data.GetFieldValue("bindMode", BindMode.SwitchMode); }
             set { data.SetFieldValue("bindMode", value); }
         }
 
         public AnswerMode AnswerMode 
         {
-            get { return data.GetFieldValue("answerMode",  AnswerMode.Auto); }
+            get { return data.GetFieldValue("answerMode",  AnswerMode.AutoAnswer); }
             set { data.SetFieldValue("answerMode", value); }
         }
 

@@ -56,9 +56,9 @@ namespace AlvaLix.Common.Setup.Phone
         /// </summary>
         private void PhoneSettingControl_Load(object sender, EventArgs e)
         {
-            ListItem[] bindingList = new ListItem[]{new ListItem(Setting.BindMode.Conference,
-                Setting.BindMode.Conference.GetDescription()),
-                new ListItem(Setting.BindMode.Transfer,Setting.BindMode.Transfer.GetDescription())
+            ListItem[] bindingList = new ListItem[]{new ListItem(Setting.BindMode.MettingMode,
+                Setting.BindMode.MettingMode.GetDescription()),
+                new ListItem(Setting.BindMode.SwitchMode,Setting.BindMode.SwitchMode.GetDescription())
             };
             // Clearing drops the designer's placeholder strings; the code below expects only
             // ListItem entries when it casts Items and SelectedItem.
@@ -83,12 +83,12 @@ namespace AlvaLix.Common.Setup.Phone
                     rbMobile.Checked = false;
                     rbDeskPhone.Checked = false;
                     break;
-                case Setting.BindType.Desktop_Phone:
+                case Setting.BindType.BindDeskPhone:
                     rbNone.Checked = false;
                     rbMobile.Checked = false;
                     rbDeskPhone.Checked = true;
                     break;
-                case Setting.BindType.Mobile_Phone:
+                case Setting.BindType.BindMobile:
                     rbNone.Checked = false;
                     rbMobile.Checked = true;
                     rbDeskPhone.Checked = false;
@@ -104,8 +104,8 @@ namespace AlvaLix.Common.Setup.Phone
             }
             
             txbMobile.Text = serverSetting.Mobile;
-            ListItem[] answerList = new ListItem[]{new ListItem(Setting.AnswerMode.Auto,Setting.AnswerMode.Auto.GetDescription()),
-                new ListItem(Setting.AnswerMode.NoDisturb,Setting.AnswerMode.NoDisturb.GetDescription()),
+            ListItem[] answerList = new ListItem[]{new ListItem(Setting.AnswerMode.AutoAnswer,Setting.AnswerMode.AutoAnswer.GetDescription()),
+                new ListItem(Setting.AnswerMode.NotDisturb,Setting.AnswerMode.NotDisturb.GetDescription()),
             new ListItem(Setting.AnswerMode.Default,Setting.AnswerMode.Default.GetDescription())
             };
             cobAnswerMode.Items.Clear();
@@ -206,11 +206,11 @@ namespace AlvaLix.Common.Setup.Phone
                 }
                 else if (rbDeskPhone.Checked)
                 {
-                    serverSetting.BindType = Setting.BindType.Desktop_Phone;
+                    serverSetting.BindType = Setting.BindType.BindDeskPhone;
                 }
                 else
                 {
-                    serverSetting.BindType = Setting.BindType.Mobile_Phone;
+                    serverSetting.BindType = Setting.BindType.BindMobile;
                 }
 
                 // Both numbers are saved whatever the bind type, so switching back later keeps the
@@ -227,8 +227,8 @@ namespace AlvaLix.Common.Setup.Phone
                 {
                     // Calls are forwarded to the extension only in transfer mode with a desk-phone
                     // binding; every other combination turns forwarding off.
-                    if (serverSetting.BindingMode == Setting.BindMode.Transfer 
-                        && serverSetting.BindType == Setting.BindType.Desktop_Phone)
+                    if (serverSetting.BindingMode == Setting.BindMode.SwitchMode 
+                        && serverSetting.BindType == Setting.BindType.BindDeskPhone)
                     {
                         AlvaLix.ControlLib.Tools.VOIP.SoftPhone.Instance.ForwardCall(
                             true,serverSetting.DesktopPhone);
@@ -275,9 +275,9 @@ namespace AlvaLix.Common.Setup.Phone
                     // mobile is checked; the reselection re-enters this handler and then stops,
                     // because Conference is already selected.
                     if ((Setting.BindMode)((tempb.SelectedItem) as ListItem).Value
-                        != Setting.BindMode.Conference)
+                        != Setting.BindMode.MettingMode)
                     {
-                        SetComboBoxSelectedIndex((sender as ComboBox), Setting.BindMode.Conference);
+                        SetComboBoxSelectedIndex((sender as ComboBox), Setting.BindMode.MettingMode);
                     }
                 }
             }
@@ -322,7 +322,7 @@ namespace AlvaLix.Common.Setup.Phone
                 txbMobile.Enabled = true;
                 // Binding to a mobile only allows conference mode, so the binding mode is moved to
                 // Conference whenever mobile is chosen.
-                SetComboBoxSelectedIndex(cobBindingMode, Setting.BindMode.Conference);
+                SetComboBoxSelectedIndex(cobBindingMode, Setting.BindMode.MettingMode);
             }
             if (!load) IsChanged = true;
         }

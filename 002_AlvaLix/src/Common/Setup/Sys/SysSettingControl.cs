@@ -77,8 +77,8 @@ namespace AlvaLix.Common.Setup.Sys
             LoadCaptureScreen(userBaseSetting.CaptureScreen);
             LoadGetMessage(userBaseSetting.GetMessage);
 
-            ListItem[] hkts = new ListItem[] { new ListItem(HotKeyType.SendHotKey.Ctl, EnumExtension.GetDescription(HotKeyType.SendHotKey.Ctl)), 
-                                               new ListItem(HotKeyType.SendHotKey.Alt, EnumExtension.GetDescription(HotKeyType.SendHotKey.Alt)) };
+            ListItem[] hkts = new ListItem[] { new ListItem(HotKeyType.SendHotKey.CtrlEnter, EnumExtension.GetDescription(HotKeyType.SendHotKey.CtrlEnter)), 
+                                               new ListItem(HotKeyType.SendHotKey.Enter, EnumExtension.GetDescription(HotKeyType.SendHotKey.Enter)) };
             cbSendMsg.Items.Clear();
             cbSendMsg.Items.AddRange(hkts);
             // The index comes from the enum's number. The hkts order (Ctl, then Alt) must match
@@ -90,9 +90,9 @@ namespace AlvaLix.Common.Setup.Sys
 
 
             // 设置语言
-            ListItem[] languageType = new ListItem[] { new ListItem(LanguageType.ZHCN, EnumExtension.GetDescription(LanguageType.ZHCN)), 
-                                                        new ListItem(LanguageType.ZHTW, EnumExtension.GetDescription(LanguageType.ZHTW)),
-                                                        new ListItem(LanguageType.ENUS, EnumExtension.GetDescription(LanguageType.ENUS)), };
+            ListItem[] languageType = new ListItem[] { new ListItem(LanguageType.SimpleChinese, EnumExtension.GetDescription(LanguageType.SimpleChinese)), 
+                                                        new ListItem(LanguageType.ComplexChinese, EnumExtension.GetDescription(LanguageType.ComplexChinese)),
+                                                        new ListItem(LanguageType.English, EnumExtension.GetDescription(LanguageType.English)), };
             cobLanguage.Items.Clear();
             cobLanguage.Items.AddRange(languageType);
             cobLanguage.SelectedIndex = GetSelectedIndex(cobLanguage,InitialSettings.Instance.LanguageType);

@@ -34,7 +34,7 @@ namespace AlvaLix.ControlLib.Common.MenuItems
             if (this.DataSource.Entity is PublicContact)
             {
                 PublicContact pc = this.DataSource.Entity as PublicContact;
-                return pc.CheckPermission(FunctionWeight.Delete);
+                return pc.CheckPermission(FunctionWeight.RemoveItem);
             }
             return false;
         }

@@ -39,7 +39,7 @@ namespace AlvaLix.ControlLib.Common.Trees
             // Batches the clear and refill into one repaint.
             BeginUpdate();
             TreeNodeBase[] nodes = departmentStyle.ChanageStyle(mySelfDepart,
-                DepartDisplayStyle.FullDepartPath, colleagueDisplayStyle).ToArray();
+                DepartDisplayStyle.All, colleagueDisplayStyle).ToArray();
 
             Nodes.Clear();
             Nodes.AddRange(nodes);

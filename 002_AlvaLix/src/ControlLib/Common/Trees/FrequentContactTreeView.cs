@@ -326,7 +326,7 @@ namespace AlvaLix.ControlLib.Common.Trees
                 // 这里需要去掉聊天对象的 OnStatusChange 事件
                 // 因为作为聊天对象，只关注了分组结点的改变事件
                 // 而并没有其他的关注
-                if (fc.Type == ContactType.Chatter)
+                if (fc.Type == ContactType.Chater)
                 {
                     if (fc.ContactObject != null)
                     {

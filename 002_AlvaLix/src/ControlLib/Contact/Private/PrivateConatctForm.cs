@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Kimplugin;
 using AlvaLix.Common;
 using AlvaLix.Enums;
 using AlvaLix.Entities;

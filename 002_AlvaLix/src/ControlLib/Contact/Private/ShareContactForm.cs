@@ -1,10 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
+using AlvaLix.Common;
 using AlvaLix.Entities.Impl;
+using AlvaLix.Entities.Security;
 using AlvaLix.Resource;
+using AlvaLix.Services.Contact;
+using AlvaLix.WinFormControl;
+using AlvaLix.Xmpp.Exceptions;
 using AlvaLix.Skin;
 namespace AlvaLix.ControlLib.Contact.Private
 {
@@ -32,6 +38,7 @@ namespace AlvaLix.ControlLib.Contact.Private
 
         PublicContact shareContact = null;
         PrivateContact privateContact;
+        Company company;
 
         private System.ComponentModel.IContainer components = null;
         private AlvaLix.WinFormControl.CheckBoxComboBox comboBox1;
@@ -43,6 +50,13 @@ namespace AlvaLix.ControlLib.Contact.Private
         public ShareContactForm()
         {
             InitializeComponent();
+            if (!DesignMode)
+            {
+                // Only groups the user may add to are offered, as for a new public contact.
+                comboBox1.DataSource = new ListSelectionWrapper<PublicContactGroup>(ContactManagerFacade.PublicContactGroupManager.GetAll()
+                    .Where(g => g.CheckPermission(FunctionWeight.AddItem)), "Name");
+                comboBox1.DisplayMemberSingleItem = "Name";
+            }
         }
 
         /// <summary>
@@ -64,13 +78,42 @@ namespace AlvaLix.ControlLib.Contact.Private
             // A new search form is made on each click and disposed as soon as
             // DialogFormManager.ShowDialog returns.
             AlvaLix.ControlLib.Contact.Company.CompanySearchForm f = new AlvaLix.ControlLib.Contact.Company.CompanySearchForm();
-            DialogFormManager.ShowDialog(f, this);
+            if (DialogFormManager.ShowDialog(f, this) == DialogResult.OK)
+            {
+                company = f.Company;
+                alTextBox1.Text = company.Name;
+            }
             f.Dispose();
         }
 
+        /// <summary>
+        /// 把私人联系人作为公共联系人保存到所选的公共分组和往来单位下，所有同事都能看到
+        /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-
+            List<PublicContactGroup> groups = comboBox1.CheckBoxItems.Where(i => i.Checked).Select(i => (PublicContactGroup)i.ComboBoxItem).ToList();
+            if (groups.Count == 0)
+            {
+                MessageBoxHelper.ShowWarning(this, AppMessage.GetMessage(Resource.Properties.Resources.MSG180));
+                return;
+            }
+            PrivateContact pc = privateContact;
+            try
+            {
+                ContactManagerFacade.PublicContactManager.Create(
+                    new BaseInfo(pc.Name, pc.QuickSearchCode, pc.Sex.Value, pc.Birthday, pc.Birthplace, pc.Description),
+                    new ContactInfo(pc.Email, pc.Fax, pc.Telephone, pc.TelephoneExt, pc.Mobile),
+                    new PositionInfo(pc.Position, pc.DepartmentName, pc.CompanyName, pc.CompanyShortName, pc.CompanyWebSite, pc.CompanyAddress),
+                    groups, company);
+                this.Close();
+            }
+            catch (IqError err)
+            {
+                if (err.Type == IqErrorType.Conflict)
+                {
+                    MessageBoxHelper.ShowError(this, string.Format("【{0}】信息已经存在，保存失败！", pc.Name));
+                }
+            }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

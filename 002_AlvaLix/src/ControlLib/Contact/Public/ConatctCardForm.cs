@@ -98,7 +98,7 @@ namespace AlvaLix.ControlLib.Contact.Public
         private void BindData()
         {
             if (contact == null) return;
-            picHeaderPhoto.Image = contact.Sex.Value == Enums.Sex.Man
+            picHeaderPhoto.Image = contact.Sex.Value == Enums.Sex.Male
                 ? Resources.HeaderPhoto
                 : Resources.HeaderPhotoFemale;
             txtName.Text = contact.Name;

@@ -82,7 +82,7 @@ namespace AlvaLix.ControlLib.Contact.Public
             {
                 isEdited = true;
                 this.Text = FORM_TITLE + "-->" + contact.Name;
-                bool editable = contact.CheckPermission(FunctionWeight.Edit);
+                bool editable = contact.CheckPermission(FunctionWeight.ModifyItem);
                 btnEdit.Visible = editable;
                 btnSave.Visible = editable;
                 BindData();
@@ -114,7 +114,7 @@ namespace AlvaLix.ControlLib.Contact.Public
             if (this.contact == null)
             {
                 allGroups = (from pg in pgs
-                             where pg.CheckPermission(FunctionWeight.QuckInsert)
+                             where pg.CheckPermission(FunctionWeight.AddItem)
                              select pg).ToList();
             }
             else
@@ -132,8 +132,8 @@ namespace AlvaLix.ControlLib.Contact.Public
             List<PublicContactGroup> pgs = groupManager.GetAll();
 
             allGroups = (from pg in pgs
-                         where pg.CheckPermission(FunctionWeight.QuckInsert) ||
-                         pg.CheckPermission(FunctionWeight.Edit)
+                         where pg.CheckPermission(FunctionWeight.AddItem) ||
+                         pg.CheckPermission(FunctionWeight.ModifyItem)
                          select pg).ToList();
             groupComboBox.DataSource = new ListSelectionWrapper<PublicContactGroup>(allGroups, "Name");
             groupComboBox.DisplayMemberSingleItem = "Name";
@@ -312,7 +312,7 @@ namespace AlvaLix.ControlLib.Contact.Public
             {
                 // Permission is checked again at save time, not only when the form loads, before
                 // an existing contact is changed.
-                if (!contact.CheckPermission(FunctionWeight.Edit))
+                if (!contact.CheckPermission(FunctionWeight.ModifyItem))
                 {
                     MessageBoxHelper.ShowWarning(this, AppMessage.GetMessage(Resources.MSG153));
                     return;
@@ -324,7 +324,7 @@ namespace AlvaLix.ControlLib.Contact.Public
                 MessageBoxHelper.ShowError(this, errorMessage);
                 return;
             }
-            if (ManagerFacade.SessionManager.Myself.OnlineState == OnlineStatus.Invisible)
+            if (ManagerFacade.SessionManager.Myself.OnlineState == OnlineStatus.Offline)
             {
                 MessageBoxHelper.ShowWarning(this, "您处于离线状态，不能保存数据！");
                 return;

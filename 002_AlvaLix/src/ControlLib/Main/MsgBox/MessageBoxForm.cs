@@ -4,14 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using AlvaLix.Common.Forms;
 using AlvaLix.Resource;
-using AlvaLix.Entities.Impl.Settings;
 using AlvaLix.Common;
-using AlvaLix.Skin.Res;
 using AlvaLix.WinFormControl;
 using AlvaLix.Skin;
-using AlvaLix.Image;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl.Base;
 

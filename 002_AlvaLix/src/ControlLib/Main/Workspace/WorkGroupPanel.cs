@@ -2,14 +2,10 @@ using System.Windows.Forms;
 using AlvaLix.Common;
 using AlvaLix.Common.Trees;
 using AlvaLix.Entities;
-using AlvaLix.Logger;
-using AlvaLix.Update.Client;
 using AlvaLix.Services;
 using AlvaLix.Services.FileTransfer;
 using AlvaLix.Tools.History;
 using AlvaLix.Entities.Tools;
-using AlvaLix.Host.Workspace;
-using AlvaLix.Common.Trees.Comparers;
 using AlvaLix.Entities.Impl;
 
 namespace AlvaLix.ControlLib.Main.Workspace

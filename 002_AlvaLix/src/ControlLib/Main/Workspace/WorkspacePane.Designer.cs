@@ -1,6 +1,5 @@
 namespace AlvaLix.ControlLib.Main.Workspace {
     using AlvaLix.Setting;
-    using AlvaLix.Main.Workspace;
 
     partial class WorkspacePane {
 

@@ -128,10 +128,10 @@ namespace AlvaLix.ControlLib.Main.Workspace
         {
             switch (style)
             {
-                case PublicDisplayStyle.GroupDisplay:
+                case PublicDisplayStyle.Group:
                     OrderyByPublicGroupMenuItem.PerformClick();
                     break;
-                case PublicDisplayStyle.ContactDisplay:
+                case PublicDisplayStyle.Person:
                     OrderyByPublicContactMenuItem.PerformClick();
                     break;
             }
@@ -143,14 +143,14 @@ namespace AlvaLix.ControlLib.Main.Workspace
             if (this.OrderyByPublicGroupMenuItem.Checked) return;
             this.OrderyByPublicGroupMenuItem.Checked = true;
             this.OrderyByPublicContactMenuItem.Checked = false;
-            this.userBaseSetting.PublicDisplayStyle = PublicDisplayStyle.GroupDisplay;
+            this.userBaseSetting.PublicDisplayStyle = PublicDisplayStyle.Group;
         }
 
         private void OrderyByPublicContactMenuItem_Click(object sender, EventArgs e) {
             if (this.OrderyByPublicContactMenuItem.Checked) return;
             this.OrderyByPublicGroupMenuItem.Checked = false;
             this.OrderyByPublicContactMenuItem.Checked = true;
-            this.userBaseSetting.PublicDisplayStyle = PublicDisplayStyle.ContactDisplay;
+            this.userBaseSetting.PublicDisplayStyle = PublicDisplayStyle.Person;
         }
 
         private void CreatePublicContactMenuItem_Click(object sender, EventArgs e) {
@@ -162,10 +162,10 @@ namespace AlvaLix.ControlLib.Main.Workspace
 
         private void SetCompanyDisplayItemChecked(CompanyDisplayStyle style) {
             switch (style) {
-                case CompanyDisplayStyle.GroupDisplay:
+                case CompanyDisplayStyle.Group:
                     OrderByCompanyGrpMenuItem.PerformClick();
                     break;
-                case CompanyDisplayStyle.CompanyDisplay:
+                case CompanyDisplayStyle.Company:
                     OrderByCompanyMenuItem.PerformClick();
                     break;
             }
@@ -174,14 +174,14 @@ namespace AlvaLix.ControlLib.Main.Workspace
             if (this.OrderByCompanyGrpMenuItem.Checked) return;
             this.OrderByCompanyGrpMenuItem.Checked = true;
             this.OrderByCompanyMenuItem.Checked = false;
-            this.userBaseSetting.CompanyDisplayStyle = CompanyDisplayStyle.GroupDisplay;
+            this.userBaseSetting.CompanyDisplayStyle = CompanyDisplayStyle.Group;
         }
 
         private void OrderByCompanyMenuItem_Click(object sender, EventArgs e) {
             if (this.OrderByCompanyMenuItem.Checked) return;
             this.OrderByCompanyGrpMenuItem.Checked = false;
             this.OrderByCompanyMenuItem.Checked = true;
-            this.userBaseSetting.CompanyDisplayStyle = CompanyDisplayStyle.CompanyDisplay;
+            this.userBaseSetting.CompanyDisplayStyle = CompanyDisplayStyle.Company;
         }
 
         private void CreateCompanyMenuItem_Click(object sender, EventArgs e) {
@@ -221,13 +221,13 @@ namespace AlvaLix.ControlLib.Main.Workspace
                 case DepartDisplayStyle.All:
                     SetDepartDisplayItemChecked(this.DisplayAllDepartMenuItem);
                     break;
-                case DepartDisplayStyle.First:
+                case DepartDisplayStyle.FirstLevel:
                     SetDepartDisplayItemChecked(this.DisplayFirstDepartMenuItem);
                     break;
-                case DepartDisplayStyle.Second:
+                case DepartDisplayStyle.SecondLevel:
                     SetDepartDisplayItemChecked(this.DisplaySecondDepartMenuItem);
                     break;
-                case DepartDisplayStyle.GroupDisplay:
+                case DepartDisplayStyle.Person:
                     // GroupByColleagueMenuItem is hidden in the menu but can still be checked here
                     // from a saved setting.
                     SetDepartDisplayItemChecked(this.GroupByColleagueMenuItem);
@@ -242,7 +242,7 @@ namespace AlvaLix.ControlLib.Main.Workspace
                 case ColleagueDisplayStyle.All:
                     SetColleagueDisplayItemChecked(this.DisplayAllPersonMenuItem);
                     break;
-                case ColleagueDisplayStyle.HasAccount:
+                case ColleagueDisplayStyle.Account:
                     SetColleagueDisplayItemChecked(this.DisplayAccountPersonMenuItem);
                     break;
             }
@@ -264,15 +264,15 @@ namespace AlvaLix.ControlLib.Main.Workspace
             }
             else if (this.DisplayFirstDepartMenuItem == menuItem)
             {
-                this.userBaseSetting.DepartDisplayStyle = DepartDisplayStyle.First;
+                this.userBaseSetting.DepartDisplayStyle = DepartDisplayStyle.FirstLevel;
             }
             else if (this.DisplaySecondDepartMenuItem == menuItem)
             {
-                this.userBaseSetting.DepartDisplayStyle = DepartDisplayStyle.Second;
+                this.userBaseSetting.DepartDisplayStyle = DepartDisplayStyle.SecondLevel;
             }
             else if (this.GroupByColleagueMenuItem == menuItem)
             {
-                this.userBaseSetting.DepartDisplayStyle = DepartDisplayStyle.GroupDisplay;
+                this.userBaseSetting.DepartDisplayStyle = DepartDisplayStyle.Person;
             }
         }
 
@@ -289,7 +289,7 @@ namespace AlvaLix.ControlLib.Main.Workspace
             }
             else if (this.DisplayAccountPersonMenuItem == menuItem)
             {
-                this.userBaseSetting.ColleagueDisplayStyle = ColleagueDisplayStyle.HasAccount;
+                this.userBaseSetting.ColleagueDisplayStyle = ColleagueDisplayStyle.Account;
             }
         }
         #endregion

@@ -174,7 +174,7 @@ namespace AlvaLix.ControlLib.Tools.IM
 		private void SetDataGridViewStatus(FileInitiator fileInitiator, bool isRaisedError, string msg)
 		{
 			DataRow dataRow = this.GetDataRow(fileInitiator);
-			if (dataRow is not null)
+			if (dataRow != null)
 			{
 				// Status can be set from the UI thread (size check in SendOfflineFile) or from a
 				// transfer callback, so both paths are handled.
@@ -296,7 +296,7 @@ namespace AlvaLix.ControlLib.Tools.IM
 
 					FileInitiator fileInitiator =
 					   new FileInitiator(toDic.Keys.ToArray(), fileInfo, Guid.NewGuid().ToString());
-					fileInitiator.FileMessage.Status = FileTransferStatus.ReadyToOffline;
+					fileInitiator.FileMessage.Status = FileTransferStatus.Uploading;
 					fileInitiator.ExtentField = new agsXMPP.protocol.x.data.Field
 					{
 						Label = "sendmutilfiles",
@@ -390,12 +390,12 @@ namespace AlvaLix.ControlLib.Tools.IM
 				{
 					// Only files that ended in cancel, error, refusal, timeout or an upload
 					// failure are re-sent; anything still waiting, running or finished is skipped.
-					if (fi.FileMessage.Status != FileTransferStatus.Canceled
-						&& fi.FileMessage.Status != FileTransferStatus.Error
-						&& fi.FileMessage.Status != FileTransferStatus.Refused
-						&& fi.FileMessage.Status != FileTransferStatus.TimeOut
-						&& fi.FileMessage.Status != FileTransferStatus.UploadFileFailed
-						&& fi.FileMessage.Status != FileTransferStatus.OfflineFailed)
+					if (fi.FileMessage.Status != FileTransferStatus.CanceledBySender
+						&& fi.FileMessage.Status != FileTransferStatus.Interrupted
+						&& fi.FileMessage.Status != FileTransferStatus.Rejected
+						&& fi.FileMessage.Status != FileTransferStatus.NotConnectToHost
+						&& fi.FileMessage.Status != FileTransferStatus.Interrupted
+						&& fi.FileMessage.Status != FileTransferStatus.Interrupted)
 					{
 						continue;
 					}
@@ -424,7 +424,7 @@ namespace AlvaLix.ControlLib.Tools.IM
 				{
 					// Only files still waiting to be sent are deleted; running or finished rows
 					// stay so the counts and queue index keep matching the grid.
-					if (fi.FileMessage.Status == FileTransferStatus.ReadyToOffline)
+					if (fi.FileMessage.Status == FileTransferStatus.Uploading)
 					{//准备离线发送
 						DataRow row = this.GetDataRow(fi);
 						this.dataTable.Rows.Remove(row);
@@ -446,8 +446,8 @@ namespace AlvaLix.ControlLib.Tools.IM
 			{
 				foreach (FileInitiator fi in inits)
 				{
-					if (fi.FileMessage.Status != FileTransferStatus.Accepted
-						&& fi.FileMessage.Status != FileTransferStatus.Transfer)
+					if (fi.FileMessage.Status != FileTransferStatus.Sending
+						&& fi.FileMessage.Status != FileTransferStatus.Sending)
 					{
 						continue;
 					}
@@ -467,8 +467,8 @@ namespace AlvaLix.ControlLib.Tools.IM
 			base.OnClosing(e);
 			// Closing while files are uploading asks first; Yes cancels those uploads, any other
 			// answer keeps the window open.
-			var fis = this.fileInitiatorDic.Keys.Where(fi => fi.FileMessage.Status == FileTransferStatus.Accepted
-						|| fi.FileMessage.Status == FileTransferStatus.Transfer);
+			var fis = this.fileInitiatorDic.Keys.Where(fi => fi.FileMessage.Status == FileTransferStatus.Sending
+						|| fi.FileMessage.Status == FileTransferStatus.Sending);
 			if (fis.Count() > 0)
 			{
 				DialogResult dr = MessageBoxHelper.Confirm(this, Resource.Properties.Resources.MSG345);

@@ -112,12 +112,11 @@ namespace AlvaLix.Tools.IM.Control
                 lblSize.Visible = false;
                 lbSendOfflineFile.Visible = false;
                 Application.DoEvents();
-                MessageDispatcher.SendPacket(ManagerFacade.SessionManager.Myself.Jid, 8, "set transfer status", Chatter.Jid.Bare, 9, Guid);
                 fileInitiator.SendFile();
             }
             else
             {
-                EndProcess(FileTransferStatus.Reject);
+                EndProcess(FileTransferStatus.Rejected);
             }
         }
 
@@ -161,7 +160,7 @@ namespace AlvaLix.Tools.IM.Control
             
             // The panel is ended even when offline, where no cancel message is sent to the
             // contact.
-            EndProcess(FileTransferStatus.Cancel);
+            EndProcess(FileTransferStatus.CanceledBySender);
         }
 
         void lb_MouseEnter(object sender, System.EventArgs e)

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing;
 
-using AlvaLix.Docking;
 using AlvaLix.Forms;
 using AlvaLix.Tools.IM.Tab;
 using AlvaLix.Tools.IM.Control.Group;

@@ -1,5 +1,5 @@
 using AlvaLix.Entities;
-using AlvaLix.Enums.PhoneStatus;
+using static AlvaLix.Enums.PhoneStatus;
 using AlvaLix.Setting;
 namespace AlvaLix.ControlLib.Tools.VOIP
 {

@@ -1,5 +1,4 @@
 using AlvaLix.Enums;
-using AlvaLix.Util.Generic;
 using System.Windows.Forms;
 namespace AlvaLix.ControlLib.Tools.VOIP
 {
@@ -29,7 +28,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             // The transfer only runs while the relation call is in ReBack status. RelationCall
             // must be set before this is called, because it is dereferenced without a null check.
-            if (relationCall.CallStatus == PhoneStatus.CallStatus.ReBack)
+            if (relationCall.CallStatus == PhoneStatus.CallStatus.CALLING)
             {
                 SoftPhone.Instance.TransferCall(relationCall.LineNo, LineNo);
             }

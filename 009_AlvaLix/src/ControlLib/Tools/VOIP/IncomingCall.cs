@@ -1,5 +1,5 @@
 using AlvaLix.Entities;
-using AlvaLix.Enums.PhoneStatus;
+using static AlvaLix.Enums.PhoneStatus;
 using AlvaLix.Setting;
 namespace AlvaLix.ControlLib.Tools.VOIP
 {
@@ -55,7 +55,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
            var lineNo = SoftPhone.SdkFun.AcceptCall(agIndex, callId);
            LineNo = lineNo;
 
-           CallType = CallType.IncomingCall;
+           CallType = CallType.Incoming;
            // The call is taken off the incoming list and put on the active call list, so it lives
            // in only one of them.
            SoftPhone.Instance.DelIncomingCall(callId);

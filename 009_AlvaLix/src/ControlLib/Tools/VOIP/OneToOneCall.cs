@@ -1,7 +1,7 @@
 using System;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
-using AlvaLix.Enums.PhoneStatus;
+using static AlvaLix.Enums.PhoneStatus;
 using AlvaLix.Resource;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Services;
@@ -187,7 +187,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 isRecord = true;
                 // The flag is set before CallStatus so that listeners notified by the setter
                 // already see recording as on.
-                CallStatus = CallStatus.RecordStatus;
+                CallStatus = CallStatus.RECORD;
                 return true;
             }
             return false;
@@ -210,17 +210,17 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 else
                     SaveRecordFile("meeting");
                 isRecord = false;
-                // A conference keeps its MeetStatus after recording; otherwise the call goes back
+                // A conference keeps its MEETING status after recording; otherwise the call goes back
                 // to hold or talk depending on IsHold.
-                if (CallStatus != CallStatus.MeetStatus)
+                if (CallStatus != CallStatus.MEETING)
                 {
                     if (IsHold)
                     {
-                        CallStatus = CallStatus.HoldStatus;
+                        CallStatus = CallStatus.HOLD;
                     }
                     else
                     {
-                        CallStatus = CallStatus.TalkStatus;
+                        CallStatus = CallStatus.CALLING;
                     }
                 }
                 return true;
@@ -265,7 +265,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 isHold = true;
                 // IsHold must be set before the status so StopRecord and UnHold pick the right
                 // status from it later.
-                CallStatus = CallStatus.HoldStatus;
+                CallStatus = CallStatus.HOLD;
                 return true;
             }
             return false;
@@ -284,11 +284,11 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 // and recording can overlap.
                 if (IsRecord)
                 {
-                    CallStatus = CallStatus.RecordStatus;
+                    CallStatus = CallStatus.RECORD;
                 }
                 else
                 {
-                    CallStatus = CallStatus.TalkStatus;
+                    CallStatus = CallStatus.CALLING;
                 }
                 return true;
             }
@@ -333,23 +333,23 @@ namespace AlvaLix.ControlLib.Tools.VOIP
 
 
         /// <summary>
-        /// Any status not listed, such as MeetStatus, keeps the MSG135 default text.
+        /// Any status not listed, such as MEETING, keeps the MSG135 default text.
         /// </summary>
         public string GetStatusLengStr()
         {
             var statusStr = AppMessage.GetMessage(Resources.MSG135); 
             switch (CallStatus)
             {
-                case CallStatus.CallingStatus:
+                case CallStatus.DIALING:
                     statusStr = AppMessage.GetMessage(Resources.MSG144); 
                     break;
-                case CallStatus.TalkStatus:
+                case CallStatus.CALLING:
                     statusStr = AppMessage.GetMessage(Resources.MSG137); 
                     break;
-                case CallStatus.HoldStatus:
+                case CallStatus.HOLD:
                     statusStr = AppMessage.GetMessage(Resources.MSG136); 
                     break;
-                case CallStatus.RecordStatus:
+                case CallStatus.RECORD:
                     statusStr = AppMessage.GetMessage(Resources.MSG138); 
                     break;
             }
@@ -362,16 +362,16 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             var statusStr = AppMessage.GetMessage(Resources.MSG168);
             switch (CallStatus)
             {
-                case CallStatus.CallingStatus:
+                case CallStatus.DIALING:
                     statusStr = AppMessage.GetMessage(Resources.MSG169); 
                     break;
-                case CallStatus.TalkStatus:
+                case CallStatus.CALLING:
                     statusStr = AppMessage.GetMessage(Resources.MSG170); 
                     break;
-                case CallStatus.HoldStatus:
+                case CallStatus.HOLD:
                     statusStr = AppMessage.GetMessage(Resources.MSG171); 
                     break;
-                case CallStatus.RecordStatus:
+                case CallStatus.RECORD:
                     statusStr = AppMessage.GetMessage(Resources.MSG172);
                     break;
             }
@@ -427,7 +427,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             String path = System.IO.Path.Combine(ManagerFacade.SessionManager.Myself.DirectoryPath, "record\\");
             // The file name is a formatted timestamp plus the number in brackets, for example
             // "<date>(meeting).wav", so names only clash within the same timestamp.
-            String localrecordname = CommonUtil.builderFormatDate(DateTime.Now, CommonUtil.DateFormat.DateFormat4) +
+            String localrecordname = CommonUtil.builderFormatDate(DateTime.Now, CommonUtil.DateFormat.YYYYMMDDHHMMSSMS) +
                                      "(" + recordFileName + ").wav";
             // The SDK writes the file and returns its size, which is kept for the call log.
             Int64 size = SoftPhone.SdkFun.SaveRecordingToWaveFile(lineNo, localrecordname, path);

@@ -470,7 +470,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             {
                 return false;
             }
-            call.CallType = CallType.O2O_OUT;
+            call.CallType = CallType.Outgoing;
             call.CallStatus = PhoneStatus.CallStatus.CALLING;
             call.LineNo = lineNo;
             if (!call.IsMeeting)
@@ -646,7 +646,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.CONNECTING,
+                eventType = PhoneEventType.DIALING,
                 eventArg = e.lineNo
             };
             // PhoneEvent is invoked without a null check, so a subscriber must be attached before
@@ -658,7 +658,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.DISCONNECT_CALL,
+                eventType = PhoneEventType.DISCONNECTCALL,
                 eventArg = e.lineNo
             };
             PhoneEvent(phoneEvent);
@@ -668,7 +668,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.FAIL_TO_CONNECT,
+                eventType = PhoneEventType.DIALING_FAILURE,
                 eventArg = e.lineNo
             };
             PhoneEvent(phoneEvent);
@@ -681,7 +681,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             registerState = RegisterState.NONE;
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.REGISTER_SUCCESS,
+                eventType = PhoneEventType.REGISTERED_SUCCESS,
                 eventArg = e
             };
             PhoneEvent(phoneEvent);
@@ -701,7 +701,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             {
                 PhoneEventArg phoneEvent = new PhoneEventArg()
                 {
-                    eventType = PhoneEventType.REGISTER_FAILED,
+                    eventType = PhoneEventType.REGISTER_FAILURE,
                     eventArg = e
                 };
                 PhoneEvent(phoneEvent);
@@ -729,7 +729,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             {
                 PhoneEventArg phoneEvent = new PhoneEventArg()
                 {
-                    eventType = PhoneEventType.REGISTER_FAILED,
+                    eventType = PhoneEventType.REGISTER_FAILURE,
                     eventArg = e
                 };
                 PhoneEvent(phoneEvent);
@@ -758,7 +758,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             incomingCall.TalkDate = DateTime.Now;
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.INCOMING_CALL,
+                eventType = PhoneEventType.INCOMINGCALL,
                 eventArg = incomingCall
             };
             PhoneEvent(phoneEvent);
@@ -768,7 +768,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.INCOMING_CALL_RINGING_START,
+                eventType = PhoneEventType.INCOMINGCALLRINGSTART,
                 eventArg = e.callId
             };
             PhoneEvent(phoneEvent);
@@ -778,7 +778,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.INCOMING_CALL_RINGING_STOP,
+                eventType = PhoneEventType.INCOMINGCALLRINGSTOP,
                 eventArg = e.callId
             };
             PhoneEvent(phoneEvent);
@@ -788,7 +788,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.PLAY_WAVE_DONE,
+                eventType = PhoneEventType.PLAYWAVEDONE,
                 eventArg = e.lineNo
             };
             PhoneEvent(phoneEvent);
@@ -798,7 +798,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.PROVISIONAL_RESPONSE,
+                eventType = PhoneEventType.PROVISIONAL,
                 eventArg = new string[] { e.lineNo.ToString(), e.statusCode.ToString(), e.reasonPhrase }
             };
             PhoneEvent(phoneEvent);
@@ -808,7 +808,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.GENERAL_FAILURE_RESPONSE,
+                eventType = PhoneEventType.GENERALFAILURE,
                 eventArg = e.lineNo
             };
             PhoneEvent(phoneEvent);
@@ -818,7 +818,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.REDIRECTION_RESPONSE,
+                eventType = PhoneEventType.REDIRECTION,
                 eventArg = e.lineNo
             };
             PhoneEvent(phoneEvent);
@@ -828,7 +828,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.REQUEST_FAILURE_RESPONSE,
+                eventType = PhoneEventType.REQUESTFAILURE,
                 eventArg = new string[] { e.lineNo.ToString(), e.statusCode.ToString(), e.reasonPhrase }
             };
             PhoneEvent(phoneEvent);
@@ -838,7 +838,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.SERVER_FAILURE_RESPONSE,
+                eventType = PhoneEventType.SERVERFAILURE,
                 eventArg = e.lineNo
             };
             PhoneEvent(phoneEvent);
@@ -848,7 +848,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         {
             PhoneEventArg phoneEvent = new PhoneEventArg()
             {
-                eventType = PhoneEventType.SUCCESS_TO_CONNECT,
+                eventType = PhoneEventType.SUCCESSTOCONNECT,
                 eventArg = e.lineNo
             };
             PhoneEvent(phoneEvent);

@@ -4,11 +4,10 @@ using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 
-using AlvaLix.Enums.PhoneStatus;
+using static AlvaLix.Enums.PhoneStatus;
 using AlvaLix.Enums;
 
 using AlvaLix.Entities;
-using AlvaLix.Entities.Data;
 using AlvaLix.Entities.Impl;
 
 using AlvaLix.Services.Tools.VOIP;
@@ -280,17 +279,17 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         /// </summary>
         public void AddIncomingCall(IncomingCall inCall)
         {
-            inCall.CallStatus = CallStatus.InAlert;
+            inCall.CallStatus = CallStatus.INCOMINGRUING;
             inCall.CallType = CallType.Incoming;
             incomingList.Add(inCall.CallId, inCall);
             //绑定到桌面话机或手机模式下通话 自动建立会议(不通话答)
-            if (serverSetting.BindingMode == BindMode.Meeting && serverSetting.BindType != BindType.None && callMeeting.Meetings.Count <= 0)
+            if (serverSetting.BindingMode == BindMode.MettingMode && serverSetting.BindType != BindType.None && callMeeting.Meetings.Count <= 0)
             {
                 // Meeting mode with a bound phone and no meeting running: the bound phone is
                 // dialed, the incoming call is answered and both join one conference.
                 string bindName = string.Empty;
                 string bindNumber = string.Empty;
-                if (serverSetting.BindType == BindType.Desktop)
+                if (serverSetting.BindType == BindType.BindDeskPhone)
                 {
                     bindName = AppMessage.GetMessage(Resources.MSG175);
                     bindNumber = serverSetting.DesktopPhone;
@@ -339,13 +338,13 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         private bool DialCallToBind(CallObject callObject)
         {
             //绑定到桌面话机
-            if (serverSetting.BindType == BindType.Desktop || serverSetting.BindType == BindType.Mobile)
+            if (serverSetting.BindType == BindType.BindDeskPhone || serverSetting.BindType == BindType.BindMobile)
             {
                 //组织绑定号码
                 string bindName = string.Empty;
                 string bindNumber = string.Empty;
                 IContact contact;
-                if (serverSetting.BindType == BindType.Desktop)
+                if (serverSetting.BindType == BindType.BindDeskPhone)
                 {
                     bindName = AppMessage.GetMessage(Resources.MSG175);
                     contact = new TempContact(bindName);
@@ -361,7 +360,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 // each is marked IsMeeting and joins callMeeting only if its own dial succeeds.
                 CallObject call = new CallObject(contact, bindNumber);
                 //会议模式下 建立会议
-                if (serverSetting.BindingMode == BindMode.Meeting)
+                if (serverSetting.BindingMode == BindMode.MettingMode)
                 {
                     MeetingModelCall(call, callObject);
                     return true;//防止继续触发PhoneEvent.CallOut事件
@@ -472,11 +471,11 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         public void DelCall(int lineNo)
         {
             // The Hashtable indexer returns null for a missing key. An unknown or already removed
-            // line therefore returns here, even when Hangup, DelLine and Cancel all report the
-            // same line.
+            // line therefore returns here, even when GENERALFAILURE, DISCONNECTCALL and
+            // DIALING_FAILURE all report the same line.
             OneToOneCall call = callList[lineNo] as OneToOneCall;
             if (call == null) { return; }
-            call.CallStatus = CallStatus.NoUsed;
+            call.CallStatus = CallStatus.CALLEND;
             // The status is set to NoUsed first, so StopDialTone does not restart ringback for
             // this call.
             this.StopDialTone();
@@ -492,8 +491,8 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             // A history record is written for every call except the leg to the user's own bound
             // desk or mobile number.
             if (this.serverSetting.BindType == BindType.None ||
-                    (this.serverSetting.BindType == BindType.Desktop && !this.serverSetting.DesktopPhone.Equals(call.CallObject.CallNo)) ||
-                    (this.serverSetting.BindType == BindType.Mobile && !this.serverSetting.Mobile.Equals(call.CallObject.CallNo)))
+                    (this.serverSetting.BindType == BindType.BindDeskPhone && !this.serverSetting.DesktopPhone.Equals(call.CallObject.CallNo)) ||
+                    (this.serverSetting.BindType == BindType.BindMobile && !this.serverSetting.Mobile.Equals(call.CallObject.CallNo)))
             {
                 call.InsertCallData();
             }
@@ -698,68 +697,69 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         /// </summary>
         private void SdkFun_PhoneEvent(PhoneEventArg arg)
         {
-            // The type of eventArg depends on the event. An int line number for DelLine, Hangup,
-            // WaveDone, Cancel and Successfully. An IncomingCall for Income. A string call id for
-            // EndRinging. A string[] starting with the line number for StateEvent and IsBusy.
+            // The type of eventArg depends on the event. An int line number for DISCONNECTCALL,
+            // GENERALFAILURE, PLAYWAVEDONE, DIALING_FAILURE and SUCCESSTOCONNECT. An IncomingCall for
+            // INCOMINGCALL. A string call id for INCOMINGCALLRINGSTOP. A string[] starting with the
+            // line number for PROVISIONAL and REQUESTFAILURE.
             switch (arg.eventType)
             {
-                case PhoneEventType.SipLogOn:
-                    registerState = SipRegisterState.Registered;
+                case PhoneEventType.REGISTERED_SUCCESS:
+                    registerState = SipRegisterState.SUCCESS;
                     if (SipRegisterEvent != null)
                     {
                         SipRegisterEvent(true);
                     }
                     break;
-                case PhoneEventType.SipLogOff:
-                    registerState = SipRegisterState.Unregistered;
+                case PhoneEventType.REGISTER_FAILURE:
+                    registerState = SipRegisterState.FAILURE;
                     if (SipRegisterEvent != null)
                     {
                         SipRegisterEvent(false);
                     }
                     break;
-                case PhoneEventType.CallConnect:
+                case PhoneEventType.DIALING:
                     OneToOneCall daiCall = callList[arg.eventArg] as OneToOneCall;
-                    daiCall.CallStatus = CallStatus.Dialing;
+                    daiCall.CallStatus = CallStatus.DIALING;
                     break;
-                case PhoneEventType.DelLine:
+                case PhoneEventType.DISCONNECTCALL:
                     DelCall((int)arg.eventArg);
                     break;
-                case PhoneEventType.Hangup:
+                case PhoneEventType.GENERALFAILURE:
                     //不再挂断停止通话时 退出会议
                     HangupCall((int)arg.eventArg);
                     break;
-                case PhoneEventType.Income:
+                case PhoneEventType.INCOMINGCALL:
                     AddIncomingCall(arg.eventArg as IncomingCall);
                     break;
-                case PhoneEventType.StartRinging:
+                case PhoneEventType.INCOMINGCALLRINGSTART:
                     PlayIncomingRingWav();
                     break;
-                case PhoneEventType.EndRinging:
+                case PhoneEventType.INCOMINGCALLRINGSTOP:
                     DelIncomingCall((string)arg.eventArg);
                     break;
-                case PhoneEventType.WaveDone:
+                case PhoneEventType.PLAYWAVEDONE:
                     PlayWaveDone((int)arg.eventArg);
                     break;
-                case PhoneEventType.StateEvent:
+                case PhoneEventType.PROVISIONAL:
                     PhoneTempEvent(arg.eventArg as string[]);
                     break;
-                case PhoneEventType.ConferenceLost:
+                case PhoneEventType.CONFERENCELOST:
                     StopDialTone();
                     break;
-                case PhoneEventType.ConferenceAppend:
+                case PhoneEventType.CONFERENCEAPPEND:
                     StopDialTone();                    
                     break;
-                case PhoneEventType.IsBusy:
+                case PhoneEventType.REQUESTFAILURE:
                     string[] paras = arg.eventArg as string[];
                     // The first field is the line number as text. A non-numeric value makes
                     // int.Parse throw.
                     HangupCall(int.Parse(paras[0]));
                     break;
-                case PhoneEventType.Cancel:
+                case PhoneEventType.DIALING_FAILURE:
                     DelCall((int)arg.eventArg);
                     break;
                 //接通
-                case PhoneEventType.Successfully:
+                case PhoneEventType.SUCCESSTOCONNECT:
                     SuccessToConnect((int)arg.eventArg);
                     break;
             }
@@ -783,7 +783,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             CommonUtil.StopTone();//目前就回铃音和拨号音，所以直接停止
             foreach (OneToOneCall call in callList.Values)
             {
-                if (call.CallStatus == CallStatus.OutAlert)
+                if (call.CallStatus == CallStatus.OUTRUNING)
                 {
                     //判断 当前状态如果是去话 恢复播放
                     CommonUtil.StartToneLoop(GetSoundFile("callout.wav"), true);
@@ -791,7 +791,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             }
             foreach (IncomingCall inCall in incomingList.Values)
             {
-                if (inCall.CallStatus == CallStatus.InAlert)
+                if (inCall.CallStatus == CallStatus.INCOMINGRUING)
                 {
                     if (!inCall.Mute)
                     {
@@ -826,7 +826,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             int callingCount = 0;
             foreach (OneToOneCall call in callMeeting.Meetings.Values)
             {
-                if (call.CallStatus == CallStatus.Calling)
+                if (call.CallStatus == CallStatus.CALLING)
                 {
                     callingCount++;
                 }
@@ -864,15 +864,15 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 //振铃
                 case 180:
                     CommonUtil.StartToneLoop(GetSoundFile("callout.wav"), true);
-                    currentCall.CallStatus=CallStatus.OutAlert;
-                    currentCall.CallProgress = AlvaLix.Enums.PhoneStatus.CallProgress.Alerting;
+                    currentCall.CallStatus=CallStatus.OUTRUNING;
+                    currentCall.CallProgress = AlvaLix.Enums.PhoneStatus.CallProgress.DIALING;
                     break;
                 case 183:
                     // Local ringback is stopped on 183 so it does not cover the far end's early
                     // media.
                     CommonUtil.StopTone();//迚文提示，拨号音较大；铃声被拨号音掩盖；先停止其他声音
                     StopPlayWave(currentCall);
-                    currentCall.CallProgress = AlvaLix.Enums.PhoneStatus.CallProgress.Progress;
+                    currentCall.CallProgress = AlvaLix.Enums.PhoneStatus.CallProgress.PLAYIVR;
                     break;
                 default: break;
             }
@@ -902,14 +902,14 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 //播放传真 给未接通的会议成员播放传真
                 foreach (OneToOneCall conCall in this.callMeeting.Meetings.Values)
                 {
-                    if (conCall.CallProgress == CallProgress.Progress)
+                    if (conCall.CallProgress == CallProgress.PLAYIVR)
                     {
                         progress = conCall.CallProgress;
                         break;
                     }
                 }
             }
-            if (progress != CallProgress.Progress)
+            if (progress != CallProgress.PLAYIVR)
             {
                 SoftPhone.SdkFun.PlayWave(call.LineNo, GetSoundFile("tran.wav"));
             }
@@ -935,7 +935,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             {
                 foreach (OneToOneCall conCall in this.callMeeting.Meetings.Values)
                 {
-                    if (conCall.CallProgress == CallProgress.Progress)
+                    if (conCall.CallProgress == CallProgress.PLAYIVR)
                     {
                         //此处只会有一个线路在播报
                         SoftPhone.SdkFun.PlayWaveClose(conCall.LineNo);
@@ -954,7 +954,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP
             OneToOneCall call = callList[lineNo] as OneToOneCall;
             if (call == null) { return; }
             //自动录音开启
-            if (serverSetting.AnswerMode == AnswerMode.AutoMode && call.CallType == CallType.Transfer)
+            if (serverSetting.AnswerMode == AnswerMode.AutoAnswer && call.CallType == CallType.Transfer)
             {
                 call.StartRecord();
             }
@@ -998,17 +998,17 @@ namespace AlvaLix.ControlLib.Tools.VOIP
                 SdkFun.ConfAllowLine(call.LineNo, true, true);
             }
             // Set before CheckConferenceCallingCount, so the count includes this call.
-            call.CallStatus = CallStatus.Calling;
+            call.CallStatus = CallStatus.CALLING;
             InitSpkMicVol();//初始化语音大小
             MuteSoundAll();
             //保存呼出通话记录
-            if (call.CallType == CallType.Outcoming && call.CallObject.SaveMobileMemory && call.CallObject.IsMobile)
+            if (call.CallType == CallType.Outgoing && call.CallObject.SaveMobileMemory && call.CallObject.IsMobile)
             {
                 //拨打开机记忆手机号码
                 voipManager.SaveMobileMemory(sipAccount.Server, call.CallObject.CallNo, call.CallObject.IsLocalMobile, null, null);
             }
             //需要再此检查 线路使否可用
-            if (serverSetting.AnswerMode == AnswerMode.AutoMode)
+            if (serverSetting.AnswerMode == AnswerMode.AutoAnswer)
             {
                 //发送of03 播放录音提示
                 SdkFun.PlayWave(call.LineNo, GetSoundFile("autoRecord.wav"));

@@ -3,15 +3,11 @@ using AlvaLix.Xmpp.Protocol.Iq.Contact;
 using agsXMPP.protocol;
 using AlvaLix.Daos;
 using System.Linq;
-using ManagerFacade = AlvaLix.Services.Impl.ManagerFacade;
 using ServerEntityManagerBase = AlvaLix.Services.Impl.ServerEntityManagerBase<AlvaLix.Entities.Impl.Company>;
 using CompanyGroup = AlvaLix.Entities.Impl.CompanyGroup;
-using ContactGroupSendType = AlvaLix.Entities.Impl.ContactGroupSendType;
 using Node = agsXMPP.Xml.Dom.Node;
 using XDataFormType = agsXMPP.protocol.x.data.XDataFormType;
-using CompanyGroupSendTypeS = AlvaLix.Xmpp.Protocol.Iq.Contact.CompanyGroupSendTypeS;
 using CompanyGroupS = AlvaLix.Xmpp.Protocol.Iq.Contact.CompanyGroupS;
-using AlvaLix.Xmpp.Protocol.Base;
 
 namespace AlvaLix.Services.Contact.Impl
 {

@@ -6,6 +6,7 @@ using AlvaLix.Entities.Contact;
 using AlvaLix.Entities.Contact.Impl;
 using AlvaLix.Daos;
 using AlvaLix.Entities.Help;
+using AlvaLix.Services.Impl;
 
 namespace AlvaLix.Services.Log.Impl
 {
@@ -64,7 +65,7 @@ namespace AlvaLix.Services.Log.Impl
                         frequentContact.ContactPool = new ColleaguePool(Colleague.All);
                     }
                 }
-                else if (frequentContact.Type == ContactType.Friends)
+                else if (frequentContact.Type == ContactType.Friend)
                 {
                     string id = frequentContact.Key;
                     if (Friend.All.ContainsKey(id))

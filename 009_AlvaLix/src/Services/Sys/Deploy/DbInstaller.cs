@@ -7,7 +7,7 @@ namespace AlvaLix.Services.Sys.Deploy
 {
     public class DbInstaller : InstallerBase
     {
-        static readonly string SCRIPT_FILE_PATH = Path.Combine(Application.StartupPath, @"Resources\Database\");
+        static readonly string SCRIPT_FILE_PATH = Path.Combine(Application.StartupPath, "Resources", "Database");
         static readonly string SCRIPT_FILE_NAME = @"prirevex_sqlite.sql";
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace AlvaLix.Services.Sys.Deploy
 
         protected override void DoUpgrade(int version)
         {
-            string file = Path.Combine(SCRIPT_FILE_PATH, "Upgrade\\" + version + "\\" + SCRIPT_FILE_NAME);
+            string file = Path.Combine(SCRIPT_FILE_PATH, "Upgrade", version.ToString(), SCRIPT_FILE_NAME);
             // A version folder without a script is skipped silently, so that version must be
             // recorded some other way or Install throws.
             if (File.Exists(file)) ExeccuteScriptFile(file);

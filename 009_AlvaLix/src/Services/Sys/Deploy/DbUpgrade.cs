@@ -3,7 +3,7 @@ namespace AlvaLix.Services.Sys.Deploy
     /// <summary>
     /// 本地缓存库更新
     /// </summary>
-    public class DbUpgrade : UpgraderBase
+    public abstract class DbUpgrade : UpgraderBase
     {
     }
 }

@@ -12,7 +12,7 @@ namespace AlvaLix.Services.Sys.Deploy
         {
             // The upgrade folder is created here if absent, so GetCurrentVersion returns 0 when it
             // has no subfolders.
-            upgradePath = Path.Combine(path, "Upgrade\\");
+            upgradePath = Path.Combine(path, "Upgrade");
             currentVersion = GetCurrentVersion();
 
             if (!Directory.Exists(upgradePath)) Directory.CreateDirectory(upgradePath);

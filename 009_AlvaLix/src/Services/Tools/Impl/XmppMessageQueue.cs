@@ -10,12 +10,10 @@ using AlvaLix.Entities;
 using AlvaLix.Entities.Tools.IM.Impl;
 using AlvaLix.Services.Impl;
 using AlvaLix.Services.Log;
-using AlvaLix.Entities.Log;
 using AlvaLix.Entities.Tools.IM;
 using agsXMPP;
 using agsXMPP.protocol.x.muc;
 using AlvaLix.Entities.Communication.IM;
-using AlvaLix.Entities.Object.Im;
 using AlvaLix.Entities.Help;
 
 namespace AlvaLix.Services.Tools.Impl
@@ -214,13 +212,13 @@ namespace AlvaLix.Services.Tools.Impl
             }
 
             DateTime dateTime = ManagerFacade.TimerManager.Now;
-            ChatMessageType chatMsgType = ChatMessageType.chatDept;
+            ChatMessageType chatMsgType = ChatMessageType.TextChatMessage;
             chatMsgType = msg.GetChatMsgType();
             IChatMessage chatMessage;
             switch (chatMsgType)
             {
-                case Daos.Local.ChatMessageType.custom:
-                    chatMessage = new CustomMessage(msg, dateTime, ChatScene.department, memberName, department, msg.GetCustomMsgType());
+                case Daos.Local.ChatMessageType.CustomMessage:
+                    chatMessage = new CustomMessage(msg, dateTime, ChatScene.DepartmentGroup, memberName, department, msg.GetCustomMsgType());
                     break;
                 default:
                     // Only plain messages take the delayed stamp as their time; custom messages
@@ -229,8 +227,8 @@ namespace AlvaLix.Services.Tools.Impl
                     {
                         dateTime = msg.XDelay.Stamp;
                     }
-                    chatMessage = new TextChatMessage(msg, dateTime, ChatScene.department, memberName, department);
-                    chatMsgType = ChatMessageType.chatDept;
+                    chatMessage = new TextChatMessage(msg, dateTime, ChatScene.DepartmentGroup, memberName, department);
+                    chatMsgType = ChatMessageType.TextChatMessage;
                     // Department text messages are created already marked as read.
                     chatMessage.Unread = false;
                     break;
@@ -274,15 +272,15 @@ namespace AlvaLix.Services.Tools.Impl
             ChatMessageType chatMsgType = msg.GetChatMsgType();
             switch (chatMsgType)
             {
-                case Daos.Local.ChatMessageType.custom:
-                    chatMessage = new CustomMessage(msg, dateTime, ChatScene.workGroup, memberName, workGroup, msg.GetCustomMsgType());
+                case Daos.Local.ChatMessageType.CustomMessage:
+                    chatMessage = new CustomMessage(msg, dateTime, ChatScene.WorkGroup, memberName, workGroup, msg.GetCustomMsgType());
                     break;
                 default:
                     if (msg.XDelay != null)
                     {
                         dateTime = msg.XDelay.Stamp;
                     }
-                    chatMessage = new TextChatMessage(msg, dateTime, ChatScene.workGroup, memberName, workGroup);
+                    chatMessage = new TextChatMessage(msg, dateTime, ChatScene.WorkGroup, memberName, workGroup);
                     break;
             }
             ProcessChatSession(chatMessage);
@@ -335,15 +333,15 @@ namespace AlvaLix.Services.Tools.Impl
             IChatMessage chatMessage;
             switch (chatMsgType)
             {
-                case Daos.Local.ChatMessageType.custom:
-                    chatMessage = new CustomMessage(msg, dateTime, ChatScene.privated, memberName, chatter, msg.GetCustomMsgType());
+                case Daos.Local.ChatMessageType.CustomMessage:
+                    chatMessage = new CustomMessage(msg, dateTime, ChatScene.OneToOne, memberName, chatter, msg.GetCustomMsgType());
                     break;
                 default:
                     if (msg.XDelay != null)
                     {
                         dateTime = msg.XDelay.Stamp;
                     }
-                    chatMessage = new TextChatMessage(msg, dateTime, ChatScene.privated, memberName, chatter);
+                    chatMessage = new TextChatMessage(msg, dateTime, ChatScene.OneToOne, memberName, chatter);
                     break;
             }
             if (!chatter.Jid.ToString().StartsWith(SMS_BOT))

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AlvaLix.Common.Nodes;
 using AlvaLix.Entities;
 using AlvaLix.Enums;
-using AlvaLix.Helper;
 
 namespace AlvaLix.ControlLib.Common.Trees.Styles
 {
@@ -44,7 +43,7 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
         /// </summary>
         protected int DepartCodeMaxLength
         {
-            // All returns -1 and NoClassicStructure 0; GetDepartmentNodes never filters by length
+            // All returns -1 and Person 0; GetDepartmentNodes never filters by length
             // in those styles.
             get
             {
@@ -54,13 +53,13 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
                     case DepartDisplayStyle.All:
                         maxLength = -1;
                         break;
-                    case DepartDisplayStyle.Dept4:
+                    case DepartDisplayStyle.FirstLevel:
                         maxLength = 4;
                         break;
-                    case DepartDisplayStyle.Dept8:
+                    case DepartDisplayStyle.SecondLevel:
                         maxLength = 8;
                         break;
-                    case DepartDisplayStyle.NoClassicStructure:
+                    case DepartDisplayStyle.Person:
                         maxLength = 0;
                         break;
                     default:
@@ -78,7 +77,7 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
         public IList<DepartmentNode> GetDepartmentNodes(DepartDisplayStyle style)
         {
             // Null, not an empty list, signals the flat style with no departments.
-            if (style == DepartDisplayStyle.NoClassicStructure)
+            if (style == DepartDisplayStyle.Person)
             {
                 return null;
             }
@@ -88,7 +87,7 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
                         orderby dn.Department.Coding
                         select dn).ToList();
             }
-            // Keeps departments whose code length is within the level limit, e.g. Dept4 keeps
+            // Keeps departments whose code length is within the level limit, e.g. FirstLevel keeps
             // codes of up to 4 characters.
             return (from dn in AllDepartmentNodes
                     where dn.Department.Coding.Length <= DepartCodeMaxLength
@@ -252,7 +251,7 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
                     // colleague appears once.
                     filterFunc = cn => cn.Colleague.Chatter == null || (!cn.Colleague.Chatter.IsOnline);
                     break;
-                case ColleagueDisplayStyle.OnlyNoneOnline:
+                case ColleagueDisplayStyle.Account:
                     // OnlyNoneOnline: offline chatters only; colleagues without a chatter are left
                     // out.
                     filterFunc = cn => (cn.Colleague.Chatter != null) && (!cn.Colleague.Chatter.IsOnline);
@@ -273,7 +272,7 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
 
         /// <summary>
         /// A department at the deepest shown level takes the colleagues of every sub-department
-        /// whose code starts with its own; e.g. with Dept4, code 0101 also takes 01010203.
+        /// whose code starts with its own; e.g. with FirstLevel, code 0101 also takes 01010203.
         /// </summary>
         private List<TreeNodeBase> AssignEmployeeOrder(DepartmentNode departmentNode)
         {

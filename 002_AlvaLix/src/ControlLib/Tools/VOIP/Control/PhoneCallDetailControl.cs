@@ -197,7 +197,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
             if (CallDetailKeyBoardEvent == null)
                 return;
             // The keypad toggle is handled here and never forwarded.
-            if (args.eventType == PhoneKeyBoardEventType.SHOWCALLFUNC)
+            if (args.eventType == PhoneKeyBoardEventType.SHOWKEYBOARD)
             {//打开扩展面板事件处理
                 ShowKeyBoard();
                 return;

@@ -13,8 +13,7 @@ using AlvaLix.Common;
 using AlvaLix.Tools.History;
 using AlvaLix.ControlLib.Tools.History;
 using AlvaLix.ControlLib.Contact.Private;
-using AlvaLix.Services.Banks;
-using AlvaLix.Services.ManagerFacade;
+using static AlvaLix.Services.ManagerFacade;
 using AlvaLix.ControlLib.Main;
 using AlvaLix.Skin;
 using AlvaLix.Resource.Properties;
@@ -77,12 +76,12 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
                 ICallLog callLog = callLogs[i];
                 Image imageTemp = null;
                 string imageTempName = string.Empty;
-                if (callLog.CallType == CallType.Outcomming)
+                if (callLog.CallType == CallType.Outgoing)
                 {
                     imageTemp = Resource.Properties.Resources.callout1;
                     imageTempName = AppMessage.GetMessage(Resource.Properties.Resources.CallLogOutcoming);
                 }
-                else if (callLog.CallType == CallType.Incomming)
+                else if (callLog.CallType == CallType.Incoming)
                 {
                     imageTemp = Resource.Properties.Resources.callin1;
                     imageTempName = AppMessage.GetMessage(Resource.Properties.Resources.CallLogIncoming);
@@ -124,7 +123,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
             // short date.
             if (DateCompareTo(dateTime))
             {
-                dateTimeStr = CommonUtil.builderFormatDate(dateTime, CommonUtil.DateFormat.ShortTime);
+                dateTimeStr = CommonUtil.builderFormatDate(dateTime, CommonUtil.DateFormat.HHSS);
 
             }
             else if (DateCompareTo(dateTime.AddDays(1)))
@@ -133,7 +132,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
             }
             else
             {
-                dateTimeStr = CommonUtil.builderFormatDate(dateTime, CommonUtil.DateFormat.ShortDate);
+                dateTimeStr = CommonUtil.builderFormatDate(dateTime, CommonUtil.DateFormat.MMDD_EN);
             }
             return dateTimeStr;
         }
@@ -176,7 +175,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
             if (phoneCallListHandler != null)
             {
                 PhoneKeyBoardEventArgs eventArgs = new PhoneKeyBoardEventArgs();
-                eventArgs.eventType = PhoneKeyBoardEventType.Roll_back;
+                eventArgs.eventType = PhoneKeyBoardEventType.BACK;
                 eventArgs.eventArg = null;
                 //触发事件
                 phoneCallListHandler(eventArgs);
@@ -215,7 +214,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             ICallLogManager callLogManager = LogManagerFacade.CallLogManager;
 
-            List<ICallLog> callLogs = callLogManager.Dao.GetRecentCallLog(CallType.Missed);
+            List<ICallLog> callLogs = callLogManager.Dao.GetRecentCallLog(CallType.IncomingNotAnswer);
             BindDataToList(callLogs);
             btn_adllCallLog.Selected = false;
         }

@@ -21,7 +21,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             // Hide requests carry no argument, so subscribers must not read eventArg for
             // KeyBoardExHide.
-            this.PhoneKeyBoardEvent(PhoneKeyBoardEventType.KeyBoardExHide, null);
+            this.PhoneKeyBoardEvent(PhoneKeyBoardEventType.SHOWKEYBOARD, null);
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// </summary>
         private void KeyBoardEvent(string dtmf)
         {
-            this.PhoneKeyBoardEvent(PhoneKeyBoardEventType.KeyBoard, dtmf);
+            this.PhoneKeyBoardEvent(PhoneKeyBoardEventType.NUM, dtmf);
         }
 
         private void PhoneKeyBoardEvent(PhoneKeyBoardEventType eventType, String eventArg)

@@ -63,7 +63,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             // Digits are only forwarded and shown while the phone is registered; keypad presses
             // before registration are ignored.
-            if (SoftPhone.Instance.RegisterState == PhoneStatus.SipRegisterState.REG_SUCCESS)
+            if (SoftPhone.Instance.RegisterState == PhoneStatus.SipRegisterState.SUCCESS)
             {
                 // The DTMF event is raised before the digit is added to the box, so listeners see
                 // each key as it is pressed.
@@ -204,7 +204,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void btn_transferStation_ButtonClick(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.TransferPhone, TransferType.Extension);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.TRANSFER, TransferType.NONE);
         }
         /// <summary>
         /// 拨号
@@ -215,7 +215,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             // The box is cleared after raising Dial, so the handler still receives the typed
             // number.
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.Dial, txt_dtmf.Text);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.DIAL, txt_dtmf.Text);
             DelAllDtmf();
         }
         /// <summary>
@@ -236,7 +236,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             // Hang-up clears any typed digits first, then raises Hangup with no argument.
             DelAllDtmf();
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.Hangup, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.HANGUP, null);
         }
         /// <summary>
         /// 打开设置窗体
@@ -247,8 +247,8 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             // The setup form is shared through GetInstance. It is switched to the phone page and
             // restored to Normal in case it was minimised.
-            Common.Setup.SetupForm form = Common.Setup.SetupForm.GetInstance();
-            form.ChangePanel(Common.Setup.SetupForm.SetupFormType.PHONE);
+            AlvaLix.Common.Setup.SetupForm form = AlvaLix.Common.Setup.SetupForm.GetInstance();
+            form.ChangePanel(AlvaLix.Common.Setup.SetupForm.SetupFormType.PHONE);
             form.Show();
             form.WindowState = FormWindowState.Normal;
         }
@@ -259,7 +259,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void btn_callLog_ButtonClick(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.CALLLOG, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.SHOWCALLLOG, null);
         }
         /// <summary>
         /// Single funnel for every outbound action: builds the args and raises MainKeyBoardEvent.
@@ -283,7 +283,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         private void btn_selecrtMan_Click(object sender, EventArgs e)
         {
             selectContactForm = new SelectContactForm();
-            Common.Select.FilterConditions fc = new Common.Select.FilterConditions();
+            AlvaLix.Common.Select.FilterConditions fc = new AlvaLix.Common.Select.FilterConditions();
             fc.HasPhone = true;
             fc.IsOnlyOne = true;
             selectContactForm.Conditions = fc;
@@ -324,7 +324,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
                 }
                 if (!string.IsNullOrEmpty(phone))
                 {
-                    PhoneKeyBoardEvent(PhoneKeyBoardEventType.Dial, phone);
+                    PhoneKeyBoardEvent(PhoneKeyBoardEventType.DIAL, phone);
                 }
             }
         }
@@ -339,7 +339,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
             // typing goes through the same register check and insertion path as clicking the keys.
             if (e.KeyCode == Keys.Enter)
             {
-                PhoneKeyBoardEvent(PhoneKeyBoardEventType.Dial, txt_dtmf.Text);
+                PhoneKeyBoardEvent(PhoneKeyBoardEventType.DIAL, txt_dtmf.Text);
                 DelAllDtmf();
                 return;
             }
@@ -366,7 +366,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             // The dial box opens only when the phone is registered; otherwise clicking the time or
             // date does nothing.
-            if (SoftPhone.Instance.RegisterState == PhoneStatus.SipRegisterState.REG_SUCCESS)
+            if (SoftPhone.Instance.RegisterState == PhoneStatus.SipRegisterState.SUCCESS)
             {
                 txt_dtmf.Visible = true;
                 p_dateTime.Visible = false;

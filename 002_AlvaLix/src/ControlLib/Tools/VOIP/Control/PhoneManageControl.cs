@@ -10,12 +10,6 @@ using AlvaLix.Resource.Properties;
 namespace AlvaLix.ControlLib.Tools.VOIP.Control
 {
     /// <summary>
-    /// Handler signature for every command the panel raises; the command kind and its argument
-    /// travel inside PhoneKeyBoardEventArgs.
-    /// </summary>
-    public delegate void ManageKeyBoardControlHandler(PhoneKeyBoardEventArgs e);
-
-    /// <summary>
     /// In-call panel that shows call state and forwards each user action through
     /// ManageKeyBoardEvent instead of acting on the call itself.
     /// </summary>
@@ -195,7 +189,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void btn_record_ButtonClick(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.Record, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.RECORD, null);
             // State is read back after the event, so the icon only changes if a handler toggled
             // CurrentCall.IsRecord synchronously; with no subscriber it redraws the unchanged
             // state. CurrentCall must not be null here.
@@ -208,7 +202,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void btn_hangup_ButtonClick(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.HangUpCall, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.HANGUP, null);
         }
         /// <summary>
         /// 保持按钮
@@ -217,7 +211,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void btn_hold_ButtonClick(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.Hold, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.HOLD, null);
             // Same read-back as recording: the icon reflects CurrentCall.IsHold after the handlers
             // have run.
             SetHold(SoftPhone.Instance.CurrentCall.IsHold);
@@ -237,9 +231,9 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
                 return;
             }
 
-            // TransferType.One tells the handler this is a single-party transfer. The conference
-            // button sends the same Transfer event with TransferType.Meeting.
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.Transfer, TransferType.One);
+            // TransferType.TRANSFER tells the handler this is a single-party transfer. The conference
+            // button sends the same Transfer event with TransferType.METTING.
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.TRANSFER, TransferType.TRANSFER);
         }
         /// <summary>
         /// 键盘按钮
@@ -248,7 +242,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void btn_keyboard_ButtonClick(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.ShowKeyBoard, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.SHOWKEYBOARD, null);
         }
         /// <summary>
         /// 会议
@@ -257,7 +251,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void btn_addMeeting_ButtonClick(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.Transfer, TransferType.Meeting);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.TRANSFER, TransferType.METTING);
         }
         /// <summary>
         /// 返回拨号界面
@@ -266,7 +260,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void pb_back_Click(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.BackInputControl, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.BACK, null);
         }
         /// <summary>
         /// 话筒静音按钮
@@ -275,7 +269,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void pb_muteMic_Click(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.MuteMic, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.MIC_MUTE, null);
             // The icon shows CurrentCall.MuteMic as it stands after the handlers have run, not the
             // state before the click.
             SetMicMute(SoftPhone.Instance.CurrentCall.MuteMic);
@@ -287,7 +281,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void pb_muteSpk_Click(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.MuteSpk, null);
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.SPK_MUTE, null);
             SetSpkMute(SoftPhone.Instance.CurrentCall.MuteSpk);
         }
         /// <summary>
@@ -299,7 +293,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         {
             // The volume is passed as a decimal string, e.g. "25" at the top of the slider, so
             // handlers must parse it.
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.MicVolAdjust,SliderMicVol.Value.ToString());
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.MIC_VOL_CONTROL,SliderMicVol.Value.ToString());
         }
         /// <summary>
         /// 拖动喇叭调节器
@@ -308,7 +302,7 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         /// <param name="e"></param>
         private void SliderSpkVol_Scroll(object sender, EventArgs e)
         {
-            PhoneKeyBoardEvent(PhoneKeyBoardEventType.SpkVolAdjust, SliderSpkVol.Value.ToString());
+            PhoneKeyBoardEvent(PhoneKeyBoardEventType.SPK_VOL_CONTROL, SliderSpkVol.Value.ToString());
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
 
             // Passes the mouse wheel messages of each row on, so that scrolling over a row still
             // reaches the scrolling list.
-            new MessageForwarder(cl, (int)WindowsMessage.WM_MOUSEWHEEL);
+            new MessageForwarder(cl, (int)WinMessage.WM_MOUSEWHEEL);
         }
 
         #endregion
@@ -183,11 +183,11 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
 
             // 如果鼠标指针离开该项区域，恢复该项的行背景色
             Rectangle itemRect = this.RectangleToScreen(new Rectangle(item.Location.X, item.Location.Y, item.Width, item.Height));
-            Point pt = this.PointToClient(Control.MousePosition);
+            Point pt = this.PointToClient(MousePosition);
 
             // Leave can fire while the cursor is still within the row's bounds, for example when
             // it moves onto a child of the row; the highlight is kept then.
-            if (!itemRect.Contains(Control.MousePosition))
+            if (!itemRect.Contains(MousePosition))
             {
                 // Restores the stripe from the item's position among the dictionary values, which
                 // is the same parity rule used when the row was created.

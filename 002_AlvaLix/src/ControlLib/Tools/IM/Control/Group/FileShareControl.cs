@@ -4,10 +4,10 @@ using System.Windows.Forms;
 using AlvaLix.Common;
 using AlvaLix.Entities.Tools.IM;
 using AlvaLix.Services.FileTransfer;
-using AlvaLix.Services.ManagerFacade;
-using Resource = AlvaLix.Resource.Properties.Resources;
+using static AlvaLix.Services.ManagerFacade;
 namespace AlvaLix.ControlLib.Tools.IM.Control.Group
 {
+    using Resource = AlvaLix.Resource.Properties.Resources;
     using System.ComponentModel;
     using AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup;
     using AlvaLix.ControlLib.Tools.IM.WorkGroup;
@@ -15,7 +15,6 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
     using AlvaLix.Tools.IM.Control;
     using AlvaLix.Tools.IM.Control.Group;
     using AlvaLix.Entities;
-    using AlvaLix.Services;
 
     public class FileShareControl : WorkGroupPageBase
     {
@@ -417,9 +416,9 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
             this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.fileShareStatusBar1 = new AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup.FileShareStatusBar();
-            this.maskPanel = new AlvaLix.ControlLib.Tools.IM.Control.Group.MaskFormContainer();
+            this.maskPanel = new MaskFormContainer();
             this.panelFileList = new System.Windows.Forms.Panel();
-            this.prompMaskPanel = new AlvaLix.ControlLib.Tools.IM.Control.Group.MaskFormContainer();
+            this.prompMaskPanel = new MaskFormContainer();
             this.loadingCtrl = new AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup.LoadingControl();
             this.fileListControl1 = new AlvaLix.ControlLib.Tools.IM.Control.Group.FileListControl();
             this.toolStrip.SuspendLayout();

@@ -126,12 +126,12 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
             // Statuses not listed leave Status unchanged.
             switch (status)
             {
-                case FileTransferStatus.WriteError:
+                case FileTransferStatus.OverwriteFileInUse:
                 case FileTransferStatus.FileSizeOutofRange:
-                case FileTransferStatus.Refused:
+                case FileTransferStatus.Rejected:
                     Status = UploadStatus.Error;
                     break;
-                case FileTransferStatus.Success:
+                case FileTransferStatus.Completed:
                     Status = UploadStatus.Compeled;
                     if (OnUploadFileCompleted != null)
                         OnUploadFileCompleted(fileInitiator, EventArgs.Empty);

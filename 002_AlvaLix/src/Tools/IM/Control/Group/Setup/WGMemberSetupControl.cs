@@ -89,7 +89,7 @@ namespace AlvaLix.Tools.IM.Control.Group.Setup
 			string searchName = string.Empty;
 			// Null if the results are not an IList<IContact>, and the loop below would then throw.
 			IList<IContact> localResults =
-				form.GetResults(out searchName) as IList<IContact>;
+				form.GetResults(ref searchName) as IList<IContact>;
 
 			IChatGroupMember aimMember = null;
 			foreach (IContact item in localResults)

@@ -13,8 +13,6 @@ using AlvaLix.Entities.Tools;
 using AlvaLix.Services;
 using AlvaLix.Services.FileTransfer;
 using agsXMPP.protocol.x.data;
-using AlvaLix.Image;
-using AlvaLix.Entities.Impl.Settings;
 using AlvaLix.Services.Impl;
 
 namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
@@ -171,7 +169,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
         private void fileTarget_Error(FileTransferBase sender, FileTransferStatus status)
         {
             string msg = string.Empty;
-            if (status == FileTransferStatus.NotExists)
+            if (status == FileTransferStatus.FileNotExisted)
             {
                 msg = string.Format("【{0}】 文件下载失败,文件已经被删除，请刷新共享文件后，重试下载！", sender.FileName);
             }

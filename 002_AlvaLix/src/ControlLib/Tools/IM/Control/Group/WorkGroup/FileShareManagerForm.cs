@@ -688,7 +688,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.headerCtrl = new AlvaLix.Skin.HeaderControl();
             this.contentPanel = new System.Windows.Forms.Panel();
-            this.loadingCtrl = new AlvaLix.ControlLib.LoadingControl();
+            this.loadingCtrl = new LoadingControl();
             this.fileListview = new AlvaLix.Skin.ListViewBase();
             this.colCheck = new System.Windows.Forms.ColumnHeader();
             this.colFileName = new System.Windows.Forms.ColumnHeader();
@@ -703,7 +703,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
             this.bottomPanel = new System.Windows.Forms.Panel();
             this.fileShareStatusBar = new AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup.FileShareStatusBar();
             this.pageBar = new AlvaLix.WinFormControl.PageBar();
-            this.maskPanel = new AlvaLix.ControlLib.MaskFormContainer();
+            this.maskPanel = new MaskFormContainer();
             this.contentPanel.SuspendLayout();
             this.bottomPanel.SuspendLayout();
             this.SuspendLayout();

@@ -58,7 +58,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup.FileShare
         public FileOperateControl()
         {
             InitializeComponent();
-            Common.LanguageManager.SetLanguage(Common.LanguageManager.CurrentLanguage, this);
+            AlvaLix.Common.LanguageManager.SetLanguage(AlvaLix.Common.LanguageManager.CurrentLanguage, this);
             reNameControl1.Ok += reNameControl1_Ok;
             reNameControl1.Cancel += reNameControl1_Cancel;
         }

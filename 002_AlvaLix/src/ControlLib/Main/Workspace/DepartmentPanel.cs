@@ -1,0 +1,11 @@
+using AlvaLix.Common.Trees;
+
+namespace AlvaLix.ControlLib.Main.Workspace
+{
+    /// <summary>
+    /// 同事面板：组织结构树
+    /// </summary>
+    public class DepartmentPanel : TreeViewPanel<DepartmentStructTreeView>
+    {
+    }
+}
