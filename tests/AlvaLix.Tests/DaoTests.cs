@@ -23,7 +23,7 @@ namespace AlvaLix.Tests
             string dir = Path.Combine(EntitiesTests.DataDir, "db-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             DbHelper.Init(dir);
-            string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Database", "prirevex_sqlite.sql");
+            string script = Path.Combine(Path.GetDirectoryName(typeof(DaoTests).Assembly.Location), "Resources", "Database", "prirevex_sqlite.sql");
             DbHelper.DB.ExecuteScript(File.ReadAllText(script));
 
             var dao = new SmsLogDao();
