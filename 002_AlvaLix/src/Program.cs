@@ -69,7 +69,7 @@ namespace AlvaLix
             MainForm mainForm = new MainForm();
             ManagerFacade.InitializationManager.NotifyServerWhenLoaded();
             Application.Run(mainForm);
-            ManagerFacade.SessionManager.Offline(OfflineCondition.User);
+            ManagerFacade.SessionManager.Offline(OfflineCondition.ManMade);
             if (MainForm.mainFormCloseType == CloseType.OrderFormClose && IsLogForm.LastLoginAccount != null)
             {
                 Process.Start(Assembly.GetExecutingAssembly().Location, "\"" + IsLogForm.LastLoginAccount.UserName + "\"");
@@ -139,7 +139,7 @@ namespace AlvaLix
             }
             if (error != null)
             {
-                session.Offline(OfflineCondition.App);
+                conn.Close();
                 return error;
             }
             account.LastLoginTime = DateTime.Now;

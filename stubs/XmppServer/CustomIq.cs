@@ -22,6 +22,14 @@ namespace XmppServer
                     new XElement(q.Name.Namespace + "tz", "UTC"), new XElement(q.Name.Namespace + "display", DateTime.UtcNow.ToString("R"))) },
                 { "jabber:iq:version", (s, iq, q) => new XElement(q.Name, new XElement(q.Name.Namespace + "name", "XmppServer"), new XElement(q.Name.Namespace + "version", "1.0")) },
                 { "urn:xmpp:ping", (s, iq, q) => null },
+                // Password change (XEP-0077): only for the logged-in user's own account; kept in the stored state.
+                { "jabber:iq:register", (s, iq, q) => {
+                    string user = (string)q.Element(q.Name.Namespace + "username"), password = (string)q.Element(q.Name.Namespace + "password");
+                    if (Type(iq) != "set" || user == null || user.ToLowerInvariant() != s.User || string.IsNullOrEmpty(password)) throw new XmppError("forbidden");
+                    st.Elements("password").Where(x => (string)x.Attribute("user") == s.User).Remove();
+                    st.Add(new XElement("password", A("user", s.User), A("value", password)));
+                    Save();
+                    return null; } },
                 { DiscoInfo.NamespaceName, (s, iq, q) => new XElement(q.Name, new XElement(DiscoInfo + "identity", A("category", "server"), A("type", "im"), A("name", (string)co.Attribute("name"))),
                     new[] { DiscoInfo.NamespaceName, DiscoItems.NamespaceName, VCard.NamespaceName, Roster.NamespaceName }.Select(f => new XElement(DiscoInfo + "feature", A("var", f)))) },
                 { DiscoItems.NamespaceName, (s, iq, q) => new XElement(q.Name, new XElement(DiscoItems + "item", A("jid", Conf), A("name", "Work groups")),

@@ -124,7 +124,15 @@ namespace XmppServer
         IEnumerable<XElement> Users { get { return co.Elements("user"); } }
         static string Name(XElement user) { return ((string)user.Attribute("userName")).ToLowerInvariant(); }
         XElement UserEl(string name) { return name == null ? null : Users.FirstOrDefault(u => Name(u) == name.ToLowerInvariant()); }
-        public bool CheckPassword(string user, string password) { var u = UserEl(user); return u != null && (string)u.Attribute("password") == password; }
+        public bool CheckPassword(string user, string password)
+        {
+            lock (L)
+            {
+                var u = UserEl(user);
+                var changed = u == null ? null : st.Elements("password").FirstOrDefault(x => (string)x.Attribute("user") == Name(u));
+                return u != null && (changed != null ? (string)changed.Attribute("value") : (string)u.Attribute("password")) == password;
+            }
+        }
         bool Allowed(string user, string code) { return ((string)UserEl(user).Attribute("permissions") ?? "").Split(' ', ',').Contains(code); }
         List<Session> Of(string user) { return sessions.Where(s => s.User == user).ToList(); }
         Session Full(string jid) { return sessions.FirstOrDefault(s => string.Equals(s.Jid, jid, StringComparison.OrdinalIgnoreCase)); }

@@ -15,7 +15,6 @@ using AlvaLix.Entities.Impl;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Resource;
 using AlvaLix.Update.Util;
-using AlvaLix.Update.Util.Interface;
 using AlvaLix.Forms;
 
 namespace AlvaLix.Upgrade

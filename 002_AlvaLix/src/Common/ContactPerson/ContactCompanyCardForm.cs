@@ -9,7 +9,7 @@ using AlvaLix.Entities.Help;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Entities.Impl.Base;
 using AlvaLix.Enums;
-using AlvaLix.SyviZo.Interface;
+using SyviZo.Interface;
 using AlvaLix.Main;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Services;
@@ -343,6 +343,19 @@ namespace AlvaLix.Common.ContactPerson
         private void SetButtonEnable(IContact contact)
         {
         }
+
+        private void ContactCompanyCardForm_VisibleChanged(object sender, EventArgs e)
+        {
+            if (!this.Visible)
+                popUp = false;
+        }
+
+        private void btn_ClickApp(object sender, EventArgs e)
+        {
+            IApplication plugin = ((Control)sender).Tag as IApplication;
+            if (plugin != null)
+                plugin.Action();
+        }
         #region 应用插件
 
         #region 接口属性
@@ -404,7 +417,7 @@ namespace AlvaLix.Common.ContactPerson
         #endregion
         
 
-        private List<AlvaLix.SyviZo.Interface.IApplication> acs;
+        private List<SyviZo.Interface.IApplication> acs;
 
         private System.ComponentModel.IContainer components;
         /// <summary>

@@ -25,7 +25,7 @@ namespace AlvaLix.Common.MenuItems
             // A click with no bound contact does nothing beyond the base click handling.
             if (ContactObject != null)
             {
-                IContact contact = ContactObject;
+                IContactObject contact = ContactObject;
                 Tools.ContactTools.SendMail(contact);
             }
         }

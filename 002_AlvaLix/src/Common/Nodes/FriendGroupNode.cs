@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using AlvaLix.ControlLib.Common.Trees.Nodes; 
 using AlvaLix.Common.MenuItems;
 using AlvaLix.Entities;
-using AlvaLix.Plugin.Implement;
 using AlvaLix.Resource;
 using AlvaLix.Resource.Properties;
-using AlvaLix.Tools.Business;
 
 namespace AlvaLix.Common.Nodes
 {

@@ -72,11 +72,12 @@ namespace AlvaLix.Common.RichTextBox
         }
 
         /// <summary>
-        /// 在position处插入图片（RTF的PNG图片）
+        /// 在position处插入图片（RTF的PNG图片）。Mono的RichTextBox画不出RTF图片（只显示一个“I”并打乱
+        /// 后面的排版），在Mono下不插入
         /// </summary>
         public void InsertImageUseGifBox(Image image, int position)
         {
-            if (image == null)
+            if (image == null || Type.GetType("Mono.Runtime") != null)
             {
                 return;
             }

@@ -3,8 +3,6 @@ using AlvaLix.Entities;
 using AlvaLix.Util;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Entities.Impl;
-using AlvaLix.Entities.Bus;
-using AlvaLix.Helper;
 namespace AlvaLix.Common.Select
 {
     /// <summary>

@@ -6,7 +6,6 @@ using AlvaLix.Common.Nodes;
 using AlvaLix.ControlLib;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Help;
-using AlvaLix.Helper;
 using AlvaLix.Util;
 using AlvaLix.Services;
 using AlvaLix.Services.Log;

@@ -18,7 +18,7 @@ namespace AlvaLix.Forms.Login
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(300, 150);
             Label info = new Label { Text = "忘记密码时，请联系本单位的系统管理员重置密码。", Location = new Point(2, 30), Size = new Size(296, 80), BackColor = Color.White, Padding = new Padding(10), TextAlign = ContentAlignment.MiddleCenter };
-            ButtonBase btnOk = new ButtonBase { Text = "确定", Location = new Point(112, 118), Size = new Size(75, 25), DialogResult = DialogResult.OK };
+            AlvaLix.Skin.ButtonBase btnOk = new AlvaLix.Skin.ButtonBase { Text = "确定", Location = new Point(112, 118), Size = new Size(75, 25), DialogResult = DialogResult.OK };
             Controls.AddRange(new Control[] { info, btnOk });
             AcceptButton = btnOk;
         }

@@ -24,8 +24,8 @@ namespace AlvaLix.Forms.Login
             ClientSize = new Size(424, 290);
             netSettingControl.Location = new Point(2, 30);
             netSettingControl.BackColor = Color.White;
-            ButtonBase btnOk = new ButtonBase { Text = "确定", Location = new Point(250, 255), Size = new Size(75, 25) };
-            ButtonBase btnCancel = new ButtonBase { Text = "取消", Location = new Point(335, 255), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
+            AlvaLix.Skin.ButtonBase btnOk = new AlvaLix.Skin.ButtonBase { Text = "确定", Location = new Point(250, 255), Size = new Size(75, 25) };
+            AlvaLix.Skin.ButtonBase btnCancel = new AlvaLix.Skin.ButtonBase { Text = "取消", Location = new Point(335, 255), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
             btnOk.Click += btnOk_Click;
             Controls.AddRange(new Control[] { netSettingControl, btnOk, btnCancel });
             AcceptButton = btnOk;

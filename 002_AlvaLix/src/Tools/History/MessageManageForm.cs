@@ -82,13 +82,27 @@ namespace AlvaLix.Tools.History
         }
 
         /// <summary>
-        /// 显示记录控件并选中第一个分类（全部记录）
+        /// 显示记录控件并选中第一个分类（全部记录）；窗口显示之前选中推迟到 OnLoad
         /// </summary>
         private void ShowRecords(Control control)
         {
             BuildControlToPanel(control);
             typeTree.SelectedNode = null;
+            if (IsHandleCreated)
+            {
+                SelectFirstNode();
+            }
+        }
+
+        private void SelectFirstNode()
+        {
             typeTree.SelectedNode = typeTree.Nodes.Count > 0 ? typeTree.Nodes[0] : null;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SelectFirstNode();
         }
 
         public void BuildControlToPanel(Control control)
@@ -101,7 +115,8 @@ namespace AlvaLix.Tools.History
         private void typeTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             MessageManageTypeNode node = e.Node as MessageManageTypeNode;
-            if (node == null)
+            // 记录控件在窗口的线程上显示，所以窗口显示之后才读记录
+            if (node == null || !IsHandleCreated)
             {
                 return;
             }

@@ -11,7 +11,7 @@ namespace AlvaLix.Tools.IM
         private readonly IDepartment department;
 
         public DepartmentChatForm(IDepartment department)
-            : base(department, ChatScene.DepartmentGroup, new DepartmentManagerContainer { Department = department })
+            : base(department, ChatScene.DepartmentGroup, new DepartmentManagerContainer { Department = department, Width = 200, IsAdjustParentWidth = true })
         {
             this.department = department;
         }

@@ -7,12 +7,12 @@ namespace AlvaLix.Entities.Help
     {
         public SearchResultObject(string matchedText, IContact contact, bool isCompany)
         {
-            MatchedText = matchedText;
+            SearchValue = matchedText;
             Contact = contact;
             IsCompany = isCompany;
         }
 
-        public string MatchedText { get; private set; }
+        public string SearchValue { get; private set; }
 
         public IContact Contact { get; private set; }
 

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using agsXMPP.protocol.client;
@@ -37,10 +38,15 @@ namespace AlvaLix.Common.Setup.Self
                     }
                 }
             };
-            SystemPhotoControl systemPhotos = new SystemPhotoControl();
-            systemPhotos.SetBounds(20, 136, 380, 200);
-            systemPhotos.SelectPhotoChanged += (image, format) => SetPhoto(image);
-            Controls.AddRange(new Control[] { picPhoto, btnBrowse, systemPhotos });
+            Controls.AddRange(new Control[] { picPhoto, btnBrowse });
+            // 系统头像在程序旁的 Resources/HeadPhotos 中，没有这个文件夹时只能打开文件
+            if (Directory.Exists(Path.Combine(Application.StartupPath, "Resources", "HeadPhotos")))
+            {
+                SystemPhotoControl systemPhotos = new SystemPhotoControl();
+                systemPhotos.SetBounds(20, 136, 380, 200);
+                systemPhotos.SelectPhotoChanged += (image, format) => SetPhoto(image);
+                Controls.Add(systemPhotos);
+            }
         }
 
         private void SetPhoto(Image image)

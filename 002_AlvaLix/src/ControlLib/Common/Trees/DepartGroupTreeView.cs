@@ -6,7 +6,6 @@ using AlvaLix.ControlLib.Common.Trees.Nodes;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Enums;
-using AlvaLix.Plugin.Implement;
 using AlvaLix.Resource;
 using AlvaLix.Services;
 

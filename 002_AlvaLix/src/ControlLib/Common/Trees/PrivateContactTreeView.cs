@@ -16,7 +16,6 @@ using AlvaLix.Entities.Impl.Base;
 
 using AlvaLix.Common.Nodes;
 using AlvaLix.Common.MenuItems;
-using AlvaLix.Common.ToolStripMenuItems;
 
 using AlvaLix.Forms;
 

@@ -8,6 +8,7 @@ using AlvaLix.Resource.Properties;
 using AlvaLix.Services.Contact;
 using AlvaLix.Skin;
 using AlvaLix.Xmpp.Exceptions;
+using ButtonBase = AlvaLix.Skin.ButtonBase;
 
 namespace AlvaLix.ControlLib.Contact.Private
 {

@@ -38,7 +38,7 @@ namespace AlvaLix.ControlLib.Contact.Private
 
         PublicContact shareContact = null;
         PrivateContact privateContact;
-        Company company;
+        Entities.Impl.Company company;
 
         private System.ComponentModel.IContainer components = null;
         private AlvaLix.WinFormControl.CheckBoxComboBox comboBox1;

@@ -16,6 +16,7 @@ namespace AlvaLix.Tools.IM.Control
             navigatePanel.Controls.Add(defaultPage.IndexControl as UserControl);
             defaultCtrl = defaultPage;
             tabPageSet.AddLast(defaultPage);
+            Width = defaultPage.Width;
             IsAdjustParentWidth = true;
         }
 

@@ -34,7 +34,6 @@ namespace AlvaLix.ControlLib.Tools.BBS.BBSControl
         {
             Label lblTitle = new Label { Text = "标题：", Location = new Point(8, 11), AutoSize = true };
             txtTitle.SetBounds(60, 8, 470, 21);
-            txtTitle.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             Label lblReceiver = new Label { Text = "接收人：", Location = new Point(8, 38), AutoSize = true };
             rbAll.SetBounds(60, 35, 80, 20);
             rbColleague.SetBounds(145, 35, 60, 20);
@@ -43,7 +42,6 @@ namespace AlvaLix.ControlLib.Tools.BBS.BBSControl
             btnSelect.Click += delegate { SelectColleagues(); };
             lstColleagues.SetBounds(60, 60, 470, 80);
             lstDepartments.SetBounds(60, 60, 470, 80);
-            lstColleagues.Anchor = lstDepartments.Anchor = txtTitle.Anchor;
             EventHandler receiverChanged = delegate
             {
                 lstColleagues.Visible = btnSelect.Enabled = rbColleague.Checked;
@@ -54,12 +52,10 @@ namespace AlvaLix.ControlLib.Tools.BBS.BBSControl
             rbDepartment.CheckedChanged += receiverChanged;
             receiverChanged(this, EventArgs.Empty);
             Label lblContent = new Label { Text = "内容：", Location = new Point(8, 148), AutoSize = true };
-            txtContent.SetBounds(60, 146, 470, 200);
+            txtContent.SetBounds(60, 146, 470, 240);
             txtContent.Multiline = true;
             txtContent.ScrollBars = ScrollBars.Vertical;
-            txtContent.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            Button btnSend = new Skin.ButtonBase { Text = "发送(&S)", Location = new Point(455, 354), Size = new Size(75, 25) };
-            btnSend.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            Button btnSend = new Skin.ButtonBase { Text = "发送(&S)", Location = new Point(455, 394), Size = new Size(75, 25) };
             btnSend.Click += delegate { Send(); };
             Controls.AddRange(new Control[] { lblTitle, txtTitle, lblReceiver, rbAll, rbColleague, rbDepartment, btnSelect,
                 lstColleagues, lstDepartments, lblContent, txtContent, btnSend });

@@ -1,0 +1,116 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using agsXMPP;
+using agsXMPP.protocol.client;
+using AlvaLix.Entities;
+using AlvaLix.Entities.Help;
+using AlvaLix.Entities.Impl;
+using AlvaLix.Services;
+using AlvaLix.Services.Log;
+using AlvaLix.Setting;
+using AlvaLix.Xmpp;
+using Xunit;
+
+namespace AlvaLix.Tests
+{
+    /// <summary>
+    /// The stand-in server on a free port, and alice logged in through SessionManager.Login and
+    /// InitializationManager.Start as the program does (SessionManager is one per process).
+    /// </summary>
+    public class ServiceFixture : IDisposable
+    {
+        public readonly string Data = Path.Combine(Path.GetTempPath(), "alvalix-svc-" + Guid.NewGuid().ToString("N"));
+        public readonly Process Server;
+        public readonly int Port;
+
+        public ServiceFixture()
+        {
+            string bin = Path.GetDirectoryName(typeof(ServiceFixture).Assembly.Location);
+            string exe = Path.GetFullPath(Path.Combine(bin, "../../../../stubs/XmppServer/bin/Debug/XmppServer.exe"));
+            Server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 --socks 0 --http 0 --data \"" + Data + "/server\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            Port = int.Parse(Server.StandardOutput.ReadLine().Split(':')[1].Split(' ')[0]);
+
+            InitialSettings.Instance.AppDataDirectory = Path.Combine(Data, "client");
+            NetSetting.Instance.Server = "localhost";
+            NetSetting.Instance.Port = Port;
+            ElementFactoryEx.Init();
+            LocalAccount account = new LocalAccount("alice") { Password = "alice" };
+            ManualResetEvent loggedIn = new ManualResetEvent(false);
+            ManagerFacade.SessionManager.XmppConnection.OnLogin += sender => loggedIn.Set();
+            ManagerFacade.SessionManager.Login(account, "AlvaLix", "1.0");
+            Assert.True(loggedIn.WaitOne(10000), "alice did not log in");
+            ManagerFacade.InitializationManager.Start(account, "1.0");
+        }
+
+        public void Dispose()
+        {
+            ManagerFacade.SessionManager.Offline(OfflineCondition.ManMade);
+            Server.Kill();
+            Server.WaitForExit();
+            Directory.Delete(Data, true);
+        }
+    }
+
+    /// <summary>
+    /// One logged-in SessionManager per process: every class that needs it joins this collection.
+    /// </summary>
+    [CollectionDefinition("Session")]
+    public class SessionCollection : ICollectionFixture<ServiceFixture>
+    {
+    }
+
+    [Collection("Session")]
+    public class ServiceTests
+    {
+        private readonly ServiceFixture fixture;
+
+        public ServiceTests(ServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void StartLoadsTheStructurePermissionsAndSipAccountAndInstallsTheLocalDatabase()
+        {
+            Assert.True(Colleague.AllInited);
+            Assert.Contains(Colleague.All.Values, c => c.UserName == "bob" && c.Department.Name == "Sales");
+            Assert.True(ManagerFacade.PermissionManager.CanContact(ContactToolType.SMS));
+            Assert.Equal("8001", ManagerFacade.SessionManager.Myself.SipAccount.UserName);
+            Assert.True(UserBaseSetting.GetInstance("alice").DbInstalled);
+            Assert.Empty(LogManagerFacade.SmsLogManager.FindAll());
+        }
+
+        [Fact]
+        public void ASentChatReachesTheContactAndOnlyTheUnreadIncomingOneComesBackOnLoad()
+        {
+            XmppClientConnection bob = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = "bob", Password = "bob", Resource = "test" };
+            MessageS received = null;
+            ManualResetEvent loggedIn = new ManualResetEvent(false), arrived = new ManualResetEvent(false);
+            bob.OnLogin += sender => loggedIn.Set();
+            bob.OnMessage += (sender, m) => { received = m; arrived.Set(); };
+            bob.Open();
+            Assert.True(loggedIn.WaitOne(10000));
+
+            IChatter bobChatter = Chatter.FindChatter("bob@localhost");
+            ManagerFacade.ChatManager.SendMessage(bobChatter, ChatScene.OneToOne, "hello bob", "");
+            Assert.True(arrived.WaitOne(10000));
+            Assert.Equal("hello bob", received.Body);
+            Assert.Contains(LogManagerFacade.ChatLogManager.FindAll(), m => m.Body == "hello bob" && !m.Unread);
+            bob.Close();
+
+            MessageS incoming = new MessageS { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "are you there" };
+            LogManagerFacade.ChatLogManager.Create(incoming, ChatScene.OneToOne, bobChatter);
+            LogManagerFacade.ChatLogManager.LoadUnreadChatMessage();
+            for (int i = 0; i < 50 && bobChatter.UnreadMessageQueue.MessageCount == 0; i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.Equal(new[] { "are you there" }, bobChatter.UnreadMessageQueue.Select(m => m.Body));
+        }
+    }
+}
