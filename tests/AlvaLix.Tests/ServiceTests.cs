@@ -15,6 +15,9 @@ using AlvaLix.Setting;
 using AlvaLix.Xmpp;
 using Xunit;
 
+// The settings and the session are one per process, so test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlvaLix.Tests
 {
     /// <summary>
@@ -35,7 +38,8 @@ namespace AlvaLix.Tests
             { UseShellExecute = false, RedirectStandardOutput = true });
             Port = int.Parse(Server.StandardOutput.ReadLine().Split(':')[1].Split(' ')[0]);
 
-            InitialSettings.Instance.AppDataDirectory = Path.Combine(Data, "client");
+            // One settings folder for the whole test process: the settings are singletons.
+            InitialSettings.Instance.AppDataDirectory = EntitiesTests.DataDir;
             NetSetting.Instance.Server = "localhost";
             NetSetting.Instance.Port = Port;
             ElementFactoryEx.Init();
