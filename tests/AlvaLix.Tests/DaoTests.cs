@@ -57,7 +57,8 @@ namespace AlvaLix.Tests
         [Fact]
         public void ServerPushesCreateUpdateAndRemoveCachedEntities()
         {
-            XmppSession.CreateInstance(new XmppClientConnection());
+            // The DAO listens on the program's one XmppSession, which the session manager creates.
+            Assert.NotNull(AlvaLix.Services.ManagerFacade.SessionManager);
             var dao = new PrivateContactGroupDao();
             Push(dao, new PrivateContactGroupS { Id = 7, Name = "Team" });
             Assert.Equal("Team", PrivateContactGroupDao.All[7].Name);
