@@ -57,7 +57,9 @@ namespace AlvaLix.Tests
         [Fact]
         public void ServerPushesCreateUpdateAndRemoveCachedEntities()
         {
-            // The DAO listens on the program's one XmppSession, which the session manager creates.
+            // The DAO listens on the program's one XmppSession, which the session manager creates
+            // (it reads its settings at once, so the tests' settings folder is set first).
+            AlvaLix.Setting.InitialSettings.Instance.AppDataDirectory = EntitiesTests.DataDir;
             Assert.NotNull(AlvaLix.Services.ManagerFacade.SessionManager);
             var dao = new PrivateContactGroupDao();
             Push(dao, new PrivateContactGroupS { Id = 7, Name = "Team" });
