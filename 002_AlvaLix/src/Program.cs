@@ -14,6 +14,7 @@ using AlvaLix.Login;
 using AlvaLix.Services;
 using AlvaLix.Services.Sys.Deploy;
 using AlvaLix.Setting;
+using AlvaLix.Upgrade;
 using AlvaLix.Xmpp;
 
 namespace AlvaLix
@@ -36,6 +37,11 @@ namespace AlvaLix
             LanguageManager.CurrentLanguage = new CultureInfo((int)InitialSettings.Instance.LanguageType);
             DeployManager.Check();
             ElementFactoryEx.Init();
+            // An update found while the program last ran starts the updater, which restarts the program.
+            if (new UpgradeManager().DoWork())
+            {
+                return;
+            }
 
             // A restart after a log-off names the account that logged off: it is offered, not logged in again.
             LocalAccount account = null;
@@ -63,11 +69,17 @@ namespace AlvaLix
                     }
                 }
                 error = Login(account);
-                account = error == null ? account : null;
+                if (error != null)
+                {
+                    // The login form is shown again with the account that failed.
+                    IsLogForm.LastLoginAccount = account;
+                    account = null;
+                }
             } while (error != null);
 
             MainForm mainForm = new MainForm();
             ManagerFacade.InitializationManager.NotifyServerWhenLoaded();
+            new UpgradeManager().DoWork(ManagerFacade.SystemManager.GetUpgradeURL());
             Application.Run(mainForm);
             ManagerFacade.SessionManager.Offline(OfflineCondition.ManMade);
             if (MainForm.mainFormCloseType == CloseType.OrderFormClose && IsLogForm.LastLoginAccount != null)

@@ -1,6 +1,9 @@
-// Stands in for the user32 call GetLastInputInfo, which Mono lacks: the tick count of the last keyboard or mouse
-// message that reached this program's windows, seen by a message filter on the WinForms message loop.
+// Stands in for the user32 calls the program makes, which Mono lacks. GetLastInputInfo: the tick count of the last
+// keyboard or mouse message that reached this program's windows, seen by a message filter on the WinForms message
+// loop. ShowWindow, ReleaseCapture and SendMessage(WM_SYSCOMMAND, SC_MOVE + HTCAPTION): done on the WinForms
+// controls behind the handles (the move follows the mouse until its left button is released).
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Win32
@@ -37,6 +40,42 @@ namespace Win32
         {
             plii.dwTime = lastInput;
             return true;
+        }
+
+        public static bool ShowWindow(IntPtr hWnd, int nCmdShow)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null) return false;
+            bool wasVisible = control.Visible;
+            control.Visible = nCmdShow != 0;
+            return wasVisible;
+        }
+
+        public static bool ReleaseCapture()
+        {
+            return true;
+        }
+
+        public static int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null || msg != 0x0112 || wParam != 0xF012) return 0;
+            Form form = control.FindForm() ?? control as Form;
+            if (form == null) return 0;
+            Point start = Control.MousePosition, origin = form.Location;
+            Timer timer = new Timer { Interval = 15 };
+            timer.Tick += delegate
+            {
+                if ((Control.MouseButtons & MouseButtons.Left) == 0)
+                {
+                    timer.Dispose();
+                    return;
+                }
+                Point now = Control.MousePosition;
+                form.Location = new Point(origin.X + now.X - start.X, origin.Y + now.Y - start.Y);
+            };
+            timer.Start();
+            return 0;
         }
     }
 }

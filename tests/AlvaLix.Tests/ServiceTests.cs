@@ -43,12 +43,9 @@ namespace AlvaLix.Tests
             NetSetting.Instance.Server = "localhost";
             NetSetting.Instance.Port = Port;
             ElementFactoryEx.Init();
-            LocalAccount account = new LocalAccount("alice") { Password = "alice" };
-            ManualResetEvent loggedIn = new ManualResetEvent(false);
-            ManagerFacade.SessionManager.XmppConnection.OnLogin += sender => loggedIn.Set();
-            ManagerFacade.SessionManager.Login(account, "AlvaLix", "1.0");
-            Assert.True(loggedIn.WaitOne(10000), "alice did not log in");
-            ManagerFacade.InitializationManager.Start(account, "1.0");
+            // The log-in as the program runs it: a wrong password is refused, the right one starts the session.
+            Assert.Equal("用户名或密码错误！", Program.Login(new LocalAccount("alice") { Password = "wrong" }));
+            Assert.Null(Program.Login(new LocalAccount("alice") { Password = "alice" }));
         }
 
         public void Dispose()

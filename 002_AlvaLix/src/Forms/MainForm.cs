@@ -33,7 +33,9 @@ namespace AlvaLix.Forms
         private readonly Dictionary<PanelType, Func<Control>> panelFactories = new Dictionary<PanelType, Func<Control>>
         {
             { PanelType.Department, () => new DepartmentPanel() },
-            { PanelType.Group, () => new WorkGroupPanel() },
+            // The strip's "通信组" column selects Contact: the work groups.
+            { PanelType.Contact, () => new WorkGroupPanel() },
+            { PanelType.Lately, () => new RecentContactPanel() },
         };
         private readonly Dictionary<PanelType, Control> panels = new Dictionary<PanelType, Control>();
         private readonly ActivePanel activePanel = new ActivePanel();

@@ -7,7 +7,7 @@ namespace AlvaLix.Login
     public static class LoginCheck
     {
         /// <summary>
-        /// True only when another process of this executable has the PID and start time that
+        /// True only when another process has the PID and start time that
         /// LogInfo saved for this user, so a reused PID does not match.
         /// </summary>
         public static bool Check(string userName)
@@ -16,14 +16,15 @@ namespace AlvaLix.Login
             DateTime oldStartTime = setting.LastStartTime;
             int pid = setting.LastLoginPID;
             Process currProcess = System.Diagnostics.Process.GetCurrentProcess();
-            string processName = currProcess.ProcessName;
-            Process[] processs = Process.GetProcessesByName(processName);
+            // All processes are searched: under Mono another instance is named after the runtime,
+            // not after this executable.
+            Process[] processs = Process.GetProcesses();
             foreach (Process p in processs)
             {
                 // The format round-trip drops fractions of a second, matching how LogInfo stores
                 // them.
-                DateTime start = Convert.ToDateTime(p.StartTime.ToString("yyyy-MM-dd HH:mm:ss"));
-                if (p.Id != currProcess.Id && p.Id == pid && start == oldStartTime)
+                if (p.Id != currProcess.Id && p.Id == pid
+                    && Convert.ToDateTime(p.StartTime.ToString("yyyy-MM-dd HH:mm:ss")) == oldStartTime)
                 {
                     return true;
                 }

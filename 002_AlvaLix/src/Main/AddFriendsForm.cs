@@ -41,8 +41,8 @@ namespace AlvaLix.Main
             StartPosition = FormStartPosition.CenterScreen;
             accountTextBox.SetBounds(80, 40, 224, 22);
             reasonTextBox.SetBounds(80, 72, 224, 80);
-            ButtonBase btnOK = new ButtonBase { Text = "确定(&O)", Bounds = new Rectangle(144, 166, 75, 22) };
-            ButtonBase btnCancel = new ButtonBase { Text = "取消(&C)", Bounds = new Rectangle(229, 166, 75, 22) };
+            ButtonBase btnOK = new ButtonBase { Text = "确定(&O)", Bounds = new Rectangle(144, 166, 75, 24) };
+            ButtonBase btnCancel = new ButtonBase { Text = "取消(&C)", Bounds = new Rectangle(229, 166, 75, 24) };
             btnOK.Click += btnOK_Click;
             btnCancel.Click += delegate { Close(); };
             Controls.AddRange(new Control[] {

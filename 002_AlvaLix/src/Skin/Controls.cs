@@ -483,6 +483,12 @@ namespace AlvaLix.Skin
     /// </summary>
     public class TrackBarEx : TrackBar
     {
+        public TrackBarEx()
+        {
+            // The skin lays the slider on the panel's background.
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         public TrackBarColorTable ColorTable { get; set; }
     }
 

@@ -27,12 +27,16 @@ namespace AlvaLix.Common.ContactPerson
             {
                 photo = chatter.HeadPhoto;
             }
-            if (photo == null && colleague != null)
+            if (photo == null)
             {
-                ManagerFacade.StructureManager.RequestPhoto(colleague);
+                photo = wrapper.Sex == AlvaLix.Enums.Sex.Female ? AlvaLix.Resource.Properties.Resources.HeaderPhotoFemale : AlvaLix.Resource.Properties.Resources.HeaderPhoto;
+                if (colleague != null)
+                {
+                    ManagerFacade.StructureManager.RequestPhoto(colleague);
+                }
             }
             PictureBox picPhoto = new PictureBox { Image = photo, SizeMode = PictureBoxSizeMode.StretchImage, Bounds = new Rectangle(16, 40, 80, 80) };
-            TextBox info = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Bounds = new Rectangle(110, 40, 234, 274) };
+            Label info = new Label { BackColor = Color.Transparent, Bounds = new Rectangle(110, 40, 234, 274) };
             info.Text = string.Join("\r\n", new[] {
                 "姓名：" + wrapper.Name,
                 "性别：" + (wrapper.Sex == AlvaLix.Enums.Sex.Female ? "女" : wrapper.Sex == AlvaLix.Enums.Sex.Male ? "男" : string.Empty),

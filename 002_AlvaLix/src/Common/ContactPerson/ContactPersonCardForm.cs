@@ -24,14 +24,14 @@ namespace AlvaLix.Common.ContactPerson
         private ContactPersonCardForm()
         {
             BackColor = Color.White;
-            ClientSize = new Size(260, 150);
+            ClientSize = new Size(280, 180);
             ShowInTaskbar = false;
             TopMost = true;
             picHeaderPhoto.SetBounds(10, 10, 60, 60);
             picHeaderPhoto.SizeMode = PictureBoxSizeMode.StretchImage;
-            lblName.SetBounds(80, 10, 170, 36);
+            lblName.SetBounds(80, 10, 190, 36);
             lblName.Font = new Font(Font, FontStyle.Bold);
-            lblInfo.SetBounds(10, 76, 240, 70);
+            lblInfo.SetBounds(10, 76, 260, 100);
             Controls.AddRange(new Control[] { picHeaderPhoto, lblName, lblInfo });
             Colleague.All.DicChanged += All_DicChanged;
         }

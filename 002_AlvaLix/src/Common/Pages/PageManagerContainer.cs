@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Resource.Properties;
-using AlvaLix.Services.ManagerFacade;
+using static AlvaLix.Services.ManagerFacade;
 
 namespace AlvaLix.Common.Pages
 {

@@ -7,6 +7,7 @@ using AlvaLix.ControlLib;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Forms;
+using AlvaLix.Tools.IM;
 using AlvaLix.Services;
 using AlvaLix.Skin;
 using AlvaLix.Common.Nodes;

@@ -182,7 +182,12 @@ namespace AlvaLix.Tools.IM
             // Messages come from the message queue's thread and from file transfer threads.
             if (InvokeRequired)
             {
-                BeginInvoke(new Action<IChatMessage>(ProcessMessage), message);
+                // A form closing meanwhile has no handle to post to; posting would throw on the
+                // message queue's thread.
+                if (IsHandleCreated)
+                {
+                    BeginInvoke(new Action<IChatMessage>(ProcessMessage), message);
+                }
                 return;
             }
             if (IsEcho(message))

@@ -64,9 +64,9 @@ namespace AlvaLix.Tools.SMS
             Text = AppMessage.GetMessage(Resources.MenuItemText14);
             ClientSize = new Size(420, 360);
             StartPosition = FormStartPosition.CenterScreen;
-            ButtonBase btnSelect = new ButtonBase { Text = "选择...", Bounds = new Rectangle(340, 40, 66, 22) };
-            ButtonBase btnClose = new ButtonBase { Text = "关闭(&C)", Bounds = new Rectangle(331, 326, 75, 22) };
-            btnSend.Bounds = new Rectangle(246, 326, 75, 22);
+            ButtonBase btnSelect = new ButtonBase { Text = "选择...", Bounds = new Rectangle(340, 40, 66, 24) };
+            ButtonBase btnClose = new ButtonBase { Text = "关闭(&C)", Bounds = new Rectangle(331, 326, 75, 24) };
+            btnSend.Bounds = new Rectangle(246, 326, 75, 24);
             receiverTextBox.SetBounds(80, 40, 254, 22);
             templateComboBox.SetBounds(80, 72, 326, 22);
             contentTextBox.SetBounds(80, 104, 326, 180);

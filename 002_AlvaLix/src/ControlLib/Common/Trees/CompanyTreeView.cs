@@ -26,7 +26,7 @@ namespace AlvaLix.ControlLib.Common.Trees
     /// <summary>
     /// 公司通讯录树
     /// </summary>
-    public class CompanyTreeView : ContactCardTreeView
+    public class CompanyTreeView : ContactCardTreeView, AlvaLix.Common.Trees.ITreeViewBulider
     {
         /// <summary>
         /// Filled by BuildContextMenu each time from the selected node's own items, so it holds

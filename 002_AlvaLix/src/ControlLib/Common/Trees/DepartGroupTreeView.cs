@@ -81,7 +81,7 @@ namespace AlvaLix.ControlLib.Common.Trees
                 OpenChatForm(e.Node as ColleagueNode);
             } else if (e.Node is DepartmentNode)
             {
-                SingletonFormManager<Tools.IM.DepartmentChatForm>.Show(mySelfDepart);
+                SingletonFormManager<AlvaLix.Tools.IM.DepartmentChatForm>.Show(mySelfDepart);
             }
         }
     }

@@ -29,7 +29,7 @@ namespace AlvaLix.ControlLib.Common.Trees
     /// <summary>
     /// 私有联系人容器
     /// </summary>
-    public class PrivateContactTreeView : ContactCardTreeView
+    public class PrivateContactTreeView : ContactCardTreeView, AlvaLix.Common.Trees.ITreeViewBulider
     {
         private PrivateContactDefaultGroupNode defaultGroupNode;
         private ContextMenuStrip contextMenuStrip1;

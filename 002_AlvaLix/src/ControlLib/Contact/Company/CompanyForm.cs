@@ -50,10 +50,10 @@ namespace AlvaLix.ControlLib.Contact.Company
                 }
             };
             List<CompanyGroup> groups = ContactManagerFacade.CompanyGroupManager.GetAll();
-            groupComboBox.DataSource = new ListSelectionWrapper<CompanyGroup>(company == null ? groups.Where(g => g.CheckPermission(FunctionWeight.AddItem)) : groups, "Name");
             groupComboBox.DisplayMemberSingleItem = "Name";
-            ButtonBase btnSave = new ButtonBase { Text = "保存(&S)", Bounds = new Rectangle(180, ClientSize.Height - 32, 75, 22) };
-            ButtonBase btnClose = new ButtonBase { Text = "关闭(&C)", Bounds = new Rectangle(265, ClientSize.Height - 32, 75, 22) };
+            groupComboBox.DataSource = new ListSelectionWrapper<CompanyGroup>(company == null ? groups.Where(g => g.CheckPermission(FunctionWeight.AddItem)) : groups, "Name");
+            ButtonBase btnSave = new ButtonBase { Text = "保存(&S)", Bounds = new Rectangle(180, ClientSize.Height - 32, 75, 24) };
+            ButtonBase btnClose = new ButtonBase { Text = "关闭(&C)", Bounds = new Rectangle(265, ClientSize.Height - 32, 75, 24) };
             btnSave.Click += btnSave_Click;
             btnClose.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { btnSave, btnClose });

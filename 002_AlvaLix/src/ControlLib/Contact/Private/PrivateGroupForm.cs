@@ -29,8 +29,8 @@ namespace AlvaLix.ControlLib.Contact.Private
             Label label = new Label { Text = "分组名称:", AutoSize = true, BackColor = Color.Transparent, Location = new Point(20, 50) };
             nameTextBox.SetBounds(90, 46, 190, 22);
             nameTextBox.Text = group == null ? string.Empty : group.Name;
-            ButtonBase btnSave = new ButtonBase { Text = "确定(&O)", Bounds = new Rectangle(120, 96, 75, 22) };
-            ButtonBase btnClose = new ButtonBase { Text = "取消(&C)", Bounds = new Rectangle(205, 96, 75, 22) };
+            ButtonBase btnSave = new ButtonBase { Text = "确定(&O)", Bounds = new Rectangle(120, 96, 75, 24) };
+            ButtonBase btnClose = new ButtonBase { Text = "取消(&C)", Bounds = new Rectangle(205, 96, 75, 24) };
             btnSave.Click += btnSave_Click;
             btnClose.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { label, nameTextBox, btnSave, btnClose });

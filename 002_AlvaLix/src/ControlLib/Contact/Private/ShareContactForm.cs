@@ -53,9 +53,9 @@ namespace AlvaLix.ControlLib.Contact.Private
             if (!DesignMode)
             {
                 // Only groups the user may add to are offered, as for a new public contact.
+                comboBox1.DisplayMemberSingleItem = "Name";
                 comboBox1.DataSource = new ListSelectionWrapper<PublicContactGroup>(ContactManagerFacade.PublicContactGroupManager.GetAll()
                     .Where(g => g.CheckPermission(FunctionWeight.AddItem)), "Name");
-                comboBox1.DisplayMemberSingleItem = "Name";
             }
         }
 

@@ -20,9 +20,9 @@ namespace AlvaLix.ControlLib.Main.MsgBox
 
         public RequestUserControl()
         {
-            Panel bar = new Panel { Dock = DockStyle.Bottom, Height = 30 };
-            ButtonBase btnApprove = new ButtonBase { Text = "同意", Bounds = new Rectangle(4, 4, 75, 22) };
-            ButtonBase btnRefuse = new ButtonBase { Text = "拒绝", Bounds = new Rectangle(86, 4, 75, 22) };
+            Panel bar = new Panel { Dock = DockStyle.Bottom, Height = 32 };
+            ButtonBase btnApprove = new ButtonBase { Text = "同意", Bounds = new Rectangle(4, 4, 75, 24) };
+            ButtonBase btnRefuse = new ButtonBase { Text = "拒绝", Bounds = new Rectangle(86, 4, 75, 24) };
             btnApprove.Click += delegate { Treat(true); };
             btnRefuse.Click += delegate { Treat(false); };
             bar.Controls.AddRange(new Control[] { btnApprove, btnRefuse });

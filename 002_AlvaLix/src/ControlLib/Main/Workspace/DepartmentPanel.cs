@@ -8,4 +8,11 @@ namespace AlvaLix.ControlLib.Main.Workspace
     public class DepartmentPanel : TreeViewPanel<DepartmentStructTreeView>
     {
     }
+
+    /// <summary>
+    /// 最近联系人面板
+    /// </summary>
+    public class RecentContactPanel : TreeViewPanel<RecentContactTreeView>
+    {
+    }
 }

@@ -185,7 +185,7 @@ namespace AlvaLix.ControlLib.Main.Workspace
         }
 
         private void CreateCompanyMenuItem_Click(object sender, EventArgs e) {
-
+            AlvaLix.Common.MenuItems.ContactObjectMenuItems.addCompanyMenuItem_Click(null, e);
         }
         #endregion
 

@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using agsXMPP;
+using agsXMPP.protocol.client;
+using agsXMPP.protocol.iq.disco;
+using AlvaLix.Common.RichTextBox;
+using AlvaLix.ControlLib;
+using AlvaLix.Entities;
+using AlvaLix.Entities.Impl;
+using AlvaLix.Forms;
+using AlvaLix.Services;
+using AlvaLix.Services.Log;
+using AlvaLix.Tools.IM;
+using Xunit;
+
+namespace AlvaLix.Tests
+{
+    /// <summary>
+    /// The chat windows as alice (the fixture) uses them; bob is a plain connection to the server.
+    /// </summary>
+    [Collection("Session")]
+    public class ChatTests
+    {
+        private readonly ServiceFixture fixture;
+
+        public ChatTests(ServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private XmppClientConnection Login(string user, Action<MessageS> onMessage)
+        {
+            XmppClientConnection c = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = user, Password = user, Resource = "test" };
+            ManualResetEvent loggedIn = new ManualResetEvent(false);
+            c.OnLogin += sender => loggedIn.Set();
+            c.OnMessage += (sender, m) => { if (m.Body != null) onMessage(m); };
+            c.Open();
+            Assert.True(loggedIn.WaitOne(10000), user + " did not log in");
+            return c;
+        }
+
+        private static T Find<T>(Control root, Func<T, bool> match) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                T found = c is T && match((T)c) ? (T)c : Find(c, match);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>Types into the input box and clicks Send, as the user does.</summary>
+        private static void Send(Form form, string text)
+        {
+            Find<RichTextBoxEx>(form, r => !r.ReadOnly).Text = text;
+            Find<Skin.ButtonBase>(form, b => b.Text == "发送(&S)").PerformClick();
+        }
+
+        private static bool WaitFor(Func<bool> done, int ms = 10000)
+        {
+            for (int i = 0; i < ms / 50 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
+        }
+
+        private static int Logged(string chatterBare, string body)
+        {
+            return LogManagerFacade.ChatLogManager.FindAll().Count(m => m.ChatterBare == chatterBare && m.Body == body);
+        }
+
+        [Fact]
+        public void AChatLineReachesTheContactAndTheLogAndTheReplyIsShownAndLoggedAsRead()
+        {
+            MessageS received = null;
+            XmppClientConnection bob = Login("bob", m => received = m);
+            ChatForm form = SingletonFormManager<ChatForm>.Show(Chatter.FindChatter("bob@localhost"));
+            Send(form, "  ");
+            Send(form, "hello from the window");
+            Assert.True(WaitFor(() => received != null));
+            Assert.Equal("hello from the window", received.Body);
+            Assert.Equal(1, Logged("bob@localhost", "hello from the window"));
+            Assert.Equal(0, Logged("bob@localhost", "  "));
+
+            bob.Send(new MessageS { To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "hi alice" });
+            Assert.True(WaitFor(() => Find<RichTextBoxEx>(form, r => r.ReadOnly).Text.Contains("hi alice")));
+            Assert.Contains(LogManagerFacade.ChatLogManager.FindAll(), m => m.Body == "hi alice" && !m.Unread);
+            form.Close();
+            bob.Close();
+        }
+
+        [Fact]
+        public void AWorkGroupLineReachesAMemberAndTheRoomEchoIsNotLoggedTwice()
+        {
+            MessageS received = null;
+            XmppClientConnection bob = Login("bob", m => received = m);
+            Jid room = new Jid("team" + Guid.NewGuid().ToString("N"), ManagerFacade.SessionManager.WorkGroupService, null);
+            IWorkGroup workGroup = ManagerFacade.WorkGroupManager.Create(room, ManagerFacade.SessionManager.Myself.Jid, "Team", "", "", true);
+            ManagerFacade.SessionManager.MucManager.JoinRoom(room, "alice");
+            // The server handles one connection's stanzas in order, so this reply follows the join.
+            ManualResetEvent joined = new ManualResetEvent(false);
+            new DiscoManager(ManagerFacade.SessionManager.XmppConnection).DiscoverInformation(room, (s, iq, d) => joined.Set(), null);
+            Assert.True(joined.WaitOne(10000));
+            ManagerFacade.SessionManager.MucManager.Invite(new[] { new Jid("bob@localhost") }, room, "");
+            ManualResetEvent bobJoined = new ManualResetEvent(false);
+            bob.OnPresence += (s, p) => { if (p.From.Bare == room.Bare) bobJoined.Set(); };
+            bob.Send(new Presence { To = new Jid(room.Bare + "/bob") });
+            Assert.True(bobJoined.WaitOne(10000));
+
+            WGChatForm form = SingletonFormManager<WGChatForm>.Show(workGroup);
+            Send(form, "hello team");
+            Assert.True(WaitFor(() => received != null));
+            Assert.Equal("hello team", received.Body);
+            WaitFor(() => false, 1000);
+            Assert.Equal(1, Logged(room.Bare, "hello team"));
+            form.Close();
+            bob.Close();
+        }
+
+        [Fact]
+        public void ADepartmentLineGoesToNoOneOutsideAndALineToTheDepartmentShowsInItsWindow()
+        {
+            MessageS received = null;
+            XmppClientConnection bob = Login("bob", m => received = m);
+            IDepartment department = ManagerFacade.SessionManager.Myself.GetSelfDepartment();
+            DepartmentChatForm form = SingletonFormManager<DepartmentChatForm>.Show(department);
+            Send(form, "to my department");
+            Assert.False(WaitFor(() => received != null, 1500));
+            Assert.Equal(1, Logged(department.Jid.Bare, "to my department"));
+
+            bob.Send(new MessageS { To = department.Jid, Type = MessageType.chat, Body = "hello head office" });
+            Assert.True(WaitFor(() => Find<RichTextBoxEx>(form, r => r.ReadOnly).Text.Contains("hello head office")));
+            Assert.Equal(1, Logged(department.Jid.Bare, "hello head office"));
+            form.Close();
+            bob.Close();
+        }
+    }
+}

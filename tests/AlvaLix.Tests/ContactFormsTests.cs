@@ -1,0 +1,161 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using agsXMPP;
+using agsXMPP.protocol.client;
+using agsXMPP.protocol.iq.Base;
+using agsXMPP.protocol.iq.roster;
+using AlvaLix.Common.MenuItems;
+using AlvaLix.ControlLib;
+using AlvaLix.ControlLib.Contact.Private;
+using AlvaLix.ControlLib.Main.MsgBox;
+using AlvaLix.Entities.Impl;
+using AlvaLix.Main;
+using AlvaLix.Services.Contact;
+using AlvaLix.Services.Log;
+using AlvaLix.Tools.SMS;
+using AlvaLix.WinFormControl;
+using AlvaLix.Xmpp.Protocol.Iq.Contact;
+using Xunit;
+
+namespace AlvaLix.Tests
+{
+    /// <summary>
+    /// Friends, private contacts and SMS through their windows as alice (the fixture) uses them;
+    /// the other side is a plain connection to the server.
+    /// </summary>
+    [Collection("Session")]
+    public class ContactFormsTests
+    {
+        private readonly ServiceFixture fixture;
+
+        public ContactFormsTests(ServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private XmppClientConnection Login(string user, Action<Presence> onPresence)
+        {
+            XmppClientConnection c = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = user, Password = user, Resource = "test" };
+            ManualResetEvent loggedIn = new ManualResetEvent(false);
+            c.OnLogin += sender => loggedIn.Set();
+            c.OnPresence += (sender, p) => onPresence(p);
+            c.Open();
+            Assert.True(loggedIn.WaitOne(10000), user + " did not log in");
+            return c;
+        }
+
+        private static T Find<T>(Control root, Func<T, bool> match) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                T found = c is T && match((T)c) ? (T)c : Find(c, match);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static void Click(Control root, string text)
+        {
+            Find<Button>(root, b => b.Text == text).PerformClick();
+        }
+
+        private static bool WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void AFriendRequestReachesTheOtherSideWithItsReasonAndARequestReceivedIsApproved()
+        {
+            Presence toCarol = null, toBob = null;
+            XmppClientConnection carol = Login("carol", p => toCarol = p.Type == PresenceType.subscribe ? p : toCarol);
+            XmppClientConnection bob = Login("bob", p => toBob = p.Type == PresenceType.subscribed ? p : toBob);
+
+            AddFriendsForm form = AddFriendsForm.Instance;
+            form.Colleague = Colleague.GetColleague("carol@localhost");
+            form.Show();
+            Find<TextBox>(form, t => t.Multiline).Text = "alice from head office";
+            Click(form, "确定(&O)");
+            Assert.True(WaitFor(() => toCarol != null));
+            Assert.Equal("alice@localhost", toCarol.From.Bare);
+            Assert.Equal("alice from head office", toCarol.Status);
+            carol.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribed });
+            Assert.True(WaitFor(() => Friend.All.ContainsKey("carol@localhost") && Friend.All["carol@localhost"].Subscription == SubscriptionType.to));
+
+            using (RequestUserControl requests = new RequestUserControl())
+            using (Form box = new Form())
+            {
+                box.Controls.Add(requests);
+                box.Show();
+                bob.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribe });
+                ListBox list = Find<ListBox>(requests, l => true);
+                Assert.True(WaitFor(() => list.Items.Count == 1));
+                list.SelectedIndex = 0;
+                Click(requests, "同意");
+                Assert.True(WaitFor(() => toBob != null && list.Items.Count == 0));
+                Assert.True(WaitFor(() => Friend.All.ContainsKey("bob@localhost")));
+            }
+            carol.Close();
+            bob.Close();
+        }
+
+        [Fact]
+        public void APrivateGroupAndContactAreAddedWithTheirMenusAndTheSharedContactBecomesPublic()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            PrivateGroupForm groupForm = SingletonFormManager<PrivateGroupForm>.Show(null);
+            Find<TextBox>(groupForm, t => true).Text = "Friends " + tag;
+            Click(groupForm, "确定(&O)");
+            PrivateContactGroup group = ContactManagerFacade.PrivateContactGroupManager.GetAll().Single(g => g.Name == "Friends " + tag);
+            Assert.Contains(new ContactObjectMenuItems(group).GetMenuItems(), i => i.Text == "重命名分组");
+
+            ContactManagerFacade.PrivateContactManager.Create(new BaseInfo("Frank " + tag, "fk", Enums.Sex.Male, null, null, null),
+                new ContactInfo("frank@example.com", null, null, null, "13911112222"), new PositionInfo("Buyer", null, "Acme", null, null, null), new[] { group });
+            PrivateContact contact = ContactManagerFacade.PrivateContactManager.GetAll().Single(c => c.Name == "Frank " + tag);
+            Assert.Contains(new ContactObjectMenuItems(contact).GetMenuItems(), i => i.Text == "共享联系人");
+
+            // The company admin (here a plain connection) makes a public group in which everybody may add.
+            XmppClientConnection bob = Login("bob", p => { });
+            IqBase<PublicContactGroupQuery> iq = new IqBase<PublicContactGroupQuery>(IqType.set);
+            iq.Query.AddItem(new PublicContactGroupS { Name = "Shared " + tag, Weight = 11 * 13 * 17 });
+            Assert.Equal(IqType.result, bob.IqGrabber.SendIq(iq, 10000).Type);
+            Assert.True(WaitFor(() => ContactManagerFacade.PublicContactGroupManager.GetAll().Any(g => g.Name == "Shared " + tag)));
+
+            using (ShareContactForm share = new ShareContactForm(contact))
+            {
+                share.Show();
+                Find<CheckBoxComboBox>(share, c => true).CheckBoxItems["Shared " + tag].Checked = true;
+                Click(share, "确定(&O)");
+            }
+            Assert.Contains(ContactManagerFacade.PublicContactManager.GetAll(), c => c.Name == "Frank " + tag && c.Mobile == "13911112222");
+            bob.Close();
+        }
+
+        [Fact]
+        public void AnSmsIsSentThroughTheServerLoggedLocallyAndTheBalanceDrops()
+        {
+            SMSForm form = SMSForm.Instance;
+            form.SetContact(Colleague.GetColleague("bob@localhost"));
+            form.SetSmsContent = "Meeting at ten";
+            form.Show();
+            Label balance = null;
+            Assert.True(WaitFor(() => (balance = Find<Label>(form, l => l.Text.StartsWith("短信余额："))) != null));
+            int before = int.Parse(balance.Text.Substring("短信余额：".Length));
+            Click(form, "发送(&S)");
+            Assert.True(WaitFor(() => Find<Label>(form, l => l.Text == "短信已发送。") != null));
+            Assert.True(WaitFor(() => balance.Text == "短信余额：" + (before - 1)));
+            SmsLog log = LogManagerFacade.SmsLogManager.FindAll().Single(l => l.MessageContent == "Meeting at ten");
+            Assert.True(log.Sent);
+            Assert.Contains("<13800000002>", log.Receivers);
+            LogManagerFacade.SmsLogManager.Remove(log.Id);
+            SMSForm.DeleteInstance();
+        }
+    }
+}

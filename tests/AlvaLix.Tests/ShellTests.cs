@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using agsXMPP;
+using agsXMPP.protocol.client;
+using AlvaLix.Common.Nodes;
+using AlvaLix.Common.Trees;
+using AlvaLix.Forms;
+using AlvaLix.Login;
+using AlvaLix.Services;
+using Xunit;
+
+namespace AlvaLix.Tests
+{
+    /// <summary>
+    /// The main window after alice's log-in through Program.Login (the fixture); bob is a plain connection.
+    /// </summary>
+    [Collection("Session")]
+    public class ShellTests
+    {
+        private readonly ServiceFixture fixture;
+
+        public ShellTests(ServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
+        }
+
+        [Fact]
+        public void TheMainWindowShowsTheOrganisationWithPresenceAndLogOffKeepsTheAccount()
+        {
+            Assert.NotEqual(DateTime.MinValue, ManagerFacade.SystemManager.GetLocalAccount("alice").LastLoginTime);
+            MainForm form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            DepartmentStructTreeView tree = Find<DepartmentStructTreeView>(form);
+            DepartmentNode[] departments = tree.Nodes[0].Nodes.Cast<TreeNode>().OfType<DepartmentNode>()
+                .SelectMany(d => new[] { d }.Concat(d.DepartmentNodes)).ToArray();
+            DepartmentNode sales = departments.Single(d => d.Department.Name == "Sales");
+            Assert.Contains(sales.ColleagueNodes, c => c.Colleague.UserName == "bob");
+            Assert.Equal("Sales (0/2)", sales.Text);
+
+            XmppClientConnection bob = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = "bob", Password = "bob", Resource = "test" };
+            ManualResetEvent loggedIn = new ManualResetEvent(false);
+            bob.OnLogin += sender => loggedIn.Set();
+            bob.Open();
+            Assert.True(loggedIn.WaitOne(10000));
+            // A client announces itself to the company room, as StructureManager.PresentCompany does.
+            bob.Send(new Presence { To = new Jid("1000000@conference.localhost/bob"), Show = ShowType.chat });
+            for (int i = 0; i < 100 && sales.Text != "Sales (1/2)"; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+            Assert.Equal("Sales (1/2)", sales.Text);
+            bob.Close();
+
+            form.ResetSystem(true);
+            Assert.True(form.IsDisposed);
+            Assert.Equal("alice", IsLogForm.LastLoginAccount.UserName);
+        }
+    }
+}
