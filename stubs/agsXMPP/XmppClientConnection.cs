@@ -178,7 +178,7 @@ namespace agsXMPP
                     socket = null;
                 }
                 SetState(XmppConnectionState.Disconnected);
-                Dispatch(() => { if (OnSocketError != null) OnSocketError(this, ex); });
+                DispatchFor(s, () => { if (OnSocketError != null) OnSocketError(this, ex); });
                 return;
             }
             if (socket != s)
@@ -203,7 +203,7 @@ namespace agsXMPP
             {
                 error = ex;
             }
-            if (error != null && socket == s) Dispatch(() => { if (OnSocketError != null) OnSocketError(this, error); });
+            if (error != null && socket == s) DispatchFor(s, () => { if (OnSocketError != null) OnSocketError(this, error); });
             Closed(s, error);
         }
 
@@ -361,7 +361,7 @@ namespace agsXMPP
                 DropSocket();
             }
             SetState(XmppConnectionState.Disconnected);
-            Dispatch(() => { if (OnClose != null) OnClose(this, ex); });
+            DispatchFor(s, () => { if (OnClose != null) OnClose(this, ex); });
         }
 
         private void DropSocket()
@@ -384,6 +384,12 @@ namespace agsXMPP
         internal void Dispatch(Action a)
         {
             events.Add(a);
+        }
+
+        /// <summary>An event of link s is dropped if another link was opened before it is handled.</summary>
+        private void DispatchFor(ClientSocket s, Action a)
+        {
+            Dispatch(() => { ClientSocket now = socket; if (now == null || now == s) a(); });
         }
 
         private void Run(Action a)
