@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Globalization;
+using static Win32.User32;
+using static Win32.Winmm;
 
 namespace AlvaLix.Util
 {
@@ -15,9 +17,6 @@ namespace AlvaLix.Util
         /// </summary>
         public const int WM_COPYDATA = 0x004A;//该消息为跨进程消息
 
-
-        [DllImport("winmm.dll")]
-        public static extern bool PlaySound(string lpszName, int hModule, int dwFlags);
 
         [DllImport("user32.dll ")]
         public static extern void SetForegroundWindow(IntPtr hwnd);
@@ -31,9 +30,6 @@ namespace AlvaLix.Util
         /// 查找指定的顶层窗口   
         /// </summary>   
         public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
-
-        [DllImport("user32.dll")]
-        public static extern int GetKeyboardState(byte[] pbKeyState);
 
         [DllImport("User32.dll")]
         private static extern int SendMessage(

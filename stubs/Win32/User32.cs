@@ -1,7 +1,8 @@
 // Stands in for the user32 calls the program makes, which Mono lacks. GetLastInputInfo: the tick count of the last
 // keyboard or mouse message that reached this program's windows, seen by a message filter on the WinForms message
 // loop. ShowWindow, ReleaseCapture and SendMessage(WM_SYSCOMMAND, SC_MOVE + HTCAPTION): done on the WinForms
-// controls behind the handles (the move follows the mouse until its left button is released).
+// controls behind the handles (the move follows the mouse until its left button is released). GetKeyboardState: the
+// toggle bit of the lock keys (Control.IsKeyLocked); no key reads as pressed.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -49,6 +50,15 @@ namespace Win32
             bool wasVisible = control.Visible;
             control.Visible = nCmdShow != 0;
             return wasVisible;
+        }
+
+        public static int GetKeyboardState(byte[] pbKeyState)
+        {
+            foreach (Keys key in new[] { Keys.CapsLock, Keys.NumLock, Keys.Scroll })
+            {
+                pbKeyState[(int)key] = (byte)(Control.IsKeyLocked(key) ? 1 : 0);
+            }
+            return 1;
         }
 
         public static bool ReleaseCapture()
