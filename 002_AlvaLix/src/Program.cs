@@ -14,6 +14,7 @@ using AlvaLix.Login;
 using AlvaLix.Services;
 using AlvaLix.Services.Sys.Deploy;
 using AlvaLix.Setting;
+using AlvaLix.Tools.VOIP;
 using AlvaLix.Upgrade;
 using AlvaLix.Xmpp;
 
@@ -78,6 +79,8 @@ namespace AlvaLix
             } while (error != null);
 
             MainForm mainForm = new MainForm();
+            // The phone (hidden until used) registers now and follows my status.
+            SIPForm2 phone = SIPForm2.Instance;
             ManagerFacade.InitializationManager.NotifyServerWhenLoaded();
             new UpgradeManager().DoWork(ManagerFacade.SystemManager.GetUpgradeURL());
             Application.Run(mainForm);

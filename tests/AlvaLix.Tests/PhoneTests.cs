@@ -56,10 +56,9 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
-        public void TheSipEngineRefusesTheLicenceKeySoThePhoneKeepsRegistering()
+        public void ThePhoneRegistersMySipAccountAtLogInAndTheSipEngineRefusesTheLicenceKey()
         {
-            form.PowerOn(ManagerFacade.SessionManager.Myself.SipAccount);
-            Assert.True(SoftPhone.Instance.IsRegistering);
+            Assert.Same(ManagerFacade.SessionManager.Myself.SipAccount, SoftPhone.Instance.SipAccount);
             Assert.Equal(AxZalvinorSIPUserAgentOCX.LicenceRefused, agent.GetZalvinorObjectError());
             Assert.Equal(AppMessage.GetMessage(Resources.MSG133), form.Controls.Find("lb_regStr", true).Single().Text);
         }

@@ -102,6 +102,11 @@ namespace AlvaLix.Tools.VOIP
 			phoneMainControl1.SetDate(DateTime.Today.ToString(culture.DateTimeFormat.LongDatePattern));
 
 			TransferStationForm.Instance.TransferStationEvent += new TransferStationHander(TransferStationEvent);
+			// My status was set at log-in, before this form subscribed: the phone follows it from here.
+			if (ManagerFacade.SessionManager.Myself.IsOnline)
+			{
+				OnStateChanged(this, new OnlineStatusEventArgs(OnlineStatus.Offline, ManagerFacade.SessionManager.Myself.OnlineState));
+			}
 		}
 
 		private void InitEventHanlder()
