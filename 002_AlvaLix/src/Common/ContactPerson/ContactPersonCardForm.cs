@@ -11,7 +11,7 @@ using AlvaLix.Skin;
 namespace AlvaLix.Common.ContactPerson
 {
     /// <summary>
-    /// 同事名片：头像（vCard 照片，没有时按性别的默认头像并向服务器请求）、姓名、签名、部门、职位、电话、邮箱
+    /// 同事名片：头像（vCard 照片，没有时按性别的默认头像并向服务器请求）、姓名、签名、部门、职位、电话、邮箱，拨打电话、手机的按钮
     /// </summary>
     public class ContactPersonCardForm : CardFormBase
     {
@@ -19,6 +19,8 @@ namespace AlvaLix.Common.ContactPerson
         private readonly PictureBox picHeaderPhoto = new PictureBox();
         private readonly Label lblName = new Label();
         private readonly Label lblInfo = new Label();
+        private readonly ContactButton.CallByTelButton btnTelephone = new ContactButton.CallByTelButton();
+        private readonly ContactButton.CallByMobileButton btnMobile = new ContactButton.CallByMobileButton();
         private IContact contactPerson;
 
         private ContactPersonCardForm()
@@ -32,7 +34,9 @@ namespace AlvaLix.Common.ContactPerson
             lblName.SetBounds(80, 10, 190, 36);
             lblName.Font = new Font(Font, FontStyle.Bold);
             lblInfo.SetBounds(10, 76, 260, 100);
-            Controls.AddRange(new Control[] { picHeaderPhoto, lblName, lblInfo });
+            btnTelephone.SetBounds(226, 50, 20, 20);
+            btnMobile.SetBounds(250, 50, 20, 20);
+            Controls.AddRange(new Control[] { picHeaderPhoto, lblName, lblInfo, btnTelephone, btnMobile });
             Colleague.All.DicChanged += All_DicChanged;
         }
 
@@ -87,6 +91,8 @@ namespace AlvaLix.Common.ContactPerson
                 ManagerFacade.StructureManager.RequestPhoto(colleague);
             }
             picHeaderPhoto.Image = photo;
+            btnTelephone.Contact = colleague;
+            btnMobile.Contact = colleague;
         }
 
         private void All_DicChanged(object sender, DicChangedEventArgs<long, IColleague> e)
