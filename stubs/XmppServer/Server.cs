@@ -446,8 +446,8 @@ namespace XmppServer
             if (prev != null && prev.S != s) prev.S.Send(RoomPresence(room, nick, prev, prev.S.Jid, "unavailable", StatusConflict));
             var me = o[nick] = new Occupant { S = s, P = p };
             if (!joined) foreach (var x in o.Where(x => x.Key != nick)) s.Send(RoomPresence(room, x.Key, x.Value, s.Jid, null));
-            foreach (var x in o.Values)
-                x.S.Send(x.S == s ? RoomPresence(room, nick, me, s.Jid, null, created ? new[] { "110", "201" } : new[] { "110" }) : RoomPresence(room, nick, me, x.S.Jid, null));
+            // The echo to the joiner carries no status code: the client takes a coded room presence for a conflict or removal only.
+            foreach (var x in o.Values) x.S.Send(RoomPresence(room, nick, me, x.S.Jid, null));
         }
 
         void Leave(Session s, string room, params string[] codes)

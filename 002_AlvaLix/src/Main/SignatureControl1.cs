@@ -33,18 +33,27 @@ namespace AlvaLix.Main
                 if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
                 {
                     txtSignature.Text = e.KeyCode == Keys.Escape ? signature : txtSignature.Text;
-                    lblSignature.Focus();
+                    EndEdit();
                 }
             };
-            txtSignature.Leave += delegate
+            txtSignature.Leave += delegate { EndEdit(); };
+        }
+
+        /// <summary>
+        /// A label takes no focus, so Enter ends the edit here rather than through Leave.
+        /// </summary>
+        private void EndEdit()
+        {
+            if (!txtSignature.Visible)
             {
-                txtSignature.Visible = false;
-                lblSignature.Visible = true;
-                if (txtSignature.Text.Trim() != signature)
-                {
-                    Save(txtSignature.Text.Trim());
-                }
-            };
+                return;
+            }
+            txtSignature.Visible = false;
+            lblSignature.Visible = true;
+            if (txtSignature.Text.Trim() != signature)
+            {
+                Save(txtSignature.Text.Trim());
+            }
         }
 
         public string Signature
