@@ -6,6 +6,7 @@ using agsXMPP;
 using agsXMPP.protocol.client;
 using AlvaLix.Common.Nodes;
 using AlvaLix.Common.Trees;
+using AlvaLix.Entities;
 using AlvaLix.Forms;
 using AlvaLix.Login;
 using AlvaLix.Services;
@@ -58,6 +59,18 @@ namespace AlvaLix.Tests
                 Thread.Sleep(100);
             }
             Assert.Equal("Sales (1/2)", sales.Text);
+            // Busy shows on bob's node; alice's own node counts her as online.
+            ColleagueNode bobNode = sales.ColleagueNodes.Single(c => c.Colleague.UserName == "bob");
+            int busy = tree.ImageList.Images.IndexOfKey("maleBusy");
+            bob.Send(new Presence { To = new Jid("1000000@conference.localhost/bob"), Show = PresentStatus.ToShowType(OnlineStatus.Busy) });
+            for (int i = 0; i < 100 && bobNode.ImageIndex != busy; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+            Assert.True(busy >= 0 && bobNode.ImageIndex == busy);
+            IColleague alice = departments.SelectMany(d => d.ColleagueNodes).Single(c => c.Colleague.UserName == "alice").Colleague;
+            Assert.NotEqual(OnlineStatus.Offline, alice.Chatter.OnlineState);
             bob.Close();
 
             form.ResetSystem(true);
