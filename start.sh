@@ -20,4 +20,6 @@ if [ -z "${DISPLAY:-}" ]; then
   fi
 fi
 export MONO_IOMAP=all
-exec mono "$app" "$@"
+# From the program's own folder: the plug-in paths and the updater's .temp are relative to it.
+cd "$(dirname "$app")"
+exec mono AlvaLix.exe "$@"

@@ -170,7 +170,7 @@ namespace AlvaLix.Upgrade
         private void CopyLanguageDll(LanguageType lanType)
         {
             String sourcePath = "";
-            string tmpLanPath = tempDir + "\\";
+            string tmpLanPath = tempDir + Path.DirectorySeparatorChar;
             switch (lanType)
             {
                 case LanguageType.English:
