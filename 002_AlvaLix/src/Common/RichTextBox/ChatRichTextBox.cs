@@ -96,6 +96,7 @@ namespace AlvaLix.Common.RichTextBox
         {
             rtb.SelectionStart = rtb.TextLength;
             rtb.SelectionColor = color;
+            rtb.SelectionFont = rtb.Font;
             rtb.AppendTextAsRtf(name + "  " + sendTime.ToString("HH:mm:ss") + "\n");
             rtb.SelectionColor = Color.Black;
         }

@@ -305,7 +305,7 @@ namespace AlvaLix.Tools.History
                     }
                     else
                     {
-                        rtbChat.AppendTextAsRtf(message.Body);
+                        rtbChat.AppendTextAsRtf(message.Body + "\n");
                     }
                 }
                 else
