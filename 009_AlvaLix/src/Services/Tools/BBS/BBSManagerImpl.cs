@@ -95,7 +95,7 @@ namespace AlvaLix.Services.Tools.BBS
 
                     // Stored before the event is raised, so handlers reading from the dao already
                     // see the new notice.
-                    dao.Create(elt);
+                    Store(elt);
 
                     //ÉèÖÃ±»Í¨ÖªÊ±ÏÔÊ¾£¬³ÉÎªÎ´¶ÁÊéÇ©
                     RaiseEvent(elt, OnReceviedElectronalert);
@@ -146,6 +146,17 @@ namespace AlvaLix.Services.Tools.BBS
             eltIq.Query.AddChild(new ElectronalertS(elt.Id, true));
 
             Connection.Send(eltIq);
+        }
+
+        /// <summary>
+        /// Stores a notice once: the sender's copy and the server's push to a sender who is also a
+        /// receiver carry the same id and come in on two threads.
+        /// </summary>
+        private void Store(IElectronalert elt)
+        {
+            lock (dao)
+                if (dao.Find(elt.Id) == null)
+                    dao.Create(elt);
         }
 
         /// <summary>
@@ -218,8 +229,11 @@ namespace AlvaLix.Services.Tools.BBS
 
             try
             {
-                // An IqException is logged and then rethrown to the caller.
-                Connection.IqGrabber.SendIq(eltIq);
+                // An IqException (a refusal or no answer) is logged and then rethrown to the caller;
+                // the sender keeps a copy under the server's id unless it came back as a receiver.
+                IQ reply = SessionManager.Session.SendIq(eltIq);
+                electronalert.Id = ((ElectronalertQuery)reply.Query).GetElectronalerts()[0].Id;
+                Store(electronalert);
             }
             catch (Xmpp.Exceptions.IqException ex)
             {
