@@ -52,7 +52,8 @@ namespace AlvaLix.Forms
             Padding = new Padding(2, 28, 2, 2);
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
             StartPosition = FormStartPosition.Manual;
-            Bounds = new Rectangle(area.Right - 320, area.Top + 40, 300, Math.Min(640, area.Height - 80));
+            // Wide enough for the status bar's parts (name, status, message box) under Mono's larger font scale.
+            Bounds = new Rectangle(area.Right - 370, area.Top + 40, 350, Math.Min(640, area.Height - 80));
 
             // Docking runs from the last added control: status bar on top, then the panel strip.
             activePanel.Dock = DockStyle.Fill;

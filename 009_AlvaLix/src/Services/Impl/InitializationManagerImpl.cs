@@ -56,6 +56,8 @@ namespace AlvaLix.Services.Impl
             ManagerFacade.StructureManager.RequestStructure();
             //获取工作组
             ManagerFacade.WorkGroupManager.RequestWorkGroups();
+            //获取好友
+            ManagerFacade.FriendManager.RequestFriends();
             // 加载myContactBook
             ContactToolsFacade.Init();
             // 请求服务器参数
