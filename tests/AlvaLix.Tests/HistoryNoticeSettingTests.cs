@@ -9,9 +9,11 @@ using agsXMPP.protocol.client;
 using AlvaLix.Common.Nodes;
 using AlvaLix.Common.RichTextBox;
 using AlvaLix.Common.Trees;
+using AlvaLix.ControlLib.Main.MsgBox;
 using AlvaLix.ControlLib.Tools;
 using AlvaLix.ControlLib.Tools.BBS.BBSControl;
 using AlvaLix.Entities;
+using AlvaLix.Entities.Help;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Entities.Tools.BBS.Impl;
 using AlvaLix.Main.Header;
@@ -89,7 +91,7 @@ namespace AlvaLix.Tests
             MsgManageTypeTreeView tree = Find<MsgManageTypeTreeView>(form, t => true);
             tree.SelectedNode = AllNodes(tree.Nodes).OfType<MessageManageTypeNode>().First(n => "bob@localhost".Equals(n.Key));
             RichTextBoxEx chat = Find<RichTextBoxEx>(form, r => true);
-            Assert.True(WaitFor(() => chat.Text.Contains("hist-50")));
+            Assert.True(WaitFor(() => chat.Text.Contains("hist-49\n")));
             Assert.DoesNotContain("hist-00", chat.Text);
             Find<Button>(form, b => b.Name == "bt_backPage").PerformClick();
             Assert.True(WaitFor(() => chat.Text.Contains("hist-00")));
@@ -118,6 +120,35 @@ namespace AlvaLix.Tests
             sent.LoadAlerts();
             Assert.Contains(Find<ListView>(sent, l => true).Items.Cast<ListViewItem>(), i => i.Text == title);
             form.Close();
+        }
+
+        [Fact]
+        public void AnAnnouncementToAnotherDepartmentStaysInTheSendersRecords()
+        {
+            string title = "dept-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            ContactToolsFacade.BBSManager.Send(new Electronalert { Title = title, Content = "x", Created = "alice", CreateDate = DateTime.Now, Receiver = "2", IsDepart = true });
+            Assert.Contains(ContactToolsFacade.BBSManager.GetAll(), a => a.Title == title);
+        }
+
+        [Fact]
+        public void AFriendRequestIsListedInTheMessageCentreAndApprovingItAnswersTheSender()
+        {
+            XmppClientConnection dave;
+            Assert.True(Connect("dave", "dave", out dave));
+            ManualResetEvent approved = new ManualResetEvent(false);
+            dave.OnPresence += (sender, p) => { if (p.Type == PresenceType.subscribed && p.From.User == "alice") approved.Set(); };
+            dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribe });
+            Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<SubscribeMessage>().Any(m => m.SenderJid.User == "dave")));
+            using (Form host = new Form())
+            {
+                host.Controls.Add(new RequestUserControl { Dock = DockStyle.Fill });
+                host.Show();
+                ListBox requests = Find<ListBox>(host, l => true);
+                requests.SelectedIndex = Enumerable.Range(0, requests.Items.Count).First(i => requests.Items[i].ToString().Contains("dave"));
+                Find<Button>(host, b => b.Text == "同意").PerformClick();
+                Assert.True(approved.WaitOne(10000));
+            }
+            dave.Close();
         }
 
         [Fact]
