@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using AlvaLix.Entities.Impl.Base;
 using AlvaLix.ControlLib.Common.Trees.Nodes;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Tools.IM;
@@ -37,7 +39,34 @@ namespace AlvaLix.Common.Nodes
             }
         }
 
-        public event EventHandler OnMessageArrived;
+        private EventHandler messageArrived;
+
+        /// <summary>
+        /// 本结点会话的未读消息队列有新消息时引发
+        /// </summary>
+        public event EventHandler OnMessageArrived
+        {
+            add
+            {
+                if (messageArrived == null) UnreadMessageQueue.All.ListChanged += All_ListChanged;
+                messageArrived += value;
+            }
+            remove
+            {
+                messageArrived -= value;
+                if (messageArrived == null) UnreadMessageQueue.All.ListChanged -= All_ListChanged;
+            }
+        }
+
+        private void All_ListChanged(object sender, ListChangedEventArgs<UnreadMessageQueue> e)
+        {
+            IChatSession session = ChatSession;
+            EventHandler handler = messageArrived;
+            if (e.ListChangedType != ListChangedType.ItemDeleted && session != null && e.Item == session.UnreadMessageQueue && handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
 
         public bool MsgRemoved
         {

@@ -22,6 +22,12 @@ namespace AlvaLix.Common.Nodes
             {
                 foreach (ToolStripItem item in items)
                 {
+                    // The items are shared by all menus. Mono keeps an item's previous menu as its
+                    // parent (and draws it blank) unless it leaves that menu first.
+                    if (item.Owner != null)
+                    {
+                        item.Owner.Items.Remove(item);
+                    }
                     BaseMenuItem menuItem = item as BaseMenuItem;
                     if (menuItem != null)
                     {

@@ -33,6 +33,9 @@ namespace AlvaLix.ControlLib.Main
 
             //工作组提示
             ManagerFacade.WorkGroupManager.OnJoinedWorkGroup += new EventHandler(OnJoinedWorkGroup);
+
+            //未读消息
+            UnreadMessageQueue.All.ListChanged += OnUnreadMessage;
         }
         
         #endregion
@@ -78,6 +81,25 @@ namespace AlvaLix.ControlLib.Main
             notifier.Show("电子公告", alert.Title, imagBBS);
         }
 
+        /// <summary>
+        /// 会话有了新的未读消息：提示发送方和条数，单击打开会话窗口
+        /// </summary>
+        private void OnUnreadMessage(object sender, Entities.Impl.Base.ListChangedEventArgs<UnreadMessageQueue> e)
+        {
+            if (form.InvokeRequired)
+            {
+                form.BeginInvoke(new Entities.Impl.Base.LisChangedEventHandler<UnreadMessageQueue>(OnUnreadMessage), sender, e);
+                return;
+            }
+            if (e.ListChangedType == System.ComponentModel.ListChangedType.ItemDeleted || e.Item.MessageCount == 0)
+            {
+                return;
+            }
+            NotiFerForm notifier = new NotiFerForm();
+            notifier.OnContentTitleClicked += (a, b) => MsgBox.RecentUserControl.Open(e.Item);
+            notifier.Show(Resources.Title20, e.Item.GetNotifyTitle(), imageGroup);
+        }
+
         #endregion
 
         #region IDisposable 成员
@@ -86,6 +108,7 @@ namespace AlvaLix.ControlLib.Main
         {
             ContactToolsFacade.BBSManager.OnReceviedElectronalert -= new EventHandler(OnReceviedElectronalert);
             ManagerFacade.WorkGroupManager.OnJoinedWorkGroup -= new EventHandler(OnJoinedWorkGroup);
+            UnreadMessageQueue.All.ListChanged -= OnUnreadMessage;
             form = null;
 
             // The image is static, so after disposal later instances hold a disposed image;

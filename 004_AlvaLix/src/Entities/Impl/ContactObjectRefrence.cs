@@ -7,7 +7,7 @@ namespace AlvaLix.Entities.Impl
     /// <summary>
     /// 对联系人对象的引用（本地保存类型和键，对象从联系人池中取得）
     /// </summary>
-    public abstract class ContactObjectRefrence<T> : IContactObjectRefrence, IStandardLocalEntity
+    public abstract class ContactObjectRefrence<T> : IContactObjectRefrence, IContactObjectWrapper, IStandardLocalEntity
         where T : ContactObjectRefrence<T>
     {
         protected ContactObjectRefrence()
@@ -16,6 +16,9 @@ namespace AlvaLix.Entities.Impl
 
         protected ContactObjectRefrence(IContactObject contactObject, IContactObjectPool contactPool)
         {
+            // A chatter is kept as its colleague or friend, which the trees and menus chat with.
+            IChatter chatter = contactObject as IChatter;
+            contactObject = chatter != null && chatter.GetWrapper() != null ? chatter.GetWrapper() : contactObject;
             IContactObjectRefrence refrence = contactObject as IContactObjectRefrence;
             this.Key = refrence != null ? refrence.Key : contactObject.Id.ToString();
             this.ContactObject = refrence != null ? refrence.ContactObject : contactObject;

@@ -18,7 +18,7 @@ namespace AlvaLix.ControlLib.Common.Trees
     /// <summary>
     /// 常用联系人列表
     /// </summary>
-    public class FrequentContactTreeView : AlvaLix.Common.Trees.ChatterTreeView
+    public class FrequentContactTreeView : AlvaLix.Common.Trees.ChatterTreeView, AlvaLix.Common.Trees.ITreeViewBulider
     {
         /// <summary>
         /// This is the single group node holding every frequent contact node. It is null until

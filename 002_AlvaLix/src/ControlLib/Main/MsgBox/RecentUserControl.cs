@@ -46,7 +46,15 @@ namespace AlvaLix.ControlLib.Main.MsgBox
             {
                 return;
             }
-            object session = ((UnreadMessageQueue)item.Value).ChatSession;
+            Open((UnreadMessageQueue)item.Value);
+        }
+
+        /// <summary>
+        /// 打开未读消息所属会话的窗口
+        /// </summary>
+        public static void Open(UnreadMessageQueue queue)
+        {
+            object session = queue.ChatSession;
             if (session is IChatter)
             {
                 ContactTools.ChatWith((IChatter)session);

@@ -40,7 +40,7 @@ namespace AlvaLix.ControlLib.Main.Workspace
             treeView.Indent = 15;
             treeView.ItemHeight = 25;
             treeView.Location = new Point(0, 25);
-            if (typeof(T).IsAssignableFrom(typeof(ChatterTreeView)))
+            if (typeof(ChatterTreeView).IsAssignableFrom(typeof(T)))
             {
                 (treeView as ChatterTreeView).NeedMessageNotify = true;
             }
