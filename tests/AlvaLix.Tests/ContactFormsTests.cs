@@ -74,6 +74,8 @@ namespace AlvaLix.Tests
         [Fact]
         public void AFriendRequestReachesTheOtherSideWithItsReasonAndARequestReceivedIsApproved()
         {
+            // The roster is asked for at log-in.
+            Assert.True(WaitFor(() => Friend.AllInited));
             Presence toCarol = null, toBob = null;
             XmppClientConnection carol = Login("carol", p => toCarol = p.Type == PresenceType.subscribe ? p : toCarol);
             XmppClientConnection bob = Login("bob", p => toBob = p.Type == PresenceType.subscribed ? p : toBob);
