@@ -5,8 +5,15 @@ using System.Windows.Forms;
 using agsXMPP;
 using agsXMPP.protocol.client;
 using agsXMPP.protocol.iq.disco;
+using System.Collections.Generic;
+using AlvaLix.Common.Nodes;
 using AlvaLix.Common.RichTextBox;
 using AlvaLix.ControlLib;
+using AlvaLix.ControlLib.Common.Trees;
+using AlvaLix.ControlLib.Common.Trees.Nodes;
+using AlvaLix.ControlLib.Common.Trees.Styles;
+using AlvaLix.Enums;
+using AlvaLix.States;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Forms;
@@ -91,6 +98,41 @@ namespace AlvaLix.Tests
             Assert.Contains(LogManagerFacade.ChatLogManager.FindAll(), m => m.Body == "hi alice" && !m.Unread);
             form.Close();
             bob.Close();
+        }
+
+        [Fact]
+        public void ALineWithNoWindowOpenIsNoticedOnTheContactsNodeAndOpeningTheChatShowsAndClearsIt()
+        {
+            XmppClientConnection bob = Login("bob", m => { });
+            ColleagueNode node = new ColleagueNode(Colleague.GetColleague("bob@localhost"));
+            bool noticed = false;
+            node.OnMessageArrived += delegate { noticed = true; };
+            bob.Send(new MessageS { To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "are you in" });
+            Assert.True(WaitFor(() => noticed && node.UnreadMessageCount > 0));
+            Assert.IsAssignableFrom<IColleague>(LogManagerFacade.RecentContactManager.RecentContactList.First().ContactObject);
+
+            ChatForm form = SingletonFormManager<ChatForm>.Show(Chatter.FindChatter("bob@localhost"));
+            Assert.Contains("are you in", Find<RichTextBoxEx>(form, r => r.ReadOnly).Text);
+            Assert.Equal(0, node.UnreadMessageCount);
+            form.Close();
+            bob.Close();
+        }
+
+        [Fact]
+        public void TheGroupsColumnHostsTheOwnDepartmentAndADepartmentTreeIsRootedAtItsDepartment()
+        {
+            MainForm main = new MainForm();
+            main.Show();
+            PanelManager.SetCurrentPanel(PanelType.Contact, true);
+            DepartGroupTreeView tree = Find<DepartGroupTreeView>(main, t => true);
+            Assert.True(WaitFor(() => tree.Nodes.Count == 1));
+            Assert.Equal("Alvalix Head Office", ((DepartmentNode)tree.Nodes[0]).Department.Name);
+            main.Close();
+
+            IDepartment sales = Department.All.Values.Single(d => d.Name == "Sales");
+            DepartmentStyle style = new DepartmentStyle(new List<DepartmentNode> { new DepartmentFixedNode(sales) },
+                sales.Colleagues.Select(c => new ColleagueNode(c)).ToList());
+            Assert.Same(sales, ((DepartmentNode)style.ChanageStyle(sales, DepartDisplayStyle.All, ColleagueDisplayStyle.All).Single()).Department);
         }
 
         [Fact]

@@ -33,9 +33,9 @@ namespace AlvaLix.Forms
         private readonly Dictionary<PanelType, Func<Control>> panelFactories = new Dictionary<PanelType, Func<Control>>
         {
             { PanelType.Department, () => new DepartmentPanel() },
-            // The strip's "通信组" column selects Contact: the work groups.
-            { PanelType.Contact, () => new WorkGroupPanel() },
-            { PanelType.Lately, () => new RecentContactPanel() },
+            // The strip's "通信组" column selects Contact: friends, the own department and the work groups.
+            { PanelType.Contact, () => Stack(new FriendPanel(), new DepartGroupPanel(), new WorkGroupPanel()) },
+            { PanelType.Lately, () => Stack(new FrequentContactPanel(), new RecentContactPanel()) },
         };
         private readonly Dictionary<PanelType, Control> panels = new Dictionary<PanelType, Control>();
         private readonly ActivePanel activePanel = new ActivePanel();
@@ -64,6 +64,24 @@ namespace AlvaLix.Forms
 
             PanelManager.CurrentPanelChange += PanelManager_CurrentPanelChange;
             notifierManager = new NotifierManager(this);
+        }
+
+        /// <summary>
+        /// 几个面板上下排列，最后一个占满余下的高度，中间的分隔条可拖动
+        /// </summary>
+        private static Control Stack(params Control[] parts)
+        {
+            Panel stack = new Panel();
+            parts[parts.Length - 1].Dock = DockStyle.Fill;
+            stack.Controls.Add(parts[parts.Length - 1]);
+            for (int i = parts.Length - 2; i >= 0; i--)
+            {
+                parts[i].Dock = DockStyle.Top;
+                parts[i].Height = 130;
+                stack.Controls.Add(new Splitter { Dock = DockStyle.Top });
+                stack.Controls.Add(parts[i]);
+            }
+            return stack;
         }
 
         protected override void OnLoad(EventArgs e)

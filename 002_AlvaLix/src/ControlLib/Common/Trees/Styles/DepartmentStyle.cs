@@ -141,7 +141,7 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
         }
 
         /// <summary>
-        /// Rebuilds the tree for a new style; the department argument is not used.
+        /// Rebuilds the tree for a new style, rooted at the given department when there is one.
         /// </summary>
         public IList<TreeNodeBase> ChanageStyle(IDepartment department, DepartDisplayStyle departDisplayStyle, ColleagueDisplayStyle colleagueDisplayStyle)
         {
@@ -163,9 +163,9 @@ namespace AlvaLix.ControlLib.Common.Trees.Styles
                 //无经典结构
                 return SortColleague(AllColleagueNodes);
             }
-            // Roots are departments with ParentId 0, ordered by SeqNo.
+            // Roots are the given department, else departments with ParentId 0, ordered by SeqNo.
             IList<TreeNodeBase> rootNodeCollection = (from dn in departmentNodes
-                                                      where dn.Department.ParentId == 0
+                                                      where department == null ? dn.Department.ParentId == 0 : dn.Department.Id == department.Id
                                                       orderby dn.Department.SeqNo
                                                       select dn).ToList().
                                                         ConvertAll<TreeNodeBase>(cn => cn);
