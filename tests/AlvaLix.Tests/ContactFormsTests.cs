@@ -7,6 +7,7 @@ using agsXMPP.protocol.client;
 using agsXMPP.protocol.iq.Base;
 using agsXMPP.protocol.iq.roster;
 using AlvaLix.Common.MenuItems;
+using AlvaLix.Common.Trees;
 using AlvaLix.ControlLib;
 using AlvaLix.ControlLib.Contact.Private;
 using AlvaLix.ControlLib.Main.MsgBox;
@@ -104,7 +105,14 @@ namespace AlvaLix.Tests
                 Assert.True(WaitFor(() => toBob != null && list.Items.Count == 0));
                 Assert.True(WaitFor(() => Friend.All.ContainsKey("bob@localhost")));
             }
+            // The friend group counts who is online.
+            FriendTreeView tree = new FriendTreeView();
+            tree.BuildTree();
+            carol.Send(new Presence());
+            Assert.True(WaitFor(() => Friend.All["carol@localhost"].Chatter.IsOnline));
+            string online = tree.Nodes[0].Text;
             carol.Close();
+            Assert.True(WaitFor(() => tree.Nodes[0].Text != online));
             bob.Close();
         }
 

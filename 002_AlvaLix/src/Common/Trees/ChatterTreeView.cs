@@ -110,6 +110,7 @@ namespace AlvaLix.Common.Trees
                     if (node.Parent != null)
                     {
                         RecursiveUpdateNodeText(node.Parent);
+                        ChangeOnlineStateCount(node.Parent, e.NewStatus == OnlineStatus.Online);
                     }
                 }
 
