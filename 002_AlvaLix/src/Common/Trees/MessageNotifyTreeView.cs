@@ -11,6 +11,7 @@ namespace AlvaLix.Common.Trees
     public class MessageNotifyTreeView : TreeViewBase
     {
         private readonly List<TreeNode> flashingNodes = new List<TreeNode>();
+        private readonly List<IMessageNotify> subscribed = new List<IMessageNotify>();
         private readonly Timer flashTimer = new Timer();
         private bool flashOn;
 
@@ -31,6 +32,7 @@ namespace AlvaLix.Common.Trees
             if (notify != null)
             {
                 notify.OnMessageArrived += OnNodeMessageArrived;
+                subscribed.Add(notify);
             }
         }
 
@@ -40,6 +42,7 @@ namespace AlvaLix.Common.Trees
             if (notify != null)
             {
                 notify.OnMessageArrived -= OnNodeMessageArrived;
+                subscribed.Remove(notify);
             }
         }
 
@@ -87,6 +90,12 @@ namespace AlvaLix.Common.Trees
         {
             if (disposing)
             {
+                // A node's subscription is held by the unread queues, which outlive the tree.
+                foreach (IMessageNotify notify in subscribed.ToArray())
+                {
+                    notify.OnMessageArrived -= OnNodeMessageArrived;
+                }
+                subscribed.Clear();
                 flashTimer.Dispose();
             }
             base.Dispose(disposing);
