@@ -10,7 +10,7 @@ namespace XmppServer
     {
         const string NsChatter = "jabber:x:iq:chatter", NsMembers = "http://x.jabber.org/protocol/muc#member", NsAlert = "jabber:x:iq:electronalert",
             StatusRemoved = "321", StatusConflict = "409";
-        static readonly string[] Hidden = { "password", "permissions", "smsBalance" }, Editable = { "telephoneExt", "mobile", "shortNO", "email" };
+        static readonly string[] Hidden = { "password", "permissions", "smsBalance", "weight" }, Editable = { "telephoneExt", "mobile", "shortNO", "email" };
 
         Dictionary<string, Func<Session, XElement, XElement, XElement>> Handlers()
         {
@@ -65,8 +65,17 @@ namespace XmppServer
             };
             foreach (string store in new[] { "publicContact", "publicContactGroup", "privateContact", "privateContactGroup", "company", "companyGroup" })
                 h["jabber:x:iq:" + store] = (s, iq, q) => Type(iq) == "set" ? StoreIq(s, q, store.StartsWith("private") ? s.User : "", "id", "name", null)
-                    : new XElement(q.Name, Box(q.Name.NamespaceName, store.StartsWith("private") ? s.User : "").Elements());
+                    : new XElement(q.Name, Box(q.Name.NamespaceName, store.StartsWith("private") ? s.User : "").Elements().Select(e => Weighed(s, e)));
             return h;
+        }
+
+        // A group as the user sees it: with the user's own weight (company.xml) where the user has one.
+        XElement Weighed(Session s, XElement e)
+        {
+            var c = new XElement(e);
+            string w = (string)UserEl(s.User).Attribute("weight");
+            if (w != null && c.Attribute("weight") != null) c.SetAttributeValue("weight", w);
+            return c;
         }
 
         // A user as a chatter / employee / contact item: the data file's attributes, what the user changed, and the derived names.
@@ -242,7 +251,9 @@ namespace XmppServer
             {
                 string id = (string)item.Attribute(key), name = nameAttr == null ? null : (string)item.Attribute(nameAttr);
                 var old = box.Elements(item.Name).FirstOrDefault(e => id != null && (string)e.Attribute(key) == id);
-                if ((string)item.Attribute("subscription") == "remove")
+                bool remove = (string)item.Attribute("subscription") == "remove";
+                if (Limited(q) && !Grants(s, q.Name.NamespaceName + "Group", old ?? item, remove ? 17 : old == null ? 11 : 13)) throw new XmppError("forbidden");
+                if (remove)
                 {
                     if (old == null) throw new XmppError("item-not-found");
                     old.Remove();
@@ -261,8 +272,16 @@ namespace XmppServer
                 reply.Add(new XElement(stored));
             }
             Save();
-            foreach (var t in (owner == "" ? sessions : Of(owner)).Where(t => t != s)) t.Send(Push(t.Jid, new XElement(reply)));
-            return reply;
+            foreach (var t in (owner == "" ? sessions : Of(owner)).Where(t => t != s)) t.Send(Push(t.Jid, new XElement(reply.Name, reply.Elements().Select(e => Weighed(t, e)))));
+            return new XElement(reply.Name, reply.Elements().Select(e => Weighed(s, e)));
+        }
+
+        // Public contacts and companies are changed as the user's weight on one of the item's groups allows (FunctionWeight: AddItem 11, ModifyItem 13, RemoveItem 17).
+        static bool Limited(XElement q) { return q.Name.NamespaceName == "jabber:x:iq:publicContact" || q.Name.NamespaceName == "jabber:x:iq:company"; }
+        bool Grants(Session s, string groupKey, XElement item, int function)
+        {
+            var ids = item.Elements().Where(g => g.Name.LocalName == "group").Select(g => (string)g.Attribute("id")).ToList();
+            return Box(groupKey, "").Elements().Any(g => ids.Contains((string)g.Attribute("id")) && ((int?)Weighed(s, g).Attribute("weight") ?? 1) % function == 0);
         }
 
         void Meeting(Session s, XElement m)
