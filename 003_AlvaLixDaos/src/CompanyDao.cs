@@ -26,6 +26,16 @@ namespace AlvaLix.Daos
 			return new Company(companyGroups, publicContacts);
 		}
 
+		/// <summary>
+		/// A new or changed company makes every group read its members again.
+		/// </summary>
+		protected override void BuildEntityAssociation(Company entity, CompanyS entityS)
+		{
+			foreach (CompanyGroup group in CompanyGroupDao.All.Values) {
+				group.ItemsProxy.Refresh();
+			}
+		}
+
 		protected override void ReleaseEntityAssociation(Company entity)
 		{
 			base.ReleaseEntityAssociation(entity);

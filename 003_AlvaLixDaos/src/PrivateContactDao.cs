@@ -13,6 +13,17 @@ namespace AlvaLix.Daos
 
         }
 
+        /// <summary>
+        /// A new or changed contact makes every group read its members again.
+        /// </summary>
+        protected override void BuildEntityAssociation(PrivateContact entity, PrivateContactS entityS)
+        {
+            foreach (PrivateContactGroup group in PrivateContactGroupDao.All.Values)
+            {
+                group.ItemsProxy.Refresh();
+            }
+        }
+
         protected override void ReleaseEntityAssociation(PrivateContact entity)
         {
             base.ReleaseEntityAssociation(entity);

@@ -16,6 +16,21 @@ namespace AlvaLix.Daos
             return new PublicContact(PublicContactGroupDao.All, CompanyDao.All);
         }
 
+        /// <summary>
+        /// A new or changed contact makes every group and company read its members again.
+        /// </summary>
+        protected override void BuildEntityAssociation(PublicContact entity, PublicContactS entityS)
+        {
+            foreach (PublicContactGroup group in PublicContactGroupDao.All.Values)
+            {
+                group.ItemsProxy.Refresh();
+            }
+            foreach (Company company in CompanyDao.All.Values)
+            {
+                company.ContactsProxy.Refresh();
+            }
+        }
+
         protected override void ReleaseEntityAssociation(PublicContact entity)
         {
             base.ReleaseEntityAssociation(entity);

@@ -41,6 +41,19 @@ namespace AlvaLix.Services.Impl
 
         }
 
+        /// <summary>
+        /// 读取服务器保存的单位、公共联系人、私人联系人（分组在前，条目按编号连到分组）
+        /// </summary>
+        public override void Start()
+        {
+            Contact.ContactManagerFacade.CompanyGroupManager.FindAll();
+            Contact.ContactManagerFacade.CompanyManager.FindAll();
+            Contact.ContactManagerFacade.PublicContactGroupManager.FindAll();
+            Contact.ContactManagerFacade.PublicContactManager.FindAll();
+            Contact.ContactManagerFacade.PrivateContactGroupManager.FindAll();
+            Contact.ContactManagerFacade.PrivateContactManager.FindAll();
+        }
+
         public IChatter CreateInstance(Jid jid)
         {
             return Chatter.CreateInstance(jid);
