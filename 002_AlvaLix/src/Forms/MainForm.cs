@@ -9,6 +9,7 @@ using AlvaLix.ControlLib.Main.Workspace;
 using AlvaLix.Enums;
 using AlvaLix.Login;
 using AlvaLix.Main;
+using AlvaLix.Main.Search;
 using AlvaLix.Services;
 using AlvaLix.Skin;
 using AlvaLix.States;
@@ -36,6 +37,8 @@ namespace AlvaLix.Forms
             // The strip's "通信组" column selects Contact: the work groups.
             { PanelType.Contact, () => new WorkGroupPanel() },
             { PanelType.Lately, () => new RecentContactPanel() },
+            { PanelType.Public, () => Split(new PrivateContactPanel(), new PublicContactPanel()) },
+            { PanelType.Business, () => new CompanyPanel() },
         };
         private readonly Dictionary<PanelType, Control> panels = new Dictionary<PanelType, Control>();
         private readonly ActivePanel activePanel = new ActivePanel();
@@ -58,11 +61,26 @@ namespace AlvaLix.Forms
             activePanel.Dock = DockStyle.Fill;
             Controls.Add(activePanel);
             Controls.Add(new WorkspacePane { Dock = DockStyle.Top, Height = 30 });
+            // The search box floats over the panels when its result list opens; a row keeps its place.
+            AutoCompleteComboBox search = new AutoCompleteComboBox { Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
+            Panel searchRow = new Panel { Dock = DockStyle.Top, Height = search.Height + 4 };
+            searchRow.Layout += delegate { search.SetBounds(searchRow.Left + 2, searchRow.Top + 2, searchRow.Width - 4, 0, BoundsSpecified.Location | BoundsSpecified.Width); };
+            Controls.Add(searchRow);
+            Controls.Add(search);
             Controls.Add(new AlvaLix.Main.StatusBar { Dock = DockStyle.Top });
             Controls.Add(new JMenuBar { Dock = DockStyle.Bottom });
 
             PanelManager.CurrentPanelChange += PanelManager_CurrentPanelChange;
             notifierManager = new NotifierManager(this);
+        }
+
+        private static Control Split(Control top, Control bottom)
+        {
+            SplitContainer split = new SplitContainer { Orientation = Orientation.Horizontal };
+            split.Panel1.Controls.Add(top);
+            split.Panel2.Controls.Add(bottom);
+            top.Dock = bottom.Dock = DockStyle.Fill;
+            return split;
         }
 
         protected override void OnLoad(EventArgs e)

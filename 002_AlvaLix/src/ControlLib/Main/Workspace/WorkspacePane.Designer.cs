@@ -248,7 +248,6 @@ namespace AlvaLix.ControlLib.Main.Workspace {
             this.publicPanel.Size = new System.Drawing.Size(117, 77);
             this.publicPanel.TabIndex = 4;
             this.publicPanel.Title = "外部联系人";
-            this.publicPanel.Visible = false;
             this.publicPanel.PanelClicks += new System.EventHandler(this.publicPanel_Click);
             this.publicPanel.Click += new System.EventHandler(this.publicPanel_Click);
             // 
@@ -293,6 +292,7 @@ namespace AlvaLix.ControlLib.Main.Workspace {
             this.businessPanel.BackgroundDefaultImage = ((System.Drawing.Image)(resources.GetObject("businessPanel.BackgroundDefaultImage")));
             this.businessPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.businessPanel.BackgroundSelectImage = ((System.Drawing.Image)(resources.GetObject("businessPanel.BackgroundSelectImage")));
+            this.businessPanel.ContextMenuStrip = this.businessContextMenu;
             this.businessPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.businessPanel.DropdownImgWidth = 13;
             this.businessPanel.Location = new System.Drawing.Point(468, 0);
@@ -301,7 +301,6 @@ namespace AlvaLix.ControlLib.Main.Workspace {
             this.businessPanel.Size = new System.Drawing.Size(118, 77);
             this.businessPanel.TabIndex = 2;
             this.businessPanel.Title = "网站访客";
-            this.businessPanel.Visible = false;
             this.businessPanel.PanelClicks += new System.EventHandler(this.businessPanel_Click);
             this.businessPanel.Click += new System.EventHandler(this.businessPanel_Click);
             // 
