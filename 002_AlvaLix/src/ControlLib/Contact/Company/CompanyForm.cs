@@ -131,6 +131,10 @@ namespace AlvaLix.ControlLib.Contact.Company
                 {
                     MessageBoxHelper.ShowError(this, string.Format("【{0}】信息已经存在，保存失败！", v[0]));
                 }
+                else if (err.Type == IqErrorType.Forbidden)
+                {
+                    MessageBoxHelper.ShowWarning(this, "您没有该操作的权限！");
+                }
             }
         }
     }

@@ -177,7 +177,8 @@ namespace AlvaLix.ControlLib.Contact.Company
             companyListView.DoubleClick += (a, c) => btnOk.PerformClick();
             loadDataThread = new Thread(InitialDataSouce);
             loadDataThread.IsBackground = true;
-            loadDataThread.Start();
+            // Started once the window exists: the thread hands its result over through Invoke.
+            Load += delegate { loadDataThread.Start(); };
         }
 
         /// <summary>
