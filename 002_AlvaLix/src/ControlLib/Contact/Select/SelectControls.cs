@@ -66,8 +66,17 @@ namespace AlvaLix.ControlLib.Contact.Select
                     Add(ContactType.PrivateContact, "私人联系人");
                     Add(ContactType.PublicContact, "外部联系人");
                 }
-                SelectedIndex = 0;
+                if (IsHandleCreated) SelectedIndex = 0;
             }
+        }
+
+        /// <summary>
+        /// 窗体有了窗口句柄后才选中第一类（窗体用 BeginInvoke 响应选择）
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (Items.Count > 0 && SelectedIndex < 0) SelectedIndex = 0;
         }
 
         private void Add(ContactType type, string label)
