@@ -625,7 +625,7 @@ namespace AlvaLix.Main.Search
             if (this.WebSearchUri != null && ShowWebSearch)
             {
                 string encodedUrl = this.WebSearchUri.Uri + HttpUtility.UrlEncodeUnicode(searchInfo);
-                System.Diagnostics.Process.Start(encodedUrl);  //执行查找的动作
+                AlvaLix.Tools.Mail.MailTools.Open(encodedUrl);  //执行查找的动作
 
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.Linq;
 using AlvaLix.Common;
@@ -29,7 +30,22 @@ namespace AlvaLix.Tools.Mail
         {
             if (addresses.Length > 0)
             {
-                Process.Start("mailto:" + string.Join(",", addresses));
+                Open("mailto:" + string.Join(",", addresses));
+            }
+        }
+
+        /// <summary>
+        /// 用本机为地址登记的程序打开（mailto:、http:）；Mono 不能按 shell 打开地址，那里交给 xdg-open
+        /// </summary>
+        public static void Open(string address)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + address + "\"");
+            }
+            else
+            {
+                Process.Start(address);
             }
         }
     }
