@@ -46,7 +46,7 @@ namespace AlvaLix.Tests
             return c;
         }
 
-        private static T Find<T>(Control root, Func<T, bool> match) where T : Control
+        internal static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
             foreach (Control c in root.Controls)
             {
@@ -61,7 +61,7 @@ namespace AlvaLix.Tests
             Find<Button>(root, b => b.Text == text).PerformClick();
         }
 
-        private static bool WaitFor(Func<bool> done)
+        internal static bool WaitFor(Func<bool> done)
         {
             for (int i = 0; i < 200 && !done(); i++)
             {
@@ -115,10 +115,12 @@ namespace AlvaLix.Tests
             Click(groupForm, "确定(&O)");
             PrivateContactGroup group = ContactManagerFacade.PrivateContactGroupManager.GetAll().Single(g => g.Name == "Friends " + tag);
             Assert.Contains(new ContactObjectMenuItems(group).GetMenuItems(), i => i.Text == "重命名分组");
+            Assert.Empty(group.ItemsProxy.GetValues());
 
             ContactManagerFacade.PrivateContactManager.Create(new BaseInfo("Frank " + tag, "fk", Enums.Sex.Male, null, null, null),
                 new ContactInfo("frank@example.com", null, null, null, "13911112222"), new PositionInfo("Buyer", null, "Acme", null, null, null), new[] { group });
             PrivateContact contact = ContactManagerFacade.PrivateContactManager.GetAll().Single(c => c.Name == "Frank " + tag);
+            Assert.Contains(contact, group.ItemsProxy.GetValues());
             Assert.Contains(new ContactObjectMenuItems(contact).GetMenuItems(), i => i.Text == "共享联系人");
 
             // The company admin (here a plain connection) makes a public group in which everybody may add.

@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlvaLix.Common.Select;
+using AlvaLix.ControlLib.Contact.Select;
+using AlvaLix.Entities.Impl;
+using AlvaLix.Forms;
+using AlvaLix.Main.Search;
+using AlvaLix.Services.Contact;
+using AlvaLix.Xmpp.Exceptions;
+using Xunit;
+using static AlvaLix.Tests.ContactFormsTests;
+
+namespace AlvaLix.Tests
+{
+    /// <summary>
+    /// Public contacts under a company, the search box and the select-contact dialog as alice (the fixture) uses them.
+    /// </summary>
+    [Collection("Session")]
+    public class ContactsTests
+    {
+        [Fact]
+        public void APublicContactAddedUnderACompanyBelongsToItAndToItsGroupAndADuplicateNameIsRefused()
+        {
+            Company northwind = ContactManagerFacade.CompanyManager.GetAll().Single(c => c.Name == "Northwind Parts Ltd.");
+            PublicContactGroup partners = ContactManagerFacade.PublicContactGroupManager.GetAll().Single(g => g.Name == "Partners");
+            int before = northwind.ContactsProxy.Count;
+            string name = "Ivy " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Action create = () => ContactManagerFacade.PublicContactManager.Create(new BaseInfo(name, "iv", Enums.Sex.Female, null, null, null),
+                new ContactInfo(null, null, null, null, "13933334444"), new PositionInfo(null, null, null, null, null, null), new[] { partners }, northwind);
+            create();
+            Assert.Equal(before + 1, northwind.ContactsProxy.Count);
+            Assert.Contains(partners.ItemsProxy.GetValues(), c => c.Name == name);
+            Assert.Equal(IqErrorType.Conflict, Assert.Throws<IqError>(create).Type);
+        }
+
+        [Fact]
+        public void TheMainWindowsSearchBoxFindsAColleagueByTheFirstLettersOfTheSpelling()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            AutoCompleteComboBox search = Find<AutoCompleteComboBox>(form, b => true);
+            Find<TextBox>(search, t => true).Text = "bl";
+            Assert.True(WaitFor(() => search.DataSource.Any(r => r.Contact.Name == "Bob Li")));
+            form.Close();
+        }
+
+        [Fact]
+        public void TheSelectContactDialogReturnsThePickedColleague()
+        {
+            using (SelectContactForm form = new SelectContactForm { Conditions = new FilterConditions { HasMobile = true } })
+            {
+                form.Show();
+                ListBox list = null;
+                Assert.True(WaitFor(() => (list = Find<ListBox>(form, l => l.Items.Cast<object>().Any(i => i.ToString() == "Bob Li"))) != null));
+                list.SelectedItem = list.Items.Cast<object>().Single(i => i.ToString() == "Bob Li");
+                ((Button)typeof(SelectContactForm).GetField("btnAdd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                string error = null;
+                Assert.Equal("Bob Li", form.GetResults(ref error).Cast<Entities.IContact>().Single().Name);
+            }
+        }
+    }
+}
