@@ -9,6 +9,7 @@ using AlvaLix.ControlLib.Main.Workspace;
 using AlvaLix.Enums;
 using AlvaLix.Login;
 using AlvaLix.Main;
+using AlvaLix.Main.Search;
 using AlvaLix.Services;
 using AlvaLix.Skin;
 using AlvaLix.States;
@@ -36,6 +37,8 @@ namespace AlvaLix.Forms
             // The strip's "通信组" column selects Contact: friends, the own department and the work groups.
             { PanelType.Contact, () => Stack(new FriendPanel(), new DepartGroupPanel(), new WorkGroupPanel()) },
             { PanelType.Lately, () => Stack(new FrequentContactPanel(), new RecentContactPanel()) },
+            { PanelType.Public, () => Stack(new PrivateContactPanel(), new PublicContactPanel()) },
+            { PanelType.Business, () => new CompanyPanel() },
         };
         private readonly Dictionary<PanelType, Control> panels = new Dictionary<PanelType, Control>();
         private readonly ActivePanel activePanel = new ActivePanel();
@@ -59,6 +62,12 @@ namespace AlvaLix.Forms
             activePanel.Dock = DockStyle.Fill;
             Controls.Add(activePanel);
             Controls.Add(new WorkspacePane { Dock = DockStyle.Top, Height = 30 });
+            // The search box floats over the panels when its result list opens; a row keeps its place.
+            AutoCompleteComboBox search = new AutoCompleteComboBox { Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
+            Panel searchRow = new Panel { Dock = DockStyle.Top, Height = search.Height + 4 };
+            searchRow.Layout += delegate { search.SetBounds(searchRow.Left + 2, searchRow.Top + 2, searchRow.Width - 4, 0, BoundsSpecified.Location | BoundsSpecified.Width); };
+            Controls.Add(searchRow);
+            Controls.Add(search);
             Controls.Add(new AlvaLix.Main.StatusBar { Dock = DockStyle.Top });
             Controls.Add(new JMenuBar { Dock = DockStyle.Bottom });
 

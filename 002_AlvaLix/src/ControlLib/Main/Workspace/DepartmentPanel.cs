@@ -25,6 +25,17 @@ namespace AlvaLix.ControlLib.Main.Workspace
     }
 
     /// <summary>
+    /// 外部联系人面板：私人联系人在上，公共联系人在下
+    /// </summary>
+    public class PrivateContactPanel : TreeViewPanel<AlvaLix.ControlLib.Common.Trees.PrivateContactTreeView>
+    {
+    }
+
+    public class PublicContactPanel : TreeViewPanel<AlvaLix.ControlLib.Common.Trees.PublicContactTreeView>
+    {
+    }
+
+    /// <summary>
     /// 好友面板
     /// </summary>
     public class FriendPanel : TreeViewPanel<FriendTreeView>
@@ -35,6 +46,13 @@ namespace AlvaLix.ControlLib.Main.Workspace
     /// 本部门面板：双击部门打开部门聊天
     /// </summary>
     public class DepartGroupPanel : TreeViewPanel<DepartGroupTreeView>
+    {
+    }
+
+    /// <summary>
+    /// 往来单位面板
+    /// </summary>
+    public class CompanyPanel : TreeViewPanel<AlvaLix.ControlLib.Common.Trees.CompanyTreeView>
     {
     }
 }
