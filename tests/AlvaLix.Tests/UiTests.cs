@@ -9,6 +9,12 @@ namespace AlvaLix.Tests
 {
     public class UiTests
     {
+        static UiTests()
+        {
+            // The forms read the settings singletons: bind them to the tests' settings folder first.
+            AlvaLix.Setting.InitialSettings.Instance.AppDataDirectory = EntitiesTests.DataDir;
+        }
+
         [Fact]
         public void LoginFormLoadsItsSkinAndResourcesAndNeverReadsTheHintAsPassword()
         {
