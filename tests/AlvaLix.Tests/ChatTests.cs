@@ -21,6 +21,7 @@ using AlvaLix.Services;
 using AlvaLix.Services.Log;
 using AlvaLix.Tools.IM;
 using Xunit;
+using static AlvaLix.Tests.ServiceFixture;
 
 namespace AlvaLix.Tests
 {
@@ -39,24 +40,9 @@ namespace AlvaLix.Tests
 
         private XmppClientConnection Login(string user, Action<MessageS> onMessage)
         {
-            XmppClientConnection c = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = user, Password = user, Resource = "test" };
-            ManualResetEvent loggedIn = new ManualResetEvent(false);
-            c.OnLogin += sender => loggedIn.Set();
-            c.OnMessage += (sender, m) => { if (m.Body != null) onMessage(m); };
-            c.Open();
-            Assert.True(loggedIn.WaitOne(10000), user + " did not log in");
-            return c;
+            return fixture.Connect(user, c => c.OnMessage += (sender, m) => { if (m.Body != null) onMessage(m); });
         }
 
-        private static T Find<T>(Control root, Func<T, bool> match) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                T found = c is T && match((T)c) ? (T)c : Find(c, match);
-                if (found != null) return found;
-            }
-            return null;
-        }
 
         /// <summary>Types into the input box and clicks Send, as the user does.</summary>
         private static void Send(Form form, string text)

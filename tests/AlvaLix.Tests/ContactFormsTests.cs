@@ -19,6 +19,7 @@ using AlvaLix.Tools.SMS;
 using AlvaLix.WinFormControl;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
 using Xunit;
+using static AlvaLix.Tests.ServiceFixture;
 
 namespace AlvaLix.Tests
 {
@@ -38,24 +39,9 @@ namespace AlvaLix.Tests
 
         private XmppClientConnection Login(string user, Action<Presence> onPresence)
         {
-            XmppClientConnection c = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = user, Password = user, Resource = "test" };
-            ManualResetEvent loggedIn = new ManualResetEvent(false);
-            c.OnLogin += sender => loggedIn.Set();
-            c.OnPresence += (sender, p) => onPresence(p);
-            c.Open();
-            Assert.True(loggedIn.WaitOne(10000), user + " did not log in");
-            return c;
+            return fixture.Connect(user, c => c.OnPresence += (sender, p) => onPresence(p));
         }
 
-        internal static T Find<T>(Control root, Func<T, bool> match) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                T found = c is T && match((T)c) ? (T)c : Find(c, match);
-                if (found != null) return found;
-            }
-            return null;
-        }
 
         private static void Click(Control root, string text)
         {

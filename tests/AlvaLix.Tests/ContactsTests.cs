@@ -10,6 +10,7 @@ using AlvaLix.Main.Search;
 using AlvaLix.Services.Contact;
 using AlvaLix.Xmpp.Exceptions;
 using Xunit;
+using static AlvaLix.Tests.ServiceFixture;
 using static AlvaLix.Tests.ContactFormsTests;
 
 namespace AlvaLix.Tests

@@ -23,6 +23,7 @@ using AlvaLix.Services.Log;
 using AlvaLix.Tools.History;
 using AlvaLix.Tools.IM;
 using Xunit;
+using static AlvaLix.Tests.ServiceFixture;
 
 namespace AlvaLix.Tests
 {
@@ -39,15 +40,6 @@ namespace AlvaLix.Tests
             this.fixture = fixture;
         }
 
-        private static T Find<T>(Control root, Func<T, bool> match) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                T found = c is T && match((T)c) ? (T)c : Find(c, match);
-                if (found != null) return found;
-            }
-            return null;
-        }
 
         private static bool WaitFor(Func<bool> done, int ms = 10000)
         {

@@ -48,6 +48,29 @@ namespace AlvaLix.Tests
             Assert.Null(Program.Login(new LocalAccount("alice") { Password = "alice" }));
         }
 
+        /// <summary>Another user on a plain connection to the server, logged in before it returns.</summary>
+        public XmppClientConnection Connect(string user, Action<XmppClientConnection> hook)
+        {
+            XmppClientConnection c = new XmppClientConnection { Server = "localhost", Port = Port, Username = user, Password = user, Resource = "test" };
+            ManualResetEvent loggedIn = new ManualResetEvent(false);
+            c.OnLogin += sender => loggedIn.Set();
+            hook(c);
+            c.Open();
+            Assert.True(loggedIn.WaitOne(10000), user + " did not log in");
+            return c;
+        }
+
+        /// <summary>The first control under root of type T that matches.</summary>
+        public static T Find<T>(Control root, Func<T, bool> match) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                T found = c is T && match((T)c) ? (T)c : Find(c, match);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
         public void Dispose()
         {
             ManagerFacade.SessionManager.Offline(OfflineCondition.ManMade);
