@@ -409,9 +409,10 @@ namespace XmppServer
             if (!occ.TryGetValue(room, out o)) occ[room] = o = new Dictionary<string, Occupant>();
             return o;
         }
+        // A room made by a join stays locked (member list empty) until its owner submits the configuration form.
         XElement NewRoom(string room, string owner)
         {
-            var r = new XElement("room", A("jid", room), A("owner", owner), A("name", Node(room)), new XElement("member", A("jid", owner)));
+            var r = new XElement("room", A("jid", room), A("owner", owner), A("name", Node(room)), A("locked", "true"), new XElement("member", A("jid", owner)));
             st.Add(r);
             Save();
             return r;
@@ -541,6 +542,7 @@ namespace XmppServer
                     Save();
                     return null;
                 }
+                rec.SetAttributeValue("locked", null);
                 foreach (var f in Fields(q))
                     if (f.Key.EndsWith("roomname")) rec.SetAttributeValue("name", f.Value);
                     else if (f.Key.EndsWith("roomdesc") || f.Key.EndsWith("description")) rec.SetAttributeValue("desc", f.Value);
@@ -551,7 +553,7 @@ namespace XmppServer
             if (ns == MucAdmin.NamespaceName || ns == NsMembers)
             {
                 XNamespace n = q.Name.Namespace;
-                if (!set) return new XElement(q.Name, Members(room).Select(b => UserEl(Node(b))).Where(u => u != null).Select(u =>
+                if (!set) return new XElement(q.Name, Members(room).Where(b => rec.Attribute("locked") == null).Select(b => UserEl(Node(b))).Where(u => u != null).Select(u =>
                     Info(u, n + "item", false, A("affiliation", Affiliation(room, Name(u) + "@" + Domain)))));
                 foreach (var it in q.Elements())
                 {

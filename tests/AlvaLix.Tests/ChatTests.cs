@@ -117,6 +117,8 @@ namespace AlvaLix.Tests
             Assert.Equal("hello team", received.Body);
             WaitFor(() => false, 1000);
             Assert.Equal(1, Logged(room.Bare, "hello team"));
+            // The group's history finds the line as its own, as the history tab lists it.
+            Assert.Contains(LogManagerFacade.ChatLogManager.Dao.GetPager(ChatScene.WorkGroup, "", room.Bare, null, "", "", "").GetList(), m => m.Body == "hello team" && m.ToBareStr == "alice@localhost");
             form.Close();
             bob.Close();
         }

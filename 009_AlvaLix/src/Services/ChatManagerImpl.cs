@@ -282,6 +282,12 @@ namespace AlvaLix.Services
             msg.SendTime = ManagerFacade.TimerManager.Now;
             msg.GenerateId();
             Connection.Send(msg);
+            // A group line is logged as received ones are: from the group to its sender (the history reads it so).
+            if (scene != ChatScene.OneToOne)
+            {
+                msg.From = chatSession.Jid;
+                msg.To = Connection.MyJID;
+            }
 
             IChatMessage chatMessage = new TextChatMessage(msg, msg.SendTime, scene, msg.SenderName, chatSession);
             chatMessage.Unread = false;

@@ -66,8 +66,15 @@ namespace AlvaLix.ControlLib.Contact.Select
                     Add(ContactType.PrivateContact, "私人联系人");
                     Add(ContactType.PublicContact, "外部联系人");
                 }
-                SelectedIndex = 0;
+                if (IsHandleCreated) SelectedIndex = 0;
             }
+        }
+
+        // The owner posts the type change with BeginInvoke, so the first selection waits for the handle.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (Items.Count > 0 && SelectedIndex < 0) SelectedIndex = 0;
         }
 
         private void Add(ContactType type, string label)
