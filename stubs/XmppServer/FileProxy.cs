@@ -105,7 +105,9 @@ namespace XmppServer
                 case "transferfile":
                 case "getchatimage":
                     if (rec == null || (string)rec.Attribute("done") != "true") throw new XmppError("item-not-found");
-                    Expect(sid, Variants((string)rec.Attribute("from")).Concat(Variants(Domain)), Variants(s.Jid).Concat(Variants(Domain)), c => SendFile(c, Stored(rec)));
+                    // A shared file is fetched with the room as both ends.
+                    var ends = rec.Attribute("room") == null ? Variants(Domain) : Variants(Domain).Concat(Variants((string)rec.Attribute("room")));
+                    Expect(sid, Variants((string)rec.Attribute("from")).Concat(ends), Variants(s.Jid).Concat(ends), c => SendFile(c, Stored(rec)));
                     return null;
                 case "refusefile":
                 case "getreceiveresult":

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,6 +12,7 @@ using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Forms;
 using AlvaLix.Services;
+using AlvaLix.Services.FileTransfer;
 using AlvaLix.Services.Log;
 using AlvaLix.Tools.IM;
 using Xunit;
@@ -91,6 +93,14 @@ namespace AlvaLix.Tests
             Assert.Contains(LogManagerFacade.ChatLogManager.FindAll(), m => m.Body == "hi alice" && !m.Unread);
             form.Close();
             bob.Close();
+        }
+
+        [Fact]
+        public void AFileOfferIsShownUnderMyNameAndKeyedByItsTransferId()
+        {
+            FileInitiator initiator = new FileInitiator(new Jid("bob@localhost"), new FileInfo(Path.GetTempFileName()), "sid-1");
+            Assert.Equal("sid-1", initiator.FileMessage.Sid);
+            Assert.Equal(ManagerFacade.SessionManager.Myself.Nickname, initiator.FileMessage.SenderName);
         }
 
         [Fact]

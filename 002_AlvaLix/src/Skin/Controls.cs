@@ -233,6 +233,8 @@ namespace AlvaLix.Skin
         {
             embedded.Add(new KeyValuePair<Point, Control>(new Point(column, row), control));
             control.Click += delegate { if (row < Items.Count) Items[row].Selected = true; };
+            // Rows as tall as the cell control (a list view's rows follow its small image height).
+            if (SmallImageList == null || SmallImageList.ImageSize.Height < control.Height) SmallImageList = new ImageList { ImageSize = new Size(1, control.Height) };
             Controls.Add(control);
             PlaceEmbeddedControls();
         }
@@ -261,15 +263,15 @@ namespace AlvaLix.Skin
             foreach (KeyValuePair<Point, Control> pair in embedded)
             {
                 Point cell = pair.Key;
+                // An unseen cell's control gets empty bounds rather than hidden: Mono loses a hidden ListView child.
                 if (cell.Y >= Items.Count || cell.X >= Columns.Count)
                 {
-                    pair.Value.Visible = false;
+                    pair.Value.Bounds = Rectangle.Empty;
                     continue;
                 }
                 Rectangle r = Items[cell.Y].SubItems.Count > cell.X ? Items[cell.Y].SubItems[cell.X].Bounds : Rectangle.Empty;
                 if (cell.X == 0) r.Width = Columns[0].Width;
-                pair.Value.Bounds = r;
-                pair.Value.Visible = r.Width > 0 && r.Bottom > 0;
+                pair.Value.Bounds = r.Width > 0 && r.Bottom > 0 ? r : Rectangle.Empty;
             }
         }
 
@@ -339,6 +341,19 @@ namespace AlvaLix.Skin
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
+            PlaceEmbeddedControls();
+        }
+
+        // Mono loses the cell controls of a ListView filled while hidden; adding them again brings them back.
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible) return;
+            foreach (KeyValuePair<Point, Control> pair in embedded)
+            {
+                Controls.Remove(pair.Value);
+                Controls.Add(pair.Value);
+            }
             PlaceEmbeddedControls();
         }
 

@@ -205,6 +205,7 @@ namespace AlvaLix.Tools.IM
             if (custom != null && (custom.CustomMessageType == CustomMsgType.FileCancelMessage || custom.CustomMessageType == CustomMsgType.OfflineFileCancel))
             {
                 FileCanceled(custom.Body);
+                return;
             }
             lblStatus.Text = string.Empty;
             // A message already stored (taken from the unread queue) is only marked read.

@@ -114,8 +114,8 @@ namespace AlvaLix.Services.FileTransfer
             IChatter myself = ManagerFacade.SessionManager.Myself;
             DateTime now = ManagerFacade.TimerManager.Now;
 
-            SendFileMessage msg = new SendFileMessage(Sid, now,
-                    myself.Nickname, this.TargetJid);
+            SendFileMessage msg = new SendFileMessage(myself.Nickname, now,
+                    Sid, this.TargetJid);
             // size.
             msg.FileSize = fileInfo.Length;
             // From.

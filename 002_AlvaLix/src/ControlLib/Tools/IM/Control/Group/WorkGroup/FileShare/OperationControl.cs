@@ -16,6 +16,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup.FileShare
         {
             Owner = owner;
             WrapContents = false;
+            Height = 25;
             AddLink("下载", true, delegate { if (OnDownload != null) OnDownload(this, EventArgs.Empty); });
             AddLink("重命名", canEdit, delegate { if (OnReName != null) OnReName(this, EventArgs.Empty); });
             AddLink("删除", canEdit, delegate { if (OnDelete != null) OnDelete(this, EventArgs.Empty); });
