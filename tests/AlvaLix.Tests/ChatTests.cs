@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,6 +19,7 @@ using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Forms;
 using AlvaLix.Services;
+using AlvaLix.Services.FileTransfer;
 using AlvaLix.Services.Log;
 using AlvaLix.Tools.IM;
 using Xunit;
@@ -122,6 +124,14 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
+        public void AFileOfferIsShownUnderMyNameAndKeyedByItsTransferId()
+        {
+            FileInitiator initiator = new FileInitiator(new Jid("bob@localhost"), new FileInfo(Path.GetTempFileName()), "sid-1");
+            Assert.Equal("sid-1", initiator.FileMessage.Sid);
+            Assert.Equal(ManagerFacade.SessionManager.Myself.Nickname, initiator.FileMessage.SenderName);
+        }
+
+        [Fact]
         public void AWorkGroupLineReachesAMemberAndTheRoomEchoIsNotLoggedTwice()
         {
             MessageS received = null;
@@ -145,6 +155,8 @@ namespace AlvaLix.Tests
             Assert.Equal("hello team", received.Body);
             WaitFor(() => false, 1000);
             Assert.Equal(1, Logged(room.Bare, "hello team"));
+            // The group's history finds the line as its own, as the history tab lists it.
+            Assert.Contains(LogManagerFacade.ChatLogManager.Dao.GetPager(ChatScene.WorkGroup, "", room.Bare, null, "", "", "").GetList(), m => m.Body == "hello team" && m.ToBareStr == "alice@localhost");
             form.Close();
             bob.Close();
         }
