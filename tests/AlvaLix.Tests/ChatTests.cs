@@ -53,16 +53,6 @@ namespace AlvaLix.Tests
             Find<Skin.ButtonBase>(form, b => b.Text == "发送(&S)").PerformClick();
         }
 
-        private static bool WaitFor(Func<bool> done, int ms = 10000)
-        {
-            for (int i = 0; i < ms / 50 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return done();
-        }
-
         private static int Logged(string chatterBare, string body)
         {
             return LogManagerFacade.ChatLogManager.FindAll().Count(m => m.ChatterBare == chatterBare && m.Body == body);

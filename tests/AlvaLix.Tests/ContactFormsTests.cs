@@ -48,16 +48,6 @@ namespace AlvaLix.Tests
             Find<Button>(root, b => b.Text == text).PerformClick();
         }
 
-        internal static bool WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 200 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return done();
-        }
-
         [Fact]
         public void AFriendRequestReachesTheOtherSideWithItsReasonAndARequestReceivedIsApproved()
         {

@@ -11,7 +11,6 @@ using AlvaLix.Services.Contact;
 using AlvaLix.Xmpp.Exceptions;
 using Xunit;
 using static AlvaLix.Tests.ServiceFixture;
-using static AlvaLix.Tests.ContactFormsTests;
 
 namespace AlvaLix.Tests
 {

@@ -41,16 +41,6 @@ namespace AlvaLix.Tests
         }
 
 
-        private static bool WaitFor(Func<bool> done, int ms = 10000)
-        {
-            for (int i = 0; i < ms / 50 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return done();
-        }
-
         private static IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));

@@ -71,6 +71,17 @@ namespace AlvaLix.Tests
             return null;
         }
 
+        /// <summary>Pumps the window messages until done holds or ms pass.</summary>
+        public static bool WaitFor(Func<bool> done, int ms = 10000)
+        {
+            for (int i = 0; i < ms / 50 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
+        }
+
         public void Dispose()
         {
             ManagerFacade.SessionManager.Offline(OfflineCondition.ManMade);

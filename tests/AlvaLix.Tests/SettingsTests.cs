@@ -14,6 +14,7 @@ using AlvaLix.Main.Header;
 using AlvaLix.Services;
 using AlvaLix.Setting;
 using Xunit;
+using static AlvaLix.Tests.ServiceFixture;
 
 namespace AlvaLix.Tests
 {
@@ -33,16 +34,6 @@ namespace AlvaLix.Tests
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static bool WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 200 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return done();
         }
 
         [Fact]
