@@ -42,12 +42,9 @@ namespace AlvaLix.Tests
             // bob removes a meeting from his own session: the server pushes the removal to alice.
             Meeting review = meetings.CreateMeeting(new Meeting { Name = "review", StartDate = DateTime.Today, EndDate = DateTime.Today });
             MeetingEventArgs pushed = null;
-            ManualResetEvent arrived = new ManualResetEvent(false), loggedIn = new ManualResetEvent(false);
+            ManualResetEvent arrived = new ManualResetEvent(false);
             meetings.NewMeetingsOccurred += (s, e) => { pushed = e; arrived.Set(); };
-            XmppClientConnection bob = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = "bob", Password = "bob", Resource = "test" };
-            bob.OnLogin += sender => loggedIn.Set();
-            bob.Open();
-            Assert.True(loggedIn.WaitOne(10000));
+            XmppClientConnection bob = fixture.Connect("bob", c => { });
             MeetingIq iq = new MeetingIq { Type = IqType.set, To = new Jid("localhost") };
             MeetingS item = new MeetingS(SubscriptionType.remove);
             review.CopyTo(item);

@@ -58,12 +58,8 @@ namespace AlvaLix.Tests
         [Fact]
         public void SignatureAndHeadPhotoReachBob()
         {
-            XmppClientConnection bob = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = "bob", Password = "bob", Resource = "test" };
-            ManualResetEvent loggedIn = new ManualResetEvent(false), signed = new ManualResetEvent(false);
-            bob.OnLogin += sender => loggedIn.Set();
-            bob.OnPresence += (sender, p) => { if (p.From.Resource == "alice" && p.Status == "on the road") signed.Set(); };
-            bob.Open();
-            Assert.True(loggedIn.WaitOne(10000));
+            ManualResetEvent signed = new ManualResetEvent(false);
+            XmppClientConnection bob = fixture.Connect("bob", c => c.OnPresence += (sender, p) => { if (p.From.Resource == "alice" && p.Status == "on the road") signed.Set(); });
             bob.Send(new Presence { To = new Jid("1000000@conference.localhost/bob") });
             using (Form host = new Form())
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using agsXMPP;
 using agsXMPP.protocol.client;
@@ -11,6 +10,7 @@ using AlvaLix.Forms;
 using AlvaLix.Login;
 using AlvaLix.Services;
 using Xunit;
+using static AlvaLix.Tests.ServiceFixture;
 
 namespace AlvaLix.Tests
 {
@@ -27,11 +27,6 @@ namespace AlvaLix.Tests
             this.fixture = fixture;
         }
 
-        private static T Find<T>(Control parent) where T : Control
-        {
-            return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
-        }
-
         [Fact]
         public void TheMainWindowShowsTheOrganisationWithPresenceAndLogOffKeepsTheAccount()
         {
@@ -39,35 +34,23 @@ namespace AlvaLix.Tests
             MainForm form = new MainForm();
             form.Show();
             Application.DoEvents();
-            DepartmentStructTreeView tree = Find<DepartmentStructTreeView>(form);
+            DepartmentStructTreeView tree = Find<DepartmentStructTreeView>(form, t => true);
             DepartmentNode[] departments = tree.Nodes[0].Nodes.Cast<TreeNode>().OfType<DepartmentNode>()
                 .SelectMany(d => new[] { d }.Concat(d.DepartmentNodes)).ToArray();
             DepartmentNode sales = departments.Single(d => d.Department.Name == "Sales");
             Assert.Contains(sales.ColleagueNodes, c => c.Colleague.UserName == "bob");
             Assert.Equal("Sales (0/2)", sales.Text);
 
-            XmppClientConnection bob = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = "bob", Password = "bob", Resource = "test" };
-            ManualResetEvent loggedIn = new ManualResetEvent(false);
-            bob.OnLogin += sender => loggedIn.Set();
-            bob.Open();
-            Assert.True(loggedIn.WaitOne(10000));
+            XmppClientConnection bob = fixture.Connect("bob", c => { });
             // A client announces itself to the company room, as StructureManager.PresentCompany does.
             bob.Send(new Presence { To = new Jid("1000000@conference.localhost/bob"), Show = ShowType.chat });
-            for (int i = 0; i < 100 && sales.Text != "Sales (1/2)"; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(100);
-            }
+            WaitFor(() => sales.Text == "Sales (1/2)");
             Assert.Equal("Sales (1/2)", sales.Text);
             // Busy shows on bob's node; alice's own node counts her as online.
             ColleagueNode bobNode = sales.ColleagueNodes.Single(c => c.Colleague.UserName == "bob");
             int busy = tree.ImageList.Images.IndexOfKey("maleBusy");
             bob.Send(new Presence { To = new Jid("1000000@conference.localhost/bob"), Show = PresentStatus.ToShowType(OnlineStatus.Busy) });
-            for (int i = 0; i < 100 && bobNode.ImageIndex != busy; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(100);
-            }
+            WaitFor(() => bobNode.ImageIndex == busy);
             Assert.True(busy >= 0 && bobNode.ImageIndex == busy);
             IColleague alice = departments.SelectMany(d => d.ColleagueNodes).Single(c => c.Colleague.UserName == "alice").Colleague;
             Assert.NotEqual(OnlineStatus.Offline, alice.Chatter.OnlineState);
