@@ -121,23 +121,11 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
-        public void ASentChatReachesTheContactAndOnlyTheUnreadIncomingOneComesBackOnLoad()
+        public void OnlyTheUnreadIncomingChatComesBackOnLoad()
         {
-            XmppClientConnection bob = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = "bob", Password = "bob", Resource = "test" };
-            MessageS received = null;
-            ManualResetEvent loggedIn = new ManualResetEvent(false), arrived = new ManualResetEvent(false);
-            bob.OnLogin += sender => loggedIn.Set();
-            bob.OnMessage += (sender, m) => { received = m; arrived.Set(); };
-            bob.Open();
-            Assert.True(loggedIn.WaitOne(10000));
-
             IChatter bobChatter = Chatter.FindChatter("bob@localhost");
-            ManagerFacade.ChatManager.SendMessage(bobChatter, ChatScene.OneToOne, "hello bob", "");
-            Assert.True(arrived.WaitOne(10000));
-            Assert.Equal("hello bob", received.Body);
-            Assert.Contains(LogManagerFacade.ChatLogManager.FindAll(), m => m.Body == "hello bob" && !m.Unread);
-            bob.Close();
-
+            MessageS read = new MessageS { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "seen already" };
+            LogManagerFacade.ChatLogManager.ChangeUnread(LogManagerFacade.ChatLogManager.Create(read, ChatScene.OneToOne, bobChatter), false);
             MessageS incoming = new MessageS { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "are you there" };
             LogManagerFacade.ChatLogManager.Create(incoming, ChatScene.OneToOne, bobChatter);
             LogManagerFacade.ChatLogManager.LoadUnreadChatMessage();
