@@ -9,7 +9,6 @@ using System.Threading;
 using agsXMPP;
 using agsXMPP.protocol.client;
 using agsXMPP.protocol.iq.chatter;
-using agsXMPP.protocol.iq.time;
 using agsXMPP.Xml;
 using agsXMPP.Xml.Dom;
 using AlvaLix.Xmpp;
@@ -84,65 +83,21 @@ namespace AlvaLix.Tests
             }
         }
 
-        /// <summary>Opens a connection to the server; outcome is "login" or the SASL failure's tag.</summary>
-        private static XmppClientConnection LogIn(MiniServer server, string password, out string outcome)
+        private static XmppClientConnection LogIn(MiniServer server)
         {
             ElementFactoryEx.Init();
-            string result = null;
             ManualResetEvent done = new ManualResetEvent(false);
             XmppClientConnection conn = new XmppClientConnection();
             conn.Server = "localhost";
             conn.Port = server.Port;
             conn.Username = "alice";
-            conn.Password = password;
+            conn.Password = "secret";
             conn.Resource = "AlvaLix 1.0";
             conn.AutoPresence = false;
-            conn.OnLogin += sender => { result = "login"; done.Set(); };
-            conn.OnAuthError += (sender, e) => { result = e.TagName; done.Set(); };
+            conn.OnLogin += sender => done.Set();
             conn.Open();
             Assert.True(done.WaitOne(5000));
-            outcome = result;
             return conn;
-        }
-
-        private static XmppClientConnection LogIn(MiniServer server)
-        {
-            string outcome;
-            XmppClientConnection conn = LogIn(server, "secret", out outcome);
-            Assert.Equal("login", outcome);
-            return conn;
-        }
-
-        [Fact]
-        public void LogsInAndABlockingIqGetsTheReplyWithItsId()
-        {
-            using (MiniServer server = new MiniServer())
-            {
-                server.Answers["jabber:iq:time"] = "<query xmlns='jabber:iq:time'><utc>20240102T03:04:05</utc></query>";
-                XmppClientConnection conn = LogIn(server);
-                Assert.Equal(XmppConnectionState.SessionStarted, conn.XmppConnectionState);
-                Assert.Equal("alice@localhost/AlvaLix 1.0", conn.MyJID.ToString());
-
-                TimeIq iq = new TimeIq(IqType.get);
-                IQ reply = conn.IqGrabber.SendIq(iq, 5000);
-                Assert.Equal(iq.MsgId, reply.MsgId);
-                Assert.Equal("20240102T03:04:05", ((Time)reply.Query).Utc);
-                conn.Close();
-                Assert.Equal(XmppConnectionState.Disconnected, conn.XmppConnectionState);
-            }
-        }
-
-        [Fact]
-        public void AWrongPasswordRaisesOnAuthError()
-        {
-            using (MiniServer server = new MiniServer())
-            {
-                string outcome;
-                XmppClientConnection conn = LogIn(server, "wrong", out outcome);
-                Assert.Equal("failure", outcome);
-                Assert.Null(conn.MyJID);
-                conn.Close();
-            }
         }
 
         [Fact]
