@@ -4,8 +4,8 @@ using AlvaLix.Entities;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Entities.Impl.Base;
 using AlvaLix.Entities.Security;
+using AlvaLix.Services;
 using AlvaLix.Setting;
-using AlvaLix.Util;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
 using Xunit;
 
@@ -34,28 +34,19 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
-        public void LocalAccountSavedAndLoadedLikeSystemManager()
+        public void LocalAccountSavedAndLoadedBySystemManager()
         {
             var saved = new LocalAccount("alice") { Password = "s3cret", IsRememberPassword = true, IsAutoLogin = true,
                 OnlineStatus = OnlineStatus.Busy, LastLoginTime = new DateTime(2020, 5, 6, 7, 8, 9), Server = "srv" };
-            // SystemManagerImpl.SaveLoginInfo
-            LoginSetting setting = new LoginSetting(saved.UserName);
-            setting.IsRememberPassword = saved.IsRememberPassword;
-            setting.IsAutoLogin = saved.IsAutoLogin;
-            setting.LastLoginTime = saved.LastLoginTime;
-            setting.OnlineStatus = saved.OnlineStatus;
-            setting.Password = SymmetricMethod.Encrypto(saved.Password);
-            setting.Server = saved.Server;
+            ManagerFacade.SystemManager.SaveLoginInfo(saved);
 
-            // SystemManagerImpl.GetLocalAccount
-            LoginSetting read = new LoginSetting("alice");
-            Assert.True(read.Exists);
+            LocalAccount read = ManagerFacade.SystemManager.GetLocalAccount("alice");
             Assert.DoesNotContain("s3cret", File.ReadAllText(Path.Combine(DataDir, "alice", "user.ini")));
-            Assert.Equal("s3cret", SymmetricMethod.Decrypto(read.Password));
+            Assert.Equal("s3cret", read.Password);
             Assert.True(read.IsAutoLogin);
             Assert.Equal(OnlineStatus.Busy, read.OnlineStatus);
             Assert.Equal(saved.LastLoginTime, read.LastLoginTime);
-            Assert.False(new LoginSetting("nobody").Exists);
+            Assert.Null(ManagerFacade.SystemManager.GetLocalAccount("nobody"));
         }
 
         [Fact]
