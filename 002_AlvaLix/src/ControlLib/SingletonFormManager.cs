@@ -9,6 +9,7 @@ using AlvaLix.Common.ContactPerson;
 using AlvaLix.ControlLib.Contact.Public;
 using AlvaLix.ControlLib.Contact.Private;
 using AlvaLix.Tools.IM;
+using AlvaLix.Common;
 
 namespace AlvaLix.ControlLib
 {
@@ -52,12 +53,7 @@ namespace AlvaLix.ControlLib
                     formDictionary.Add(formKey, form);
                 }
             }
-            if (form.WindowState == FormWindowState.Minimized)
-            {
-                form.WindowState = FormWindowState.Normal;
-            }
-            form.Show();
-            form.Activate();
+            FormUtil.ShowSingletonForm(form);
             return form;
         }
 
