@@ -11,6 +11,7 @@ using AlvaLix.Common.Trees;
 using AlvaLix.ControlLib;
 using AlvaLix.ControlLib.Contact.Private;
 using AlvaLix.ControlLib.Main.MsgBox;
+using AlvaLix.Entities.Help;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Main;
 using AlvaLix.Services.Contact;
@@ -74,6 +75,7 @@ namespace AlvaLix.Tests
                 box.Controls.Add(requests);
                 box.Show();
                 bob.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribe });
+                Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<SubscribeMessage>().Any(m => m.SenderJid.User == "bob")));
                 ListBox list = Find<ListBox>(requests, l => true);
                 Assert.True(WaitFor(() => list.Items.Count == 1));
                 list.SelectedIndex = 0;

@@ -9,7 +9,6 @@ using agsXMPP.protocol.client;
 using AlvaLix.Common.Nodes;
 using AlvaLix.Common.RichTextBox;
 using AlvaLix.Common.Trees;
-using AlvaLix.ControlLib.Main.MsgBox;
 using AlvaLix.ControlLib.Tools;
 using AlvaLix.ControlLib.Tools.BBS.BBSControl;
 using AlvaLix.Entities;
@@ -110,27 +109,6 @@ namespace AlvaLix.Tests
             string title = "dept-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             ContactToolsFacade.BBSManager.Send(new Electronalert { Title = title, Content = "x", Created = "alice", CreateDate = DateTime.Now, Receiver = "2", IsDepart = true });
             Assert.Contains(ContactToolsFacade.BBSManager.GetAll(), a => a.Title == title);
-        }
-
-        [Fact]
-        public void AFriendRequestIsListedInTheMessageCentreAndApprovingItAnswersTheSender()
-        {
-            XmppClientConnection dave;
-            Assert.True(Connect("dave", "dave", out dave));
-            ManualResetEvent approved = new ManualResetEvent(false);
-            dave.OnPresence += (sender, p) => { if (p.Type == PresenceType.subscribed && p.From.User == "alice") approved.Set(); };
-            dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribe });
-            Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<SubscribeMessage>().Any(m => m.SenderJid.User == "dave")));
-            using (Form host = new Form())
-            {
-                host.Controls.Add(new RequestUserControl { Dock = DockStyle.Fill });
-                host.Show();
-                ListBox requests = Find<ListBox>(host, l => true);
-                requests.SelectedIndex = Enumerable.Range(0, requests.Items.Count).First(i => requests.Items[i].ToString().Contains("dave"));
-                Find<Button>(host, b => b.Text == "同意").PerformClick();
-                Assert.True(approved.WaitOne(10000));
-            }
-            dave.Close();
         }
 
         [Fact]
