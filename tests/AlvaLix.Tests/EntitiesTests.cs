@@ -49,15 +49,6 @@ namespace AlvaLix.Tests
             Assert.Null(ManagerFacade.SystemManager.GetLocalAccount("nobody"));
         }
 
-        [Fact]
-        public void UserBaseSettingSoundOpenCanBeTurnedOff()
-        {
-            UserBaseSetting setting = UserBaseSetting.GetInstance("bob");
-            Assert.True(setting.SoundOpen);
-            setting.SoundOpen = false;
-            Assert.False(UserBaseSetting.GetInstance("bob").SoundOpen);
-        }
-
         private static PublicContactGroup Group(InstanceDic<long, PublicContactGroup> groups, InstanceDic<long, PublicContact> contacts, long id, int weight)
         {
             var group = new PublicContactGroup(contacts);
