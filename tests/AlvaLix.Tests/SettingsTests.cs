@@ -14,6 +14,7 @@ using AlvaLix.Main.Header;
 using AlvaLix.Services;
 using AlvaLix.Setting;
 using Xunit;
+using static AlvaLix.Tests.ServiceFixture;
 
 namespace AlvaLix.Tests
 {
@@ -33,16 +34,6 @@ namespace AlvaLix.Tests
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static bool WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 200 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return done();
         }
 
         [Fact]
@@ -67,12 +58,8 @@ namespace AlvaLix.Tests
         [Fact]
         public void SignatureAndHeadPhotoReachBob()
         {
-            XmppClientConnection bob = new XmppClientConnection { Server = "localhost", Port = fixture.Port, Username = "bob", Password = "bob", Resource = "test" };
-            ManualResetEvent loggedIn = new ManualResetEvent(false), signed = new ManualResetEvent(false);
-            bob.OnLogin += sender => loggedIn.Set();
-            bob.OnPresence += (sender, p) => { if (p.From.Resource == "alice" && p.Status == "on the road") signed.Set(); };
-            bob.Open();
-            Assert.True(loggedIn.WaitOne(10000));
+            ManualResetEvent signed = new ManualResetEvent(false);
+            XmppClientConnection bob = fixture.Connect("bob", c => c.OnPresence += (sender, p) => { if (p.From.Resource == "alice" && p.Status == "on the road") signed.Set(); });
             bob.Send(new Presence { To = new Jid("1000000@conference.localhost/bob") });
             using (Form host = new Form())
             {
