@@ -72,24 +72,7 @@ namespace AlvaLix.ControlLib.Tools.IM
 
         private void SelectColleagues(object sender, EventArgs e)
         {
-            using (SelectContactForm form = new SelectContactForm())
-            {
-                FilterConditions condition = new FilterConditions();
-                condition.IsChatterColleague = true;
-                form.Conditions = condition;
-                if (DialogFormManager.ShowDialog(form, this) != DialogResult.OK)
-                {
-                    return;
-                }
-                string errMsg = null;
-                foreach (IColleague colleague in form.GetResults(ref errMsg).OfType<IColleague>())
-                {
-                    if (!lstColleagues.Items.Cast<IColleague>().Any(c => c.Chatter.Jid.Bare == colleague.Chatter.Jid.Bare))
-                    {
-                        lstColleagues.Items.Add(colleague);
-                    }
-                }
-            }
+            FormUtil.SelectColleaguesInto(lstColleagues, this);
         }
 
         private void AddFiles(object sender, EventArgs e)

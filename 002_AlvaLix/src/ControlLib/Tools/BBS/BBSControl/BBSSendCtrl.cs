@@ -81,22 +81,7 @@ namespace AlvaLix.ControlLib.Tools.BBS.BBSControl
 
         private void SelectColleagues()
         {
-            using (SelectContactForm form = new SelectContactForm())
-            {
-                form.Conditions = new FilterConditions { IsChatterColleague = true };
-                if (DialogFormManager.ShowDialog(form, ParentForm) != DialogResult.OK)
-                {
-                    return;
-                }
-                string errMsg = null;
-                foreach (IColleague colleague in form.GetResults(ref errMsg).OfType<IColleague>())
-                {
-                    if (!lstColleagues.Items.Cast<IColleague>().Any(c => c.Chatter.Jid.Bare == colleague.Chatter.Jid.Bare))
-                    {
-                        lstColleagues.Items.Add(colleague);
-                    }
-                }
-            }
+            FormUtil.SelectColleaguesInto(lstColleagues, ParentForm);
         }
 
         private void Send()
