@@ -116,12 +116,21 @@ namespace agsXMPP
             t.Start();
         }
 
+        /// <summary>Ends the link; off the event thread it returns once the link's pending events are raised.</summary>
         public void Close()
         {
             ClientSocket s = socket;
-            if (s == null) return;
-            Write(s, "</stream:stream>", false);
-            Closed(s, null);
+            if (s != null)
+            {
+                Write(s, "</stream:stream>", false);
+                Closed(s, null);
+            }
+            if (Thread.CurrentThread.Name != "XmppEvents")
+            {
+                ManualResetEvent raised = new ManualResetEvent(false);
+                Dispatch(() => raised.Set());
+                raised.WaitOne(5000);
+            }
         }
 
         public void Send(Element e)
