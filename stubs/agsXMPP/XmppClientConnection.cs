@@ -129,7 +129,7 @@ namespace agsXMPP
             {
                 ManualResetEvent raised = new ManualResetEvent(false);
                 Dispatch(() => raised.Set());
-                raised.WaitOne(5000);
+                raised.WaitOne(1000);
             }
         }
 
