@@ -43,9 +43,18 @@ namespace AlvaLix.Tests
             NetSetting.Instance.Server = "localhost";
             NetSetting.Instance.Port = Port;
             ElementFactoryEx.Init();
-            // The log-in as the program runs it: a wrong password is refused, the right one starts the session.
-            Assert.Equal("用户名或密码错误！", Program.Login(new LocalAccount("alice") { Password = "wrong" }));
-            Assert.Null(Program.Login(new LocalAccount("alice") { Password = "alice" }));
+            try
+            {
+                // The log-in as the program runs it: a wrong password is refused, the right one starts the session.
+                Assert.Equal("用户名或密码错误！", Program.Login(new LocalAccount("alice") { Password = "wrong" }));
+                Assert.Null(Program.Login(new LocalAccount("alice") { Password = "alice" }));
+            }
+            catch
+            {
+                // No Dispose follows a failed fixture: the server is stopped here.
+                Server.Kill();
+                throw;
+            }
         }
 
         /// <summary>Another user on a plain connection to the server, logged in before it returns.</summary>
