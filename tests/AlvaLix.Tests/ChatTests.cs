@@ -11,6 +11,7 @@ using AlvaLix.Common.Nodes;
 using AlvaLix.Common.RichTextBox;
 using AlvaLix.ControlLib;
 using AlvaLix.ControlLib.Common.Trees;
+using AlvaLix.ControlLib.Main.MsgBox;
 using AlvaLix.ControlLib.Common.Trees.Nodes;
 using AlvaLix.ControlLib.Common.Trees.Styles;
 using AlvaLix.Enums;
@@ -94,6 +95,27 @@ namespace AlvaLix.Tests
             Assert.Equal(0, node.UnreadMessageCount);
             form.Close();
             bob.Close();
+        }
+
+        [Fact]
+        public void ALineArrivingAfterTheMessageCentreIsClosedIsQueuedAndTheReopenedCentreListsIt()
+        {
+            MessageBoxForm.Instance.Show();
+            MessageBoxForm.Instance.Close();
+            IChatter carol = Chatter.FindChatter("carol@localhost");
+            IChatMessage line = LogManagerFacade.ChatLogManager.Create(new MessageS { From = new Jid("carol@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "after the centre closed" }, ChatScene.OneToOne, carol);
+            // Queued on another thread, as the message thread does.
+            Exception thrown = null;
+            Thread thread = new Thread(() => { try { carol.AppendMessage(line); } catch (Exception e) { thrown = e; } });
+            thread.Start();
+            thread.Join();
+            Assert.Null(thrown);
+
+            MessageBoxForm centre = MessageBoxForm.Instance;
+            centre.Show();
+            Assert.Contains(Find<ListBox>(centre, l => true).Items.Cast<Common.ListItem>(), i => i.Value == carol.UnreadMessageQueue);
+            centre.Close();
+            carol.UnreadMessageQueue.Clear();
         }
 
         [Fact]

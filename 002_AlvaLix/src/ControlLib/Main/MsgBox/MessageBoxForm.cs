@@ -43,8 +43,8 @@ namespace AlvaLix.ControlLib.Main.MsgBox
             InitializeComponent();
             this.Text = Services.ManagerFacade.SessionManager.Myself.Name + " - " + Resource.Properties.Resources.Title19;
             this.SetLabelText();
-            // Subscribed to a shared static queue and never unsubscribed here, so the queue keeps
-            // a reference to every form created.
+            // Subscribed to a shared static queue; Dispose unsubscribes, so a closed form is never
+            // called back.
             UnreadMessageQueue.All.ListChanged += new LisChangedEventHandler<UnreadMessageQueue>(All_ListChanged);
             userCtrls = new List<MsgBoxUserCtrlBase>();
             // Opens on the recent tab so the panel is never empty on first show.
@@ -157,6 +157,10 @@ namespace AlvaLix.ControlLib.Main.MsgBox
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                UnreadMessageQueue.All.ListChanged -= All_ListChanged;
             }
             base.Dispose(disposing);
         }
