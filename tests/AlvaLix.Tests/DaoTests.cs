@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using agsXMPP;
 using agsXMPP.protocol.client;
 using AlvaLix.Daos;
@@ -38,6 +39,15 @@ namespace AlvaLix.Tests
             SmsLog last = pager.GetList().Last();
             Assert.Equal(2, pager.GetList().Count);
             Assert.Equal("m0", dao.Find(last.Id).MessageContent);
+
+            // Two threads reading through the one DAO at once, as the message thread and the windows do.
+            Exception thrown = null;
+            ThreadStart read = () => { try { for (int i = 0; i < 50; i++) Assert.Equal(Pager.PAGE_SIZE + 3, dao.FindAll().Count(l => l.Receivers == "r")); } catch (Exception e) { thrown = e; } };
+            Thread other = new Thread(read);
+            other.Start();
+            read();
+            other.Join();
+            Assert.Null(thrown);
 
             dao.Delete(last.Id);
             Assert.Null(dao.Find(last.Id));

@@ -113,10 +113,7 @@ namespace AlvaLix.Daos.Base
 
                 if (reader.Read())
                 {
-                    // One helper serves every read on this DAO, so its Reader is re-pointed before
-                    // each row is mapped.
-                    dbReaderHelper.Reader = reader;
-                    entity = DoBuildEntity(dbReaderHelper);
+                    entity = DoBuildEntity(CreateReaderHelper(reader));
                 }
             }
             finally
@@ -174,10 +171,10 @@ namespace AlvaLix.Daos.Base
 
             try
             {
+                DbReaderHelper readerHelper = CreateReaderHelper(reader);
                 while (reader.Read())
                 {
-                    dbReaderHelper.Reader = reader;
-                    E entity = DoBuildEntity(dbReaderHelper);
+                    E entity = DoBuildEntity(readerHelper);
                     // Rows that map to null, such as unknown verification types, are skipped
                     // instead of added.
                     if(entity != null)
@@ -190,6 +187,17 @@ namespace AlvaLix.Daos.Base
             }
 
             return entities;
+        }
+
+        /// <summary>
+        /// A helper of its own for each query, so reads on other threads through this DAO never
+        /// re-point it.
+        /// </summary>
+        private DbReaderHelper CreateReaderHelper(DbDataReader reader)
+        {
+            DbReaderHelper readerHelper = new DbReaderHelper(DoGetColumnNames());
+            readerHelper.Reader = reader;
+            return readerHelper;
         }
 
         protected PagerManager<E, AdoDaoBase<E>> BuildPagerManager(String field, String keyword)
