@@ -11,9 +11,12 @@ using AlvaLix.Common.Trees;
 using AlvaLix.ControlLib;
 using AlvaLix.ControlLib.Contact.Private;
 using AlvaLix.ControlLib.Main.MsgBox;
+using AlvaLix.Entities.Communication.IM.Impl;
+using AlvaLix.Enums;
 using AlvaLix.Entities.Help;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Main;
+using AlvaLix.Services;
 using AlvaLix.Services.Contact;
 using AlvaLix.Services.Log;
 using AlvaLix.Tools.SMS;
@@ -68,6 +71,7 @@ namespace AlvaLix.Tests
             Assert.Equal("alice from head office", toCarol.Status);
             carol.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribed });
             Assert.True(WaitFor(() => Friend.All.ContainsKey("carol@localhost") && Friend.All["carol@localhost"].Subscription == SubscriptionType.to));
+            Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<ReplySubscribeMessage>().Any(m => m.SenderJid.User == "carol" && m.Result == ReplyResult.Agree)));
 
             using (RequestUserControl requests = new RequestUserControl())
             using (Form box = new Form())
@@ -92,6 +96,26 @@ namespace AlvaLix.Tests
             carol.Close();
             Assert.True(WaitFor(() => tree.Nodes[0].Text != online));
             bob.Close();
+        }
+
+        [Fact]
+        public void ARefusedFriendRequestIsDroppedAndItsRefusalListedAmongTheNotices()
+        {
+            Assert.True(WaitFor(() => Friend.AllInited));
+            Presence toDave = null;
+            XmppClientConnection dave = Login("dave", p => toDave = p.Type == PresenceType.subscribe ? p : toDave);
+            ManagerFacade.FriendManager.RequestAddAsFriend(new Jid("dave@localhost"), "Dave", null, "hello dave");
+            Assert.True(WaitFor(() => toDave != null && Friend.All.ContainsKey("dave@localhost")));
+            dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.unsubscribed });
+            Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<ReplySubscribeMessage>().Any(m => m.SenderJid.User == "dave")));
+            ReplySubscribeMessage reply = NotifyMessageBox.Instance.OfType<ReplySubscribeMessage>().Single(m => m.SenderJid.User == "dave");
+            Assert.Equal(ReplyResult.Refuse, reply.Result);
+            Assert.False(Friend.All.ContainsKey("dave@localhost"));
+            using (NoticeUserControl notices = new NoticeUserControl())
+            {
+                Assert.Contains(Find<ListBox>(notices, l => true).Items.Cast<Common.ListItem>(), i => i.Value == reply && i.Label.EndsWith("(dave)拒绝了您的好友请求。"));
+            }
+            dave.Close();
         }
 
         [Fact]

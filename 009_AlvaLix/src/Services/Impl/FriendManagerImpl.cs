@@ -13,6 +13,8 @@ namespace AlvaLix.Services.Impl
     using agsXMPP;
     using agsXMPP.protocol.Base;
     using AlvaLix.Services;
+    using AlvaLix.Entities.Communication.IM.Impl;
+    using AlvaLix.Enums;
 
     /// <summary>
     /// 好友管理
@@ -89,6 +91,10 @@ namespace AlvaLix.Services.Impl
                 SubscribeMessage subReq = new SubscribeMessage(pres);
                 NotifyMessageBox.Instance.AddFirst(subReq);
             }
+            else if (pres.Type == PresenceType.subscribed)
+            {
+                NotifyReply(pres, ReplyResult.Agree);
+            }
             else if (pres.Type == PresenceType.unsubscribed)
             {
                 // Once the other side withdraws or refuses our subscription, they are dropped from
@@ -99,7 +105,24 @@ namespace AlvaLix.Services.Impl
                     IFriend friend = Friend.All[bare];
                     Friend.All.Remove(bare);
                 }
+                NotifyReply(pres, ReplyResult.Refuse);
             }
+        }
+
+        /// <summary>
+        /// The other side's answer to our friend request, as a notice in the notification box.
+        /// </summary>
+        private static void NotifyReply(Presence pres, ReplyResult result)
+        {
+            IChatter chatter = Chatter.FindChatter(pres.From.Bare);
+            NotifyMessageBox.Instance.AddFirst(new ReplySubscribeMessage
+            {
+                Chatter = chatter,
+                SenderJid = pres.From,
+                SenderName = chatter != null ? chatter.Nickname : pres.From.Bare,
+                SendTime = ManagerFacade.TimerManager.Now,
+                Result = result
+            });
         }
 
         private void RemoveRosterItemCallback(object sender, IQ iq, Object data)
