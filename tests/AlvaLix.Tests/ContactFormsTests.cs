@@ -88,13 +88,15 @@ namespace AlvaLix.Tests
                 Assert.True(WaitFor(() => Friend.All.ContainsKey("bob@localhost")));
             }
             // The friend group counts who is online.
-            FriendTreeView tree = new FriendTreeView();
-            tree.BuildTree();
-            carol.Send(new Presence());
-            Assert.True(WaitFor(() => Friend.All["carol@localhost"].Chatter.IsOnline));
-            string online = tree.Nodes[0].Text;
-            carol.Close();
-            Assert.True(WaitFor(() => tree.Nodes[0].Text != online));
+            using (FriendTreeView tree = new FriendTreeView())
+            {
+                tree.BuildTree();
+                carol.Send(new Presence());
+                Assert.True(WaitFor(() => Friend.All["carol@localhost"].Chatter.IsOnline));
+                string online = tree.Nodes[0].Text;
+                carol.Close();
+                Assert.True(WaitFor(() => tree.Nodes[0].Text != online));
+            }
             bob.Close();
         }
 

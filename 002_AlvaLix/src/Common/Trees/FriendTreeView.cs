@@ -214,6 +214,13 @@ namespace AlvaLix.Common.Trees
             Friend.All.DicChanged += Friend_DicChanged;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // Unhooks the static collection so a disposed tree no longer gets change events.
+            Friend.All.DicChanged -= Friend_DicChanged;
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// BeginInvoke does not wait, so the change is applied later on the UI thread, in posting
         /// order.
