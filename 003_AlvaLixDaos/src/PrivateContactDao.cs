@@ -22,6 +22,7 @@ namespace AlvaLix.Daos
             {
                 group.ItemsProxy.Refresh();
             }
+            PrivateContactGroupDao.DefaultGroup.ItemsProxy.Refresh();
         }
 
         protected override void ReleaseEntityAssociation(PrivateContact entity)

@@ -6,12 +6,15 @@ namespace AlvaLix.Daos
 {
 	public class PrivateContactGroupDao : XmppDaoBase<PrivateContactGroup, PrivateContactGroupQuery, PrivateContactGroupS>
 	{
+        /// <summary>
+        /// One default group over the shared contact cache, not put into All; PrivateContactDao
+        /// refreshes its members with those of the other groups.
+        /// </summary>
+        internal static readonly PrivateContactGroup DefaultGroup = new PrivateContactDefaultGroup(PrivateContactDao.All);
+
         public PrivateContactGroup GetDefaultGroup()
         {
-            // A new default group is built on every call over the shared contact cache, and it is
-            // not put into All.
-            PrivateContactGroup group = new PrivateContactDefaultGroup(PrivateContactDao.All);
-            return group;
+            return DefaultGroup;
         }
 
         protected override PrivateContactGroup NewInstance()

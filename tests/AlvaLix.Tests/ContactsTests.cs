@@ -3,6 +3,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlvaLix.Common.Select;
+using AlvaLix.ControlLib.Common.Trees;
+using AlvaLix.ControlLib.Common.Trees.Nodes;
+using AlvaLix.ControlLib.Contact.Public;
 using AlvaLix.ControlLib.Contact.Select;
 using AlvaLix.Entities.Impl;
 using AlvaLix.Forms;
@@ -35,14 +38,51 @@ namespace AlvaLix.Tests
             Assert.Equal(IqErrorType.Conflict, Assert.Throws<IqError>(create).Type);
         }
 
-        [Fact]
-        public void TheMainWindowsSearchBoxFindsAColleagueByTheFirstLettersOfTheSpelling()
+        private static PrivateContact CreatePrivateContactWithoutGroup(string name)
         {
+            ContactManagerFacade.PrivateContactManager.Create(new BaseInfo(name, null, Enums.Sex.Female, null, null, null),
+                new ContactInfo(null, null, null, null, "13955556666"), new PositionInfo(null, null, null, null, null, null), new PrivateContactGroup[0]);
+            return ContactManagerFacade.PrivateContactManager.GetAll().Single(c => c.Name == name);
+        }
+
+        [Fact]
+        public void APrivateContactSavedWithoutAGroupShowsAtOnceUnderTheDefaultGroup()
+        {
+            // The host stays undisposed: the tree keeps listening to the contact cache.
+            Form host = new Form();
+            PrivateContactTreeView tree = new PrivateContactTreeView();
+            host.Controls.Add(tree);
+            host.Show();
+            tree.BuildTree();
+            PrivateContactDefaultGroupNode node = tree.Nodes.OfType<PrivateContactDefaultGroupNode>().Single();
+            int before = node.Nodes.Count;
+            PrivateContact ivy = CreatePrivateContactWithoutGroup("Ivy Qin " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Assert.True(WaitFor(() => node.Nodes.Count == before + 1));
+            Assert.Contains(node.Nodes.Cast<TreeNode>(), n => n.Text.Contains(ivy.Name));
+            Assert.Equal("默认分组 (" + (before + 1) + ")", node.Text);
+            host.Hide();
+        }
+
+        [Fact]
+        public void TheMainWindowsSearchBoxFindsColleaguesAndPrivateAndPublicContactsAndAClickOpensTheCard()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            CreatePrivateContactWithoutGroup("Jade " + tag);
             MainForm form = new MainForm();
             form.Show();
             AutoCompleteComboBox search = Find<AutoCompleteComboBox>(form, b => true);
             Find<TextBox>(search, t => true).Text = "bl";
             Assert.True(WaitFor(() => search.DataSource.Any(r => r.Contact.Name == "Bob Li")));
+            Find<TextBox>(search, t => true).Text = "jade " + tag;
+            Assert.True(WaitFor(() => search.DataSource.Any(r => r.Contact is PrivateContact && r.Contact.Name == "Jade " + tag)));
+            Find<TextBox>(search, t => true).Text = "erin";
+            Assert.True(WaitFor(() => search.DataSource.Any(r => r.Contact is PublicContact && r.Contact.Name == "Erin Zhou")));
+            ContactItem row = null;
+            Assert.True(WaitFor(() => (row = Find<ContactItem>(search, i => i.DataSouce != null && i.DataSouce.Contact.Name == "Erin Zhou")) != null));
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Assert.True(ConatctCardForm.Instance.Visible);
+            Assert.Equal("Erin Zhou", ConatctCardForm.Instance.Contact.Name);
+            ConatctCardForm.Instance.Hide();
             form.Close();
         }
 

@@ -11,6 +11,7 @@ using AlvaLix.Entities.Impl;
 using AlvaLix.Hook;
 using AlvaLix.Common.ContactPerson;
 using AlvaLix.Services;
+using AlvaLix.Services.Contact;
 using AlvaLix.Resource;
 using AlvaLix.Resource.Properties;
 using AlvaLix.ControlLib.Contact.Public;
@@ -644,7 +645,9 @@ namespace AlvaLix.Main.Search
             string condition = searchInfo.ToLower();
 
             List<SearchResultObject> list = ManagerFacade.StructureManager.FindByCondition(condition);
-            objList = objList.Concat(list).ToList();
+            objList = objList.Concat(list)
+                .Concat(ContactManagerFacade.PrivateContactManager.FindByCondition(condition))
+                .Concat(ContactManagerFacade.PublicContactManager.FindByCondition(condition)).ToList();
 
             objList = (from res in objList
                                     select res).Take(ItemConsts.ITEM_COUNT).ToList();
