@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using agsXMPP;
@@ -77,6 +78,39 @@ namespace AlvaLix.Tests
             Assert.Contains(LogManagerFacade.ChatLogManager.FindAll(), m => m.Body == "hi alice" && !m.Unread);
             form.Close();
             bob.Close();
+        }
+
+        [Fact]
+        public void TheChatBoxSendsOnTheKeyTheSendKeySettingNames()
+        {
+            List<string> received = new List<string>();
+            XmppClientConnection bob = Login("bob", m => received.Add(m.Body));
+            ChatForm form = SingletonFormManager<ChatForm>.Show(Chatter.FindChatter("bob@localhost"));
+            RichTextBoxEx input = Find<RichTextBoxEx>(form, r => !r.ReadOnly);
+            Action<string, Keys> press = (text, keys) =>
+            {
+                input.Text = text;
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { new KeyEventArgs(keys) });
+            };
+            Setting.UserBaseSetting setting = ManagerFacade.SessionManager.Myself.UserBaseSetting;
+            try
+            {
+                setting.SendMessage = Setting.HotKeyType.SendHotKey.Enter;
+                press("ctrl-enter while enter sends", Keys.Enter | Keys.Control);
+                press("sent on enter", Keys.Enter);
+                Assert.True(WaitFor(() => received.Contains("sent on enter")));
+                setting.SendMessage = Setting.HotKeyType.SendHotKey.CtrlEnter;
+                press("enter while ctrl-enter sends", Keys.Enter);
+                press("sent on ctrl-enter", Keys.Enter | Keys.Control);
+                Assert.True(WaitFor(() => received.Contains("sent on ctrl-enter")));
+                Assert.Equal(new[] { "sent on enter", "sent on ctrl-enter" }, received);
+            }
+            finally
+            {
+                setting.SendMessage = Setting.HotKeyType.SendHotKey.CtrlEnter;
+                form.Close();
+                bob.Close();
+            }
         }
 
         [Fact]

@@ -54,6 +54,14 @@ namespace AlvaLix.Tests
             Assert.True(busy >= 0 && bobNode.ImageIndex == busy);
             IColleague alice = departments.SelectMany(d => d.ColleagueNodes).Single(c => c.Colleague.UserName == "alice").Colleague;
             Assert.NotEqual(OnlineStatus.Offline, alice.Chatter.OnlineState);
+            // Busy to offline and offline straight to busy change the count as online to offline does.
+            bob.Close();
+            WaitFor(() => sales.Text == "Sales (0/2)");
+            Assert.Equal("Sales (0/2)", sales.Text);
+            bob = fixture.Connect("bob", c => { });
+            bob.Send(new Presence { To = new Jid("1000000@conference.localhost/bob"), Show = PresentStatus.ToShowType(OnlineStatus.Busy) });
+            WaitFor(() => sales.Text == "Sales (1/2)");
+            Assert.Equal("Sales (1/2)", sales.Text);
             bob.Close();
 
             form.ResetSystem(true);

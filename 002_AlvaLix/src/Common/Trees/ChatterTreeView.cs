@@ -104,13 +104,13 @@ namespace AlvaLix.Common.Trees
                 node.ImageIndex = imageIndex;
                 node.SelectedImageIndex = imageIndex;
 
-                //假如从不在线变到在线，则矫正top node的名字
-                if (e.NewStatus == OnlineStatus.Online || e.OldStatus == OnlineStatus.Online)
+                //假如在离线与任一在线状态之间变化，则矫正top node的名字
+                if ((e.NewStatus == OnlineStatus.Offline) != (e.OldStatus == OnlineStatus.Offline))
                 {
                     if (node.Parent != null)
                     {
                         RecursiveUpdateNodeText(node.Parent);
-                        ChangeOnlineStateCount(node.Parent, e.NewStatus == OnlineStatus.Online);
+                        ChangeOnlineStateCount(node.Parent, e.NewStatus != OnlineStatus.Offline);
                     }
                 }
 

@@ -9,6 +9,7 @@ using AlvaLix.Entities;
 using AlvaLix.Entities.Tools.IM;
 using AlvaLix.Services;
 using AlvaLix.Services.Log;
+using AlvaLix.Setting;
 using AlvaLix.Skin;
 using AlvaLix.Tools.IM.Control;
 
@@ -118,9 +119,14 @@ namespace AlvaLix.Tools.IM
             base.OnFormClosed(e);
         }
 
+        /// <summary>
+        /// Enter sends when it is pressed as the user's send-key setting names it (with or without
+        /// Ctrl); the other Enter makes a new line.
+        /// </summary>
         private void rtbInput_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter && e.Control)
+            bool ctrlEnterSends = ManagerFacade.SessionManager.Myself.UserBaseSetting.SendMessage == HotKeyType.SendHotKey.CtrlEnter;
+            if (e.KeyCode == Keys.Enter && e.Control == ctrlEnterSends)
             {
                 e.SuppressKeyPress = true;
                 Send();
