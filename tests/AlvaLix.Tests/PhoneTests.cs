@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using AlvaLix.Common.Nodes;
+using AlvaLix.Common.Trees;
 using AlvaLix.ControlLib.Tools.VOIP;
 using AlvaLix.ControlLib.Tools.VOIP.Control;
 using AlvaLix.Entities;
@@ -10,6 +13,7 @@ using AlvaLix.Resource;
 using AlvaLix.Resource.Properties;
 using AlvaLix.Services;
 using AlvaLix.Services.Log;
+using AlvaLix.Tools.History;
 using AlvaLix.Tools.VOIP;
 using AxMiriTra;
 using Xunit;
@@ -28,6 +32,8 @@ namespace AlvaLix.Tests
         public PhoneTests(ServiceFixture fixture) { }
 
         private void Raise(string name, object e) { agent.RaiseEvent(name, e); }
+
+        private static IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes))); }
 
         private static IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x))); }
 
@@ -48,9 +54,10 @@ namespace AlvaLix.Tests
         /// <summary>The hang-up button of the call list, which goes through the window's key event centre.</summary>
         private void HangUp() { All(form).OfType<PhoneCallListControl>().Single().HangupCallEvent(); }
 
+        /// <summary>The call is logged once, with its type.</summary>
         private void AssertLogged(string no, CallType type)
         {
-            ICallLog log = LogManagerFacade.CallLogManager.Dao.GetRecentCallLog().First(l => l.ContactPhone == no);
+            ICallLog log = Assert.Single(LogManagerFacade.CallLogManager.Dao.GetRecentCallLog(), l => l.ContactPhone == no);
             Assert.Equal(type, log.CallType);
             Assert.True(log.SId > 0);
         }
@@ -90,6 +97,36 @@ namespace AlvaLix.Tests
             Assert.Empty(SoftPhone.Instance.CallList);
             Assert.False(agent.IsLineBusy(call.LineNo));
             AssertLogged("8003", CallType.Incoming);
+        }
+
+        [Fact]
+        public void ARefusedAndAMissedIncomingCallAreLoggedOnceAsNotAnsweredAndListedAmongTheMissedCalls()
+        {
+            Raise("OnSuccessToRegister", EventArgs.Empty);
+            Raise("OnIncomingCall", new _DZalvinorSIPUserAgentOCXEvents_OnIncomingCallEvent { callId = "in-2", userName = "8007" });
+            var alert = (IncomingCallForm)form.IncomingFormList["in-2"];
+            alert.Controls.OfType<Button>().Single(b => b.Text == "拒接").PerformClick();
+            Assert.False(form.IncomingFormList.ContainsKey("in-2"));
+            // The caller gives up before it is answered.
+            Raise("OnIncomingCall", new _DZalvinorSIPUserAgentOCXEvents_OnIncomingCallEvent { callId = "in-3", userName = "8008" });
+            Raise("OnIncomingCallRingingStop", new _DZalvinorSIPUserAgentOCXEvents_OnIncomingCallRingingStopEvent { callId = "in-3" });
+            AssertLogged("8007", CallType.IncomingNotAnswer);
+            AssertLogged("8008", CallType.IncomingNotAnswer);
+            Assert.True(LogManagerFacade.CallLogManager.Dao.GetRecentCallLog(CallType.IncomingNotAnswer).Single(l => l.ContactPhone == "8008").TalkTime > DateTime.Now.AddMinutes(-5));
+
+            PhoneCallLogControl phoneLog = All(form).OfType<PhoneCallLogControl>().Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(All(phoneLog).OfType<WinFormControl.ButtonTab>().Single(b => b.Name == "btn_notAnswerCallLog"), new object[] { EventArgs.Empty });
+            Assert.Equal(new[] { "8007", "8008" }, All(phoneLog).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                .Select(r => ((ICallLog)r.Tag).ContactPhone).Where(n => n == "8007" || n == "8008").OrderBy(n => n));
+
+            MessageManageForm history = MessageManageForm.Instance;
+            history.Show();
+            history.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "通话记录").PerformClick();
+            MsgManageTypeTreeView tree = All(history).OfType<MsgManageTypeTreeView>().Single();
+            tree.SelectedNode = AllNodes(tree.Nodes).OfType<MessageManageTypeNode>().Single(n => n.HistoryType == HistoryEnum.HistoryType.VOIP && Equals(n.Key, CallType.IncomingNotAnswer));
+            Assert.Equal(new[] { "8007", "8008" }, All(history).OfType<ListView>().Single().Items.Cast<ListViewItem>()
+                .Select(i => ((ICallLog)i.Tag).ContactPhone).Where(n => n == "8007" || n == "8008").OrderBy(n => n));
+            history.Close();
         }
 
         [Fact]

@@ -376,8 +376,9 @@ namespace AlvaLix.Tools.VOIP
 			{
 				paoncf.Close();
 			}
-			// Meeting calls are not written to the call data.
-			if (ic.CallType != CallType.Meeting)
+			// Only a call never answered is written here; an answered one is written when it is
+			// hung up, and meeting calls not at all.
+			if (ic.CallType == CallType.IncomingNotAnswer)
 			{
 				ic.InsertCallData();
 			}

@@ -42,7 +42,6 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         private SipRegisterState registerState;
         private bool isRegistering = false;
         private OneToOneCall currentCall;
-        private IncomingCall currentInCall;
 
         /// <summary>
         /// Line numbers in the order their calls were added. After a call is removed, the earliest
@@ -223,9 +222,9 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         public void DigitDTMF(string dtmf)
         {
             int currentLineNo = 0;
-            if (currentInCall != null)
+            if (currentCall != null)
             {
-                currentLineNo = currentInCall.LineNo;
+                currentLineNo = currentCall.LineNo;
             }
             SdkFun.DigitDTMF(currentLineNo, dtmf);
         }
@@ -280,7 +279,10 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         public void AddIncomingCall(IncomingCall inCall)
         {
             inCall.CallStatus = CallStatus.INCOMINGRUING;
-            inCall.CallType = CallType.Incoming;
+            // Not answered until AcceptCall makes it Incoming, which also takes the talk time
+            // from the answer; a call never answered is logged at the time it rang.
+            inCall.CallType = CallType.IncomingNotAnswer;
+            inCall.TalkDate = DateTime.Now;
             incomingList.Add(inCall.CallId, inCall);
             //绑定到桌面话机或手机模式下通话 自动建立会议(不通话答)
             if (serverSetting.BindingMode == BindMode.MettingMode && serverSetting.BindType != BindType.None && callMeeting.Meetings.Count <= 0)
