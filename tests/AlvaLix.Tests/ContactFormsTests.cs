@@ -71,7 +71,7 @@ namespace AlvaLix.Tests
             Assert.Equal("alice from head office", toCarol.Status);
             carol.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribed });
             Assert.True(WaitFor(() => Friend.All.ContainsKey("carol@localhost") && Friend.All["carol@localhost"].Subscription == SubscriptionType.to));
-            Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<ReplySubscribeMessage>().Any(m => m.SenderJid.User == "carol" && m.Result == ReplyResult.Agree)));
+            Assert.True(WaitFor(() => NotifyMessageBox.Instance.ToArray().OfType<ReplySubscribeMessage>().Any(m => m.SenderJid.User == "carol" && m.Result == ReplyResult.Agree)));
 
             using (RequestUserControl requests = new RequestUserControl())
             using (Form box = new Form())
@@ -79,7 +79,7 @@ namespace AlvaLix.Tests
                 box.Controls.Add(requests);
                 box.Show();
                 bob.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribe });
-                Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<SubscribeMessage>().Any(m => m.SenderJid.User == "bob")));
+                Assert.True(WaitFor(() => NotifyMessageBox.Instance.ToArray().OfType<SubscribeMessage>().Any(m => m.SenderJid.User == "bob")));
                 ListBox list = Find<ListBox>(requests, l => true);
                 Assert.True(WaitFor(() => list.Items.Count == 1));
                 list.SelectedIndex = 0;
@@ -109,8 +109,8 @@ namespace AlvaLix.Tests
             ManagerFacade.FriendManager.RequestAddAsFriend(new Jid("dave@localhost"), "Dave", null, "hello dave");
             Assert.True(WaitFor(() => toDave != null && Friend.All.ContainsKey("dave@localhost")));
             dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.unsubscribed });
-            Assert.True(WaitFor(() => NotifyMessageBox.Instance.OfType<ReplySubscribeMessage>().Any(m => m.SenderJid.User == "dave")));
-            ReplySubscribeMessage reply = NotifyMessageBox.Instance.OfType<ReplySubscribeMessage>().Single(m => m.SenderJid.User == "dave");
+            Assert.True(WaitFor(() => NotifyMessageBox.Instance.ToArray().OfType<ReplySubscribeMessage>().Any(m => m.SenderJid.User == "dave")));
+            ReplySubscribeMessage reply = NotifyMessageBox.Instance.ToArray().OfType<ReplySubscribeMessage>().Single(m => m.SenderJid.User == "dave");
             Assert.Equal(ReplyResult.Refuse, reply.Result);
             Assert.False(Friend.All.ContainsKey("dave@localhost"));
             using (NoticeUserControl notices = new NoticeUserControl())

@@ -30,7 +30,7 @@ namespace AlvaLix.ControlLib.Main.MsgBox
             };
             if (!DesignMode)
             {
-                foreach (IReplySubscribeMessage reply in NotifyMessageBox.Instance.OfType<IReplySubscribeMessage>().ToArray())
+                foreach (IReplySubscribeMessage reply in NotifyMessageBox.Instance.ToArray().OfType<IReplySubscribeMessage>())
                 {
                     lstNotices.Items.Add(new ListItem(reply, reply.SendTime + "  " + reply.Title));
                 }
