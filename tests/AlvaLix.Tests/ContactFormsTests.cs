@@ -87,6 +87,13 @@ namespace AlvaLix.Tests
                 Assert.True(WaitFor(() => toBob != null && list.Items.Count == 0));
                 Assert.True(WaitFor(() => Friend.All.ContainsKey("bob@localhost")));
             }
+            // Bob approves the counter-request, then deletes alice: neither is an answer to a request
+            // of alice's, so no notice (a request of his, handled after both, marks their turn).
+            bob.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribed });
+            bob.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.unsubscribed });
+            bob.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribe });
+            Assert.True(WaitFor(() => NotifyMessageBox.Instance.ToArray().OfType<SubscribeMessage>().Any(m => m.SenderJid.User == "bob")));
+            Assert.DoesNotContain(NotifyMessageBox.Instance.ToArray().OfType<ReplySubscribeMessage>(), m => m.SenderJid.User == "bob");
             // The friend group counts who is online.
             using (FriendTreeView tree = new FriendTreeView())
             {

@@ -23,6 +23,11 @@ namespace AlvaLix.Services.Impl
     {
         private static FriendManagerImpl instance;
 
+        /// <summary>
+        /// Addresses asked through RequestAddAsFriend whose answer has not come yet.
+        /// </summary>
+        private readonly HashSet<string> requested = new HashSet<string>();
+
         public static FriendManagerImpl Instance
         {
             get
@@ -110,10 +115,16 @@ namespace AlvaLix.Services.Impl
         }
 
         /// <summary>
-        /// The other side's answer to our friend request, as a notice in the notification box.
+        /// The other side's answer to our own friend request, as a notice in the notification box.
+        /// A deletion or the approval of a counter-request gives none.
         /// </summary>
-        private static void NotifyReply(Presence pres, ReplyResult result)
+        private void NotifyReply(Presence pres, ReplyResult result)
         {
+            lock (requested)
+            {
+                if (!requested.Remove(pres.From.Bare))
+                    return;
+            }
             IChatter chatter = Chatter.FindChatter(pres.From.Bare);
             NotifyMessageBox.Instance.AddFirst(new ReplySubscribeMessage
             {
@@ -221,6 +232,10 @@ namespace AlvaLix.Services.Impl
             friendRegInfo.Nickname = nickName;
             friendRegInfo.GroupName = groupName;
             friendRegInfo.Message = msg;
+            lock (requested)
+            {
+                requested.Add(jid.Bare);
+            }
 
             Connection.RosterManager.AddRosterItem(jid, nickName, groupName, AddRosterItemCallback1, friendRegInfo);
             //不要上发Presence允许订阅, 对方同意订阅后系统会自动回复
