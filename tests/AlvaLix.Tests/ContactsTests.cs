@@ -64,6 +64,39 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
+        public void APrivateContactMovedToAnotherGroupOrOutOfEveryGroupLeavesItsOldGroupAtOnce()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            ContactManagerFacade.PrivateContactGroupManager.Create("From " + tag);
+            ContactManagerFacade.PrivateContactGroupManager.Create("To " + tag);
+            PrivateContactGroup from = ContactManagerFacade.PrivateContactGroupManager.GetAll().Single(g => g.Name == "From " + tag);
+            PrivateContactGroup to = ContactManagerFacade.PrivateContactGroupManager.GetAll().Single(g => g.Name == "To " + tag);
+            Form host = new Form();
+            PrivateContactTreeView tree = new PrivateContactTreeView();
+            host.Controls.Add(tree);
+            host.Show();
+            tree.BuildTree();
+            string name = "Kit " + tag;
+            var baseInfo = new BaseInfo(name, null, Enums.Sex.Male, null, null, null);
+            var contactInfo = new ContactInfo(null, null, null, null, "13977778888");
+            var position = new PositionInfo(null, null, null, null, null, null);
+            ContactManagerFacade.PrivateContactManager.Create(baseInfo, contactInfo, position, new[] { from });
+            PrivateContact kit = ContactManagerFacade.PrivateContactManager.GetAll().Single(c => c.Name == name);
+            // The names of the group nodes that show the contact.
+            Func<string[]> shownUnder = () => tree.Nodes.Cast<TreeNode>().Where(g => g.Nodes.Cast<TreeNode>().Any(n => n.Text.Contains(name)))
+                .Select(g => g.Text.Substring(0, g.Text.LastIndexOf(" ("))).ToArray();
+            Assert.True(WaitFor(() => shownUnder().SequenceEqual(new[] { from.Name })));
+
+            ContactManagerFacade.PrivateContactManager.Save(kit.Id, baseInfo, contactInfo, position, new[] { to });
+            Assert.True(WaitFor(() => shownUnder().SequenceEqual(new[] { to.Name })));
+            Assert.Equal(new[] { to }, kit.GroupsProxy.GetValues());
+            ContactManagerFacade.PrivateContactManager.Save(kit.Id, baseInfo, contactInfo, position, new PrivateContactGroup[0]);
+            Assert.True(WaitFor(() => shownUnder().SequenceEqual(new[] { "默认分组" })));
+            Assert.Empty(kit.GroupsProxy.GetValues());
+            host.Hide();
+        }
+
+        [Fact]
         public void TheMainWindowsSearchBoxFindsColleaguesAndPrivateAndPublicContactsAndAClickOpensTheCard()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);

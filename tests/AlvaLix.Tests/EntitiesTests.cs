@@ -74,6 +74,26 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
+        public void APublicContactOrCompanyCopiedAgainStandsOnlyInTheGroupsTheServerNames()
+        {
+            var contact = new PublicContact(new InstanceDic<long, PublicContactGroup>(), new InstanceDic<long, Company>());
+            var company = new Company(new InstanceDic<long, CompanyGroup>(), new InstanceDic<long, PublicContact>());
+            foreach (long group in new long[] { 1, 2 })
+            {
+                var contactS = new PublicContactS { Id = 10 };
+                contactS.AddChild(new PublicContactGroupS { Id = group });
+                contact.CopyFrom(contactS);
+                var companyS = new CompanyS { Id = 20 };
+                companyS.AddChild(new CompanyGroupS { Id = group });
+                company.CopyFrom(companyS);
+            }
+            Assert.False(contact.GroupsProxy.Contains(1));
+            Assert.False(company.GroupsProxy.Contains(1));
+            Assert.Equal(1, contact.GroupsProxy.Count);
+            Assert.Equal(1, company.GroupsProxy.Count);
+        }
+
+        [Fact]
         public void GroupsHoldTheirContactsAndTheDefaultGroupTheUngrouped()
         {
             var groups = new InstanceDic<long, PublicContactGroup>();

@@ -104,8 +104,8 @@ namespace AlvaLix.Entities.Impl
             this.Website = xmlObj.Website;
             this.Restriction = xmlObj.Restriction;
 
-            // Group ids are appended to the existing proxy without clearing it first, so repeated
-            // calls add the same ids again.
+            // The group ids are replaced by the server object's.
+            GroupsProxy.Clear();
             foreach(var c in xmlObj.GroupList)
             {
                 GroupsProxy.Add(c.Id);

@@ -29,14 +29,14 @@ namespace AlvaLix.Entities.Impl
         #endregion
 
         /// <summary>
-        /// Group ids are only added, never cleared, so copying the same object again may add them a
-        /// second time.
+        /// The group ids are replaced by the server object's, so a group the contact has left goes.
         /// </summary>
         protected override void DoCopyFrom(Xmpp.Protocol.Iq.Contact.PrivateContactS xmlObj)
         {
             ShareContactId = xmlObj.ShareContactId;
             // Each group from the server is linked by id only; the group objects themselves are
             // looked up through the proxy's dictionary.
+            this.GroupsProxy.Clear();
             foreach (PrivateContactGroupS item in xmlObj.GroupList)
             {
                 this.GroupsProxy.Add(item.Id);

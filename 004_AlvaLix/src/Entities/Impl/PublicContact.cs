@@ -82,9 +82,9 @@ namespace AlvaLix.Entities.Impl
             this.Restriction = xmlObj.Restriction;
 
             //复制联系人所在的组
+            GroupsProxy.Clear();
             foreach (PublicContactGroupS xmlGroup in xmlObj.GroupList )
             {
-                // Group Ids are appended to GroupsProxy; existing entries are not cleared first.
                 GroupsProxy.Add(xmlGroup.Id);
             }
         }

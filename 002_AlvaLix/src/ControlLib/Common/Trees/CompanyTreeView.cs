@@ -251,8 +251,8 @@ namespace AlvaLix.ControlLib.Common.Trees
         }
 
         /// <summary>
-        /// Removal goes through the company's current groups, so a node left under a group the
-        /// company has since left is not found.
+        /// Removal goes through the company's current groups; an update, whose groups may have
+        /// changed, removes the nodes by key instead.
         /// </summary>
         private void DeleteNode(Company pc)
         {
@@ -279,12 +279,18 @@ namespace AlvaLix.ControlLib.Common.Trees
             EndUpdate();
         }
         /// <summary>
-        /// An update is done as delete then re-add, so a renamed company moves to its new sorted
-        /// position.
+        /// An update takes the company's nodes out of every group it stood in, then adds it again,
+        /// so a renamed or moved company takes its new sorted place.
         /// </summary>
         private void UpdateNode(Company pc)
         {
-            DeleteNode(pc);
+            foreach (var kvp in nodeDictionary.Where(k => k.Key.EndsWith("-" + pc.Id)).ToList())
+            {
+                CompanyGroupNode cgn = (CompanyGroupNode)kvp.Value.Parent;
+                cgn.Nodes.Remove(kvp.Value);
+                cgn.UpdateText();
+                nodeDictionary.Remove(kvp.Key);
+            }
             AddNode(pc);
         }
 

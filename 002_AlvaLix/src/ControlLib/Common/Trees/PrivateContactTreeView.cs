@@ -318,8 +318,8 @@ namespace AlvaLix.ControlLib.Common.Trees
             {
                 foreach (PrivateContactGroup g in belongGroups)
                 {
-                    // Keys are built from the contact's current groups, so a node left under a
-                    // group the contact has since left is not found here.
+                    // Keys are built from the contact's current groups; an update, whose groups
+                    // may have changed, removes the nodes by key instead.
                     nodeKey = g.Id + "-" + pc.Id;
                     this.RemoveNode(nodeKey);
                 }
@@ -349,9 +349,12 @@ namespace AlvaLix.ControlLib.Common.Trees
 
         private void UpdateNode(PrivateContact pc)
         {
-            // An update is a delete then an add, so the node is rebuilt and placed again by its
-            // new name and groups.
-            this.DeleteNode(pc);
+            // An update takes the contact's nodes out of every group it stood in, then adds it
+            // again, placed by its new name and groups.
+            foreach (string nodeKey in this.nodeDictionary.Keys.Where(k => k.EndsWith("-" + pc.Id)).ToList())
+            {
+                this.RemoveNode(nodeKey);
+            }
             this.AddNode(pc);
         }
         #endregion

@@ -371,9 +371,12 @@ namespace AlvaLix.ControlLib.Common.Trees
 
         private void UpdateNode(PublicContact pc)
         {
-            // An edit is applied as remove-then-add so the node is re-sorted into the right place
-            // within each group.
-            DeleteNode(pc);
+            // An edit takes the contact's nodes out of every group it stood in, then adds it again,
+            // sorted into the right place within each of its new groups.
+            foreach (string nodeKey in nodeDictionary.Keys.Where(k => k.EndsWith("-" + pc.Id)).ToList())
+            {
+                RemoveNode(nodeKey);
+            }
             AddNode(pc);
         }
         #endregion
