@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -116,6 +117,32 @@ namespace AlvaLix.Tests
             Assert.True(ConatctCardForm.Instance.Visible);
             Assert.Equal("Erin Zhou", ConatctCardForm.Instance.Contact.Name);
             ConatctCardForm.Instance.Hide();
+            form.Close();
+        }
+
+        [Fact]
+        public void APressInTheSearchBoxKeepsItsListOpenAndAPressElsewhereClosesItWithoutPumpingInput()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            AutoCompleteComboBox search = Find<AutoCompleteComboBox>(form, b => true);
+            TextBox box = Find<TextBox>(search, t => true);
+            int closed = search.Height;
+            box.Text = "bl";
+            Assert.True(WaitFor(() => search.Height > closed));
+            int open = search.Height;
+            // The program's mouse hook hands each press over in screen coordinates.
+            MethodInfo hook = typeof(AutoCompleteComboBox).GetMethod("HookManager_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            Action<Point> press = p => hook.Invoke(search, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+            press(box.PointToScreen(new Point(5, 5)));
+            Assert.Equal(open, search.Height);
+            // A message waiting in the queue (as the press's own button-up would) is not handled while the list closes.
+            bool pressing = true, pumped = false;
+            form.BeginInvoke(new Action(() => pumped = pressing));
+            press(form.PointToScreen(new Point(5, form.ClientSize.Height - 5)));
+            pressing = false;
+            Assert.True(search.Height < open);
+            Assert.False(pumped);
             form.Close();
         }
 

@@ -669,8 +669,8 @@ namespace AlvaLix.Main.Search
                 this.BeginInvoke(new MethodInvoker(AutoFillItemsOnMouseDown));
                 return;
             }
-            // Attached on every fill. CloseListPanel takes off only one instance, so repeated
-            // fills without a close can leave more than one handler attached.
+            // Attached once however many fills come before a close, which takes it off.
+            HookManager.MouseDown -= new MouseEventHandler(HookManager_MouseDown);
             HookManager.MouseDown += new MouseEventHandler(HookManager_MouseDown);
             if (ResultPanel != null)
             {
@@ -731,10 +731,10 @@ namespace AlvaLix.Main.Search
         /// <param name="e"></param>
         private void HookManager_MouseDown(object sender, MouseEventArgs e)
         {
-            // Converts the global hook point to client coordinates, then tests it against a
-            // rectangle in screen coordinates. The panel test uses client coordinates.
+            // The hook's screen point is tested in client coordinates against the control and
+            // its list panel.
             Point pt = this.PointToClient(e.Location);
-            Rectangle rect = this.RectangleToScreen(this.ClientRectangle);
+            Rectangle rect = this.ClientRectangle;
 
             if (!rect.Contains(pt))
             {
@@ -853,9 +853,9 @@ namespace AlvaLix.Main.Search
             {
                 ResultPanel.Dispose();
             }
-            // Pumps messages so the shrink is painted before the hook is removed. Other events can
-            // run re-entrantly here.
-            Application.DoEvents();
+            // Paints the shrink without pumping input: a button-up handled here, before the
+            // control that took the press captures the mouse, would leave the capture on.
+            this.Update();
             // Removing a handler that is not attached does nothing, so calling close more than
             // once is harmless.
             HookManager.MouseDown -= new MouseEventHandler(HookManager_MouseDown);
