@@ -731,17 +731,14 @@ namespace AlvaLix.Main.Search
         /// <param name="e"></param>
         private void HookManager_MouseDown(object sender, MouseEventArgs e)
         {
-            // The hook's screen point is tested in client coordinates against the control and
-            // its list panel.
+            // The hook's screen point is tested in client coordinates against the control, which
+            // holds the open list panel.
             Point pt = this.PointToClient(e.Location);
             Rectangle rect = this.ClientRectangle;
 
             if (!rect.Contains(pt))
             {
-                if (!ResultPanel.Bounds.Contains(pt))
-                {
-                    CloseListPanel(false);
-                }
+                CloseListPanel(false);
             }
         }
 

@@ -251,39 +251,12 @@ namespace AlvaLix.ControlLib.Common.Trees
         }
 
         /// <summary>
-        /// Removal goes through the company's current groups; an update, whose groups may have
-        /// changed, removes the nodes by key instead.
+        /// Every node of the company goes, under whichever groups it stood, so an update whose
+        /// groups changed leaves none behind.
         /// </summary>
         private void DeleteNode(Company pc)
         {
-            ICollection<CompanyGroup> cgs = pc.GroupsProxy.GetValues();
             BeginUpdate();
-            if (cgs.Count > 0)
-            {
-                foreach (CompanyGroup cg in cgs)
-                {
-                    string cKey = cg.Id + "-" + pc.Id;
-                    if (nodeDictionary.ContainsKey(cKey))
-                    {
-                        CompanyNode pN = nodeDictionary[cKey];
-                        if (groupNodeDictionary.ContainsKey(cg.Id))
-                        {
-                            CompanyGroupNode cgn = groupNodeDictionary[cg.Id];
-                            cgn.Nodes.Remove(pN);
-                            cgn.UpdateText();
-                        }
-                        nodeDictionary.Remove(cKey);
-                    }
-                }
-            }
-            EndUpdate();
-        }
-        /// <summary>
-        /// An update takes the company's nodes out of every group it stood in, then adds it again,
-        /// so a renamed or moved company takes its new sorted place.
-        /// </summary>
-        private void UpdateNode(Company pc)
-        {
             foreach (var kvp in nodeDictionary.Where(k => k.Key.EndsWith("-" + pc.Id)).ToList())
             {
                 CompanyGroupNode cgn = (CompanyGroupNode)kvp.Value.Parent;
@@ -291,6 +264,15 @@ namespace AlvaLix.ControlLib.Common.Trees
                 cgn.UpdateText();
                 nodeDictionary.Remove(kvp.Key);
             }
+            EndUpdate();
+        }
+        /// <summary>
+        /// An update is done as delete then re-add, so a renamed or moved company takes its new
+        /// sorted place.
+        /// </summary>
+        private void UpdateNode(Company pc)
+        {
+            DeleteNode(pc);
             AddNode(pc);
         }
 

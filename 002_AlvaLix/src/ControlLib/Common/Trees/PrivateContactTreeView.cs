@@ -310,28 +310,13 @@ namespace AlvaLix.ControlLib.Common.Trees
 
         private void DeleteNode(PrivateContact pc)
         {
-            var belongGroups = pc.GroupsProxy.GetValues();
-            String nodeKey = String.Empty;
             this.BeginUpdate();
-
-            if (belongGroups.Count > 0)
+            // Every node of the contact goes, under whichever groups it stood (default-group nodes
+            // use group id 0 in their key), so an update whose groups changed leaves none behind.
+            foreach (string nodeKey in this.nodeDictionary.Keys.Where(k => k.EndsWith("-" + pc.Id)).ToList())
             {
-                foreach (PrivateContactGroup g in belongGroups)
-                {
-                    // Keys are built from the contact's current groups; an update, whose groups
-                    // may have changed, removes the nodes by key instead.
-                    nodeKey = g.Id + "-" + pc.Id;
-                    this.RemoveNode(nodeKey);
-                }
-            }
-            else     //删除默认分组下的联系人节点
-            {
-                // Default-group nodes use group id 0 in their key, so the default group's
-                // ContactGroup must have Id 0 for "0-" keys to match.
-                nodeKey = "0-" + pc.Id;
                 this.RemoveNode(nodeKey);
             }
-
             this.EndUpdate();
         }
 
@@ -349,12 +334,9 @@ namespace AlvaLix.ControlLib.Common.Trees
 
         private void UpdateNode(PrivateContact pc)
         {
-            // An update takes the contact's nodes out of every group it stood in, then adds it
-            // again, placed by its new name and groups.
-            foreach (string nodeKey in this.nodeDictionary.Keys.Where(k => k.EndsWith("-" + pc.Id)).ToList())
-            {
-                this.RemoveNode(nodeKey);
-            }
+            // An update is a delete then an add, so the node is rebuilt and placed again by its
+            // new name and groups.
+            this.DeleteNode(pc);
             this.AddNode(pc);
         }
         #endregion

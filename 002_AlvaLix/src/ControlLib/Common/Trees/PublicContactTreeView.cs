@@ -332,24 +332,11 @@ namespace AlvaLix.ControlLib.Common.Trees
 
         private void DeleteNode(PublicContact pc)
         {
-            ICollection<PublicContactGroup> groups = pc.GroupsProxy.GetValues();
-
-            string nodeKey = string.Empty;
             BeginUpdate();
-            if (groups.Count > 0)
+            // Every node of the contact goes, under whichever groups it stood (a contact with no
+            // groups is under group Id 0), so an update whose groups changed leaves none behind.
+            foreach (string nodeKey in nodeDictionary.Keys.Where(k => k.EndsWith("-" + pc.Id)).ToList())
             {
-                foreach (PublicContactGroup def in groups)
-                {
-
-                    var groupId = def.Id;
-                    nodeKey = groupId + "-" + pc.Id;
-                    RemoveNode(nodeKey);
-                }
-            }
-            else
-            {
-                // A contact with no groups is looked up under group Id 0.
-                nodeKey = "0-" + pc.Id;
                 RemoveNode(nodeKey);
             }
             EndUpdate();
@@ -371,12 +358,9 @@ namespace AlvaLix.ControlLib.Common.Trees
 
         private void UpdateNode(PublicContact pc)
         {
-            // An edit takes the contact's nodes out of every group it stood in, then adds it again,
-            // sorted into the right place within each of its new groups.
-            foreach (string nodeKey in nodeDictionary.Keys.Where(k => k.EndsWith("-" + pc.Id)).ToList())
-            {
-                RemoveNode(nodeKey);
-            }
+            // An edit is applied as remove-then-add so the node is re-sorted into the right place
+            // within each group.
+            DeleteNode(pc);
             AddNode(pc);
         }
         #endregion
