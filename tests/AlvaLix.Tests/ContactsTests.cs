@@ -25,7 +25,7 @@ namespace AlvaLix.Tests
     public class ContactsTests
     {
         [Fact]
-        public void APublicContactAddedUnderACompanyBelongsToItAndToItsGroupAndADuplicateNameIsRefused()
+        public void APublicContactAddedUnderACompanyBelongsToItAndToItsGroupKeepsTheCompanyWhenEditedAndADuplicateNameIsRefused()
         {
             Company northwind = ContactManagerFacade.CompanyManager.GetAll().Single(c => c.Name == "Northwind Parts Ltd.");
             PublicContactGroup partners = ContactManagerFacade.PublicContactGroupManager.GetAll().Single(g => g.Name == "Partners");
@@ -37,6 +37,17 @@ namespace AlvaLix.Tests
             Assert.Equal(before + 1, northwind.ContactsProxy.Count);
             Assert.Contains(partners.ItemsProxy.GetValues(), c => c.Name == name);
             Assert.Equal(IqErrorType.Conflict, Assert.Throws<IqError>(create).Type);
+            // Edited in its form with one field changed, it stays with the company.
+            using (PublicConatctForm form = new PublicConatctForm(ContactManagerFacade.PublicContactManager.GetAll().Single(c => c.Name == name)))
+            {
+                form.Show();
+                Find<Button>(form, b => b.Text == "编辑(&E)").PerformClick();
+                Find<TextBox>(form, t => t.Text == "13933334444").Text = "13933335555";
+                Find<Button>(form, b => b.Text == "保存(&S)").PerformClick();
+            }
+            Assert.True(WaitFor(() => ContactManagerFacade.PublicContactManager.GetAll().Single(c => c.Name == name).Mobile == "13933335555"));
+            Assert.Equal(northwind.Id, ContactManagerFacade.PublicContactManager.GetAll().Single(c => c.Name == name).CompanyProxy.Id);
+            Assert.Equal(before + 1, northwind.ContactsProxy.Count);
         }
 
         private static PrivateContact CreatePrivateContactWithoutGroup(string name)

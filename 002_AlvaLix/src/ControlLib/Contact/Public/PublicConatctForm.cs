@@ -209,6 +209,8 @@ namespace AlvaLix.ControlLib.Contact.Public
                 string.Empty : contact.DepartmentName;
             positionTextBox.Text = contact.Position == null ?
                 string.Empty : contact.Position;
+            // The contact's company is kept too, so a save that picks no other one leaves it linked.
+            company = (contact as PublicContact).CompanyProxy.Entity;
             companyNameTextBox.Text = contact.CompanyName == null ?
                string.Empty : contact.CompanyName;
             companyShortNameTextBox.Text = contact.CompanyShortName == null ?
