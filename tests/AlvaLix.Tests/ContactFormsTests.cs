@@ -108,13 +108,19 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
-        public void ARefusedFriendRequestIsDroppedAndItsRefusalListedAmongTheNotices()
+        public void AFriendRequestStillOpenAtLogInIsDroppedWhenRefusedAndItsRefusalListedAmongTheNotices()
         {
             Assert.True(WaitFor(() => Friend.AllInited));
             Presence toDave = null;
             XmppClientConnection dave = Login("dave", p => toDave = p.Type == PresenceType.subscribe ? p : toDave);
-            ManagerFacade.FriendManager.RequestAddAsFriend(new Jid("dave@localhost"), "Dave", null, "hello dave");
-            Assert.True(WaitFor(() => toDave != null && Friend.All.ContainsKey("dave@localhost")));
+            // Alice asked dave from a run of the program that has ended; this run reads it from the first roster.
+            XmppClientConnection earlier = fixture.Connect("alice", c => { });
+            earlier.PresenceManager.Subscribe(new Jid("dave@localhost"), "hello dave");
+            Assert.True(WaitFor(() => toDave != null));
+            earlier.Close();
+            Friend.AllInited = false;
+            ManagerFacade.FriendManager.RequestFriends();
+            Assert.True(WaitFor(() => Friend.AllInited && Friend.All.ContainsKey("dave@localhost")));
             dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.unsubscribed });
             Assert.True(WaitFor(() => NotifyMessageBox.Instance.ToArray().OfType<ReplySubscribeMessage>().Any(m => m.SenderJid.User == "dave")));
             ReplySubscribeMessage reply = NotifyMessageBox.Instance.ToArray().OfType<ReplySubscribeMessage>().Single(m => m.SenderJid.User == "dave");

@@ -24,7 +24,7 @@ namespace AlvaLix.Services.Impl
         private static FriendManagerImpl instance;
 
         /// <summary>
-        /// Addresses asked through RequestAddAsFriend whose answer has not come yet.
+        /// Addresses asked through RequestAddAsFriend, or still asked at log-in, whose answer has not come yet.
         /// </summary>
         private readonly HashSet<string> requested = new HashSet<string>();
 
@@ -54,6 +54,15 @@ namespace AlvaLix.Services.Impl
         {
             foreach (FriendS item in items)
             {
+                // The first batch after log-in names the requests still unanswered (ask="subscribe"),
+                // made before the program last ended; their answers are told like any other.
+                if (!Friend.AllInited && item.Ask == AskType.subscribe)
+                {
+                    lock (requested)
+                    {
+                        requested.Add(item.Jid.Bare);
+                    }
+                }
                 // A remove subscription deletes the entry, and any other value adds or updates it.
                 // AllInited is set after every batch, even an empty one.
                 if (item.Subscription != SubscriptionType.remove)
