@@ -34,11 +34,15 @@ namespace AlvaLix.Daos
         protected override void ReleaseEntityAssociation(PublicContact entity)
         {
             base.ReleaseEntityAssociation(entity);
-            // After unlinking, each group this contact belonged to refreshes its item list so it
-            // no longer shows the contact.
+            // After unlinking, each group this contact belonged to and each company refreshes its list
+            // so it no longer shows the contact.
             foreach (PublicContactGroup group in entity.GroupsProxy.GetValues())
             {
                 group.ItemsProxy.Refresh();
+            }
+            foreach (Company company in CompanyDao.All.Values)
+            {
+                company.ContactsProxy.Refresh();
             }
         }
     }

@@ -25,16 +25,17 @@ namespace AlvaLix.Tests
     public class ContactsTests
     {
         [Fact]
-        public void APublicContactAddedUnderACompanyBelongsToItAndToItsGroupKeepsTheCompanyWhenEditedAndADuplicateNameIsRefused()
+        public void APublicContactAddedUnderACompanyBelongsToItAndToItsGroupKeepsTheCompanyWhenEditedAndADuplicateNameIsRefusedAndItsDeletionFreesTheCompany()
         {
-            Company northwind = ContactManagerFacade.CompanyManager.GetAll().Single(c => c.Name == "Northwind Parts Ltd.");
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            ContactManagerFacade.CompanyManager.Create("Acme " + tag, null, null, null, null, null, null, null, null, ContactManagerFacade.CompanyGroupManager.GetAll());
+            Company acme = ContactManagerFacade.CompanyManager.GetAll().Single(c => c.Name == "Acme " + tag);
             PublicContactGroup partners = ContactManagerFacade.PublicContactGroupManager.GetAll().Single(g => g.Name == "Partners");
-            int before = northwind.ContactsProxy.Count;
-            string name = "Ivy " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = "Ivy " + tag;
             Action create = () => ContactManagerFacade.PublicContactManager.Create(new BaseInfo(name, "iv", Enums.Sex.Female, null, null, null),
-                new ContactInfo(null, null, null, null, "13933334444"), new PositionInfo(null, null, null, null, null, null), new[] { partners }, northwind);
+                new ContactInfo(null, null, null, null, "13933334444"), new PositionInfo(null, null, null, null, null, null), new[] { partners }, acme);
             create();
-            Assert.Equal(before + 1, northwind.ContactsProxy.Count);
+            Assert.Equal(1, acme.ContactsProxy.Count);
             Assert.Contains(partners.ItemsProxy.GetValues(), c => c.Name == name);
             Assert.Equal(IqErrorType.Conflict, Assert.Throws<IqError>(create).Type);
             // Edited in its form with one field changed, it stays with the company.
@@ -46,8 +47,11 @@ namespace AlvaLix.Tests
                 Find<Button>(form, b => b.Text == "保存(&S)").PerformClick();
             }
             Assert.True(WaitFor(() => ContactManagerFacade.PublicContactManager.GetAll().Single(c => c.Name == name).Mobile == "13933335555"));
-            Assert.Equal(northwind.Id, ContactManagerFacade.PublicContactManager.GetAll().Single(c => c.Name == name).CompanyProxy.Id);
-            Assert.Equal(before + 1, northwind.ContactsProxy.Count);
+            Assert.Equal(acme.Id, ContactManagerFacade.PublicContactManager.GetAll().Single(c => c.Name == name).CompanyProxy.Id);
+            Assert.Equal(1, acme.ContactsProxy.Count);
+            // Its last contact deleted, the company has none left, so 删除公司 may delete it.
+            ContactManagerFacade.PublicContactManager.Remove(ContactManagerFacade.PublicContactManager.GetAll().Single(c => c.Name == name).Id);
+            Assert.Equal(0, acme.ContactsProxy.Count);
         }
 
         private static PrivateContact CreatePrivateContactWithoutGroup(string name)
