@@ -108,7 +108,7 @@ namespace AlvaLix.Tests
         }
 
         [Fact]
-        public void AFriendRequestStillOpenAtLogInIsDroppedWhenRefusedAndItsRefusalListedAmongTheNotices()
+        public void AFriendRequestStillOpenAtLogInIsDroppedWhenRefusedAndItsRefusalListedAmongTheNoticesButACounterRequestsApprovalIsNot()
         {
             Assert.True(WaitFor(() => Friend.AllInited));
             Presence toDave = null;
@@ -130,6 +130,22 @@ namespace AlvaLix.Tests
             {
                 Assert.Contains(Find<ListBox>(notices, l => true).Items.Cast<Common.ListItem>(), i => i.Value == reply && i.Label.EndsWith("(dave)拒绝了您的好友请求。"));
             }
+            // Alice approves dave's own request; her counter-request is still open at the next log-in,
+            // and dave's approval of it answers no request of hers (his deletion after it marks its turn).
+            dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribe });
+            SubscribeMessage request = null;
+            Assert.True(WaitFor(() => (request = NotifyMessageBox.Instance.ToArray().OfType<SubscribeMessage>().FirstOrDefault(m => m.SenderJid.User == "dave")) != null));
+            NotifyMessageBox.Instance.Remove(request);
+            ManagerFacade.FriendManager.ApproveSubReqAndAddFriend(request.SenderJid, request.SenderName, null, null);
+            Assert.True(WaitFor(() => Friend.All.ContainsKey("dave@localhost") && Friend.All["dave@localhost"].Subscription == SubscriptionType.from
+                && Friend.All["dave@localhost"].FriendS.Ask == AskType.subscribe));
+            Friend.AllInited = false;
+            ManagerFacade.FriendManager.RequestFriends();
+            Assert.True(WaitFor(() => Friend.AllInited));
+            dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.subscribed });
+            dave.Send(new Presence { To = new Jid("alice@localhost"), Type = PresenceType.unsubscribed });
+            Assert.True(WaitFor(() => !Friend.All.ContainsKey("dave@localhost")));
+            Assert.DoesNotContain(NotifyMessageBox.Instance.ToArray().OfType<ReplySubscribeMessage>(), m => m.SenderJid.User == "dave" && m.Result == ReplyResult.Agree);
             dave.Close();
         }
 

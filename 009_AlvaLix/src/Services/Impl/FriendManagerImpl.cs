@@ -55,8 +55,9 @@ namespace AlvaLix.Services.Impl
             foreach (FriendS item in items)
             {
                 // The first batch after log-in names the requests still unanswered (ask="subscribe"),
-                // made before the program last ended; their answers are told like any other.
-                if (!Friend.AllInited && item.Ask == AskType.subscribe)
+                // made before the program last ended; their answers are told like any other. A
+                // counter-request sent with an approval already stands as "from", and is not one's own.
+                if (!Friend.AllInited && item.Ask == AskType.subscribe && item.Subscription == SubscriptionType.none)
                 {
                     lock (requested)
                     {
