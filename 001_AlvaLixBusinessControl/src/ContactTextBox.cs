@@ -252,6 +252,9 @@ namespace AlvaLix.BusinessControl
         {
             // TextLength - 1 is the trailing separator, so it is left out. "Ann;Bo;" selects 4 to
             // 6, "Bo".
+            if (TextLength == 0)
+                return;
+
             int start = Text.Substring(0, TextLength-1).LastIndexOf(separator);
             int startIndex = start == -1 ? 0 : start + 1;
 
@@ -282,7 +285,7 @@ namespace AlvaLix.BusinessControl
 
             if ( contacts.Count == 1 )
             {
-                tsmiClear.PerformClick();
+                tsmiClear_Click(tsmiClear, EventArgs.Empty);
             }
             else
             {
