@@ -23,7 +23,7 @@ namespace AlvaLix.Common.ContactButton
             // Hidden whenever the contact has no telephone number.
             this.Visible = contact.HaveTelephone;
 
-            if (contact.HaveMobile)
+            if (contact.HaveTelephone)
             {
                 this.Enabled = Services.ManagerFacade.PermissionManager.CanContact(contact, Entities.Help.ContactToolType.Phone);
                 // When permission is refused the tooltip switches to a different message.
