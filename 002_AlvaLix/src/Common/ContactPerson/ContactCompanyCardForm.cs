@@ -43,17 +43,7 @@ namespace AlvaLix.Common.ContactPerson
             Colleague.All.DicChanged += new DicChangedEventHandler<Int64, IColleague>(All_DicChanged);
             // Any change of the user's own online state closes the card. Events raised off the UI
             // thread are marshalled with BeginInvoke before Close is called.
-            ManagerFacade.SessionManager.Myself.OnStateChanged += delegate(Object sender, OnlineStatusEventArgs e)
-            {
-                if (this.InvokeRequired)
-                {
-                    BeginInvoke(new EventHandler<OnlineStatusEventArgs>(this.Myself_OnStateChanged), sender, e);
-                }
-                else
-                {
-                    this.Close();
-                }
-            };
+            ManagerFacade.SessionManager.Myself.OnStateChanged += this.Myself_OnStateChanged;
 
             this.MouseLeave += new System.EventHandler(this.ContactCompanyCardForm_MouseLeave);
             LanguageManager.SetLanguage(LanguageManager.CurrentLanguage, this, this.GetType());
@@ -232,6 +222,8 @@ namespace AlvaLix.Common.ContactPerson
         protected override void OnClosed(EventArgs e)
         {
             base.OnClosed(e);
+            Colleague.All.DicChanged -= new DicChangedEventHandler<Int64, IColleague>(All_DicChanged);
+            ManagerFacade.SessionManager.Myself.OnStateChanged -= this.Myself_OnStateChanged;
             DisposeUi();
             popUp = false;
             // The singleton is disposed and cleared after every close, so the next Instance access
