@@ -609,11 +609,11 @@ namespace AlvaLix.Common.MenuItems
             // Adding a company depends on the ADD permission of the selected company group; the
             // item is disabled rather than hidden when the permission is missing.
             var isHaveRight = companyGroup.CheckPermission(FunctionWeight.AddItem);
-            // Enabled is set on the shared static item, so the permission result stays on it and
-            // also shows in the company menu, which reuses addCompanyMenuItem without setting
-            // Enabled itself.
-            addCompanyMenuItem.Enabled = isHaveRight;
-            return new ToolStripItem[] { addCompanyMenuItem };
+            // Enabled is set on an item of this menu only, so the permission result does not
+            // stay on the shared addCompanyMenuItem used by the company menu.
+            AddCompanyMenuItem groupAddCompanyMenuItem = new AddCompanyMenuItem(Resources.MenuItemText26, null, addCompanyMenuItem_Click);
+            groupAddCompanyMenuItem.Enabled = isHaveRight;
+            return new ToolStripItem[] { groupAddCompanyMenuItem };
         }
 
         /// <summary>
