@@ -102,13 +102,13 @@ namespace AlvaLix.Common.Nodes
 		}
 
 		/// <summary>
-		/// Empties only the typed lists. The entries in Nodes stay, so the counts fall to zero
-		/// while the children still show in the tree.
+		/// Empties the typed lists and the entries in Nodes together, so both stay in step.
 		/// </summary>
 		public void ClearAllNodes()
 		{
 			colleagueNodes.Clear();
 			departmentNodes.Clear();
+			this.Nodes.Clear();
 		}
 
 		public DepartmentNode(IDepartment department)
