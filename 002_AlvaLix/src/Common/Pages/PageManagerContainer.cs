@@ -259,6 +259,11 @@ namespace AlvaLix.Common.Pages
         /// </summary>
         void btnApply_Click(object sender, EventArgs e)
         {
+            if (backgroundWorker1.IsBusy)
+            {
+                MessageBoxHelper.ShowInformation(this.ParentForm, Resources.MSG237);
+                return;
+            }
             if (currentOnlineStatus == OnlineStatus.Offline)
             {
                 MessageBoxHelper.ShowFailure(this.ParentForm, Resources.MSG236);
@@ -273,7 +278,7 @@ namespace AlvaLix.Common.Pages
         /// </summary>
         void btnOK_Click(object sender, EventArgs e)
         {
-            if (ifSaving)
+            if (ifSaving || backgroundWorker1.IsBusy)
             {
                 MessageBoxHelper.ShowInformation(this.ParentForm, Resources.MSG237);
                 return;
@@ -305,6 +310,7 @@ namespace AlvaLix.Common.Pages
             {
                 if (currentOnlineStatus == OnlineStatus.Offline)   //异步保存前先判断一下是否已经断线了。
                 {
+                    errorMsg = Resources.MSG236;
                     break;
                 }
                 if (item.Excute(ref errorMsg) == false)
@@ -321,6 +327,10 @@ namespace AlvaLix.Common.Pages
         {
             // BackgroundWorker raises this on the UI thread, so controls and dialogs can be
             // touched here.
+            if (e.Error != null)
+            {
+                errorMsg = e.Error.Message;
+            }
             if (string.IsNullOrEmpty(errorMsg)==false)
             {
                 MessageBoxHelper.ShowError(this.ParentForm, errorMsg);
