@@ -89,15 +89,15 @@ namespace AlvaLix.Common.Trees
         }
 
         /// <summary>
-        /// Does nothing for a friend that has no registered node. A node for friend.Group.Name must
-        /// already be cached, or the indexer throws KeyNotFoundException.
+        /// Does nothing for a friend that has no registered node. The node is removed from the group
+        /// node it sits under.
         /// </summary>
         private void RemoveFirendNode(IFriend friend)
         {
             ChatterNode removedNode = UnRegisterChatterNode(friend);
             if (removedNode != null)
             {
-                FriendGroupNode friendGroupNode = friendGroupNodes[friend.Group.Name];
+                FriendGroupNode friendGroupNode = removedNode.Parent as FriendGroupNode;
                 // Collapse before removing the last child, so the group is not left expanded and
                 // empty.
                 if (friendGroupNode.Nodes.Count == 1 && friendGroupNode.IsExpanded)
@@ -191,6 +191,7 @@ namespace AlvaLix.Common.Trees
 
             BeginUpdate();
             Nodes.Clear();
+            friendGroupNodes.Clear();
 
             friendGroupNode = CreateGroupNode(new MyFriendGroup());
             int imageIndex = GetImageIndex("treeNodeCollapse");
@@ -245,8 +246,8 @@ namespace AlvaLix.Common.Trees
             {
                 //如果好友的Visible改变了，那么需要先删除节点再增加节点
                 RemoveFirendNode(friend);
-                // Re-adding goes through GetGroupNode, so the node is placed under the node for
-                // friend.Group, which is created if missing.
+                // Re-adding places the node under the single MyFriendGroup root, as BuildTree
+                // does.
                 AddFriendNode(friend);
             }
         }
@@ -257,8 +258,7 @@ namespace AlvaLix.Common.Trees
         /// <param name="friend"></param>
         private void AddFriendNode(IFriend friend)
         {
-            FriendGroupNode friendGroupNode = GetGroupNode(friend.Group);
-            AddFriendNode(friend, friendGroupNode);
+            AddFriendNode(friend, this.friendGroupNode);
         }
 
         /// <summary>
