@@ -83,8 +83,8 @@ namespace AlvaLix.Common.Trees
         #endregion
 
         /// <summary>
-        /// Mirrors the bound list into the tree: added items go to the top, deleted items are
-        /// removed by the same index, so tree order must match list order.
+        /// Mirrors the bound list into the tree: added and deleted items map to the tree position
+        /// given by the list entries before them that have a ContactObject.
         /// </summary>
         private void recentContactList_ListChanged(object sender, ListChangedEventArgs e)
         {
@@ -98,24 +98,32 @@ namespace AlvaLix.Common.Trees
             if (e.ListChangedType == ListChangedType.ItemAdded)
             {
                 RecentContact recent = (this.recentContactList[e.NewIndex] as RecentContact);
+                if (recent.ContactObject == null)
+                {
+                    return;
+                }
                 RecentContactNode node = new RecentContactNode(recent);
                 int imageIndex = GetImageIndex(node);
                 node.SelectedImageIndex = imageIndex;
                 node.ImageIndex = imageIndex;
-                // New items are inserted at position 0, unlike BuildTree which appends, so the
-                // newest contact shows first.
-                this.Nodes.Insert(0, node);
+                // New items are inserted at the tree position matching their list position.
+                this.Nodes.Insert(TreeIndexOf(e.NewIndex), node);
             }
             else if (e.ListChangedType == ListChangedType.ItemDeleted) 
             {
-                // Index past the end means the tree and list are out of step (for example a
-                // skipped contact with no ContactObject); the delete is ignored.
-                if (e.NewIndex >= this.Nodes.Count)
+                // Index past the end, or a node whose contact is still listed, means the deleted
+                // item had no node (a skipped contact with no ContactObject); the delete is ignored.
+                int treeIndex = TreeIndexOf(e.NewIndex);
+                if (treeIndex >= this.Nodes.Count)
                 {
                     return;
                 }
-                var node = this.Nodes[e.NewIndex] as RecentContactNode;
+                var node = this.Nodes[treeIndex] as RecentContactNode;
                 var rc = node.RecentContact;
+                if (recentContactList.Contains(rc as RecentContact))
+                {
+                    return;
+                }
                 // Only chatter-type contacts were tracked, so only they are dropped from the
                 // status map.
                 if (rc.Type == Entities.Help.ContactType.Chater || rc.Type == Entities.Help.ContactType.Colleague)
@@ -127,6 +135,19 @@ namespace AlvaLix.Common.Trees
                 }
                 this.Nodes.Remove(node);
             }
+        }
+
+        private int TreeIndexOf(int listIndex)
+        {
+            int treeIndex = 0;
+            for (int i = 0; i < listIndex && i < recentContactList.Count; i++)
+            {
+                if (recentContactList[i].ContactObject != null)
+                {
+                    treeIndex++;
+                }
+            }
+            return treeIndex;
         }
 
         protected override void BuildContextMenu()
