@@ -131,6 +131,7 @@ namespace AlvaLix.Common.Trees
                         // Collapse() and checks it.
                         temNode = e.Node;
                         e.Node.Collapse();
+                        temNode = null;
                     }
                     else
                     {
