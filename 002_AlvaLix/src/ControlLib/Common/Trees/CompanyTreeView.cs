@@ -59,6 +59,8 @@ namespace AlvaLix.ControlLib.Common.Trees
         {
             BeginUpdate();
             Nodes.Clear();
+            nodeDictionary.Clear();
+            groupNodeDictionary.Clear();
             LoadAllNodes();
             // Each call attaches the handlers again. Calling BuildTree twice makes every later
             // change run twice.

@@ -54,6 +54,8 @@ namespace AlvaLix.ControlLib.Common.Trees
         {
             this.BeginUpdate();
             this.Nodes.Clear();
+            this.nodeDictionary.Clear();
+            this.groupNodeDictionary.Clear();
             this.LoadAllNodes();
             XmppDaoBase<PrivateContact, PrivateContactQuery, PrivateContactS>.All.DicChanged += new DicChangedEventHandler<long, PrivateContact>(PrivateContact_DicChanged);
             XmppDaoBase<PrivateContactGroup, PrivateContactGroupQuery, PrivateContactGroupS>.All.DicChanged += new DicChangedEventHandler<long, PrivateContactGroup>(PrivateContactGroup_DicChanged);
