@@ -181,6 +181,12 @@ namespace AlvaLix.Common.Trees
         {
             WorkGroup.All.DicChanged += All_DicChanged;
 
+            foreach (WorkGroupNode node in wgNodes.Values)
+            {
+                this.UnSubscribeMessageEvent(node);
+                node.Group.OnGroupNameChanged -= OnGroupNameChanged;
+            }
+            wgNodes.Clear();
             Nodes.Clear();
 
             this.CreateGroupTypeNodes();

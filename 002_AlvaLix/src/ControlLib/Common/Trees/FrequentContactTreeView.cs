@@ -148,6 +148,17 @@ namespace AlvaLix.ControlLib.Common.Trees
             base.BeginUpdate();
 
             this.Nodes.Clear();
+            foreach (FrequentContactNode oldNode in frequentChatterNodes.Values)
+            {
+                IFrequentContact oldFc = oldNode.Entity as IFrequentContact;
+                if (oldFc != null && oldFc.ContactObject is ChatterWrapper)
+                {
+                    IChatter oldChatter = (oldFc.ContactObject as ChatterWrapper).Chatter;
+                    if (oldChatter != null)
+                        oldChatter.OnStatusChanged -= new EventHandler<OnlineStatusEventArgs>(HandleOnFrequentContactChanged);
+                }
+            }
+            frequentChatterNodes.Clear();
             int index = GetImageIndex("treeNodeCollapse");
 
             fcgroupNode = new FrequentContactGroupNode();
