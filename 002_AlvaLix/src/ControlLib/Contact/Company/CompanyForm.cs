@@ -135,6 +135,10 @@ namespace AlvaLix.ControlLib.Contact.Company
                 {
                     MessageBoxHelper.ShowWarning(this, "您没有该操作的权限！");
                 }
+                else
+                {
+                    MessageBoxHelper.ShowError(this, err.Message);
+                }
             }
         }
     }

@@ -324,9 +324,10 @@ namespace AlvaLix.ControlLib.Contact.Private
             }
             catch (Exception ex)
             {
-                // On failure the exception message is only logged and the form stays open with the
-                // user's input intact.
+                // On failure the exception message is logged and shown, and the form stays open with
+                // the user's input intact.
                 LogManager.AddError(ex.Message);
+                MessageBoxHelper.ShowError(this, ex.Message);
             }
         }
 

@@ -73,6 +73,10 @@ namespace AlvaLix.ControlLib.Contact.Private
                 {
                     MessageBoxHelper.ShowError(this, string.Format("【{0}】信息已经存在，保存失败！", name));
                 }
+                else
+                {
+                    MessageBoxHelper.ShowError(this, err.Message);
+                }
             }
         }
     }

@@ -352,16 +352,21 @@ namespace AlvaLix.ControlLib.Contact.Public
             catch (IqError err)
             {
                 // A Conflict IqError is reported as a duplicate by contact name. Any other IqError
-                // type produces no message.
+                // shows its own message.
                 if (err.Type == IqErrorType.Conflict)
                 {
                     MessageBoxHelper.ShowError(this, string.Format("【{0}】信息已经存在，保存失败！", baseinfo.Name));
                 }
+                else
+                {
+                    MessageBoxHelper.ShowError(this, err.Message);
+                }
             }
             catch (Exception ex)
             {
-                // Other exceptions are only logged, and the form stays open.
+                // Other exceptions are logged and shown, and the form stays open.
                 LogManager.AddError(ex.Message);
+                MessageBoxHelper.ShowError(this, ex.Message);
             }
         }
 
