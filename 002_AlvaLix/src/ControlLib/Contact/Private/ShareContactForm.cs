@@ -126,12 +126,12 @@ namespace AlvaLix.ControlLib.Contact.Private
         }
 
         /// <summary>
-        /// Closing any ShareContactForm disposes and clears the shared instance, so the next
+        /// Closing the shared instance disposes and clears it, so the next
         /// Instance call builds a fresh form.
         /// </summary>
         private void ShareContactForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
-            if (instance != null)
+            if (instance != null && instance == this)
             {
                 instance.Dispose(true);
                 instance = null;
