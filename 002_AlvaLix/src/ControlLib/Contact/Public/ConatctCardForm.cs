@@ -68,7 +68,9 @@ namespace AlvaLix.ControlLib.Contact.Public
         private ConatctCardForm()
         {
             InitializeComponent();
-            MouseLeave += delegate{ Hide(); };
+            EventHandler hideWhenOutside = delegate { if (!Bounds.Contains(MousePosition)) Hide(); };
+            MouseLeave += hideWhenOutside;
+            foreach (Control child in Controls) child.MouseLeave += hideWhenOutside;
             LanguageManager.SetLanguage(LanguageManager.CurrentLanguage, this, GetType());
         }
 
@@ -153,7 +155,11 @@ namespace AlvaLix.ControlLib.Contact.Public
         private void lnkWebSite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Hide();
-            Process.Start(lnkWebSite.Text);
+            string url = lnkWebSite.Text.Trim();
+            if (url.IndexOf("://", StringComparison.Ordinal) < 0) url = "http://" + url;
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)) return;
+            AlvaLix.Tools.Mail.MailTools.Open(uri.AbsoluteUri);
         } 
         #endregion
 
