@@ -147,10 +147,12 @@ namespace AlvaLix.ControlLib.Contact.Public
 
             foreach (PublicContactGroup g in groups)
             {
-                // Each group the contact belongs to is looked up by its Name. This assumes every
-                // such group has an item in the combo box; in edit mode, groups without QuckInsert
-                // or Edit permission are dropped from allGroups.
-                groupComboBox.CheckBoxItems[g.Name].Checked = true;
+                // Each group the contact belongs to is looked up by its Name. A group with no item
+                // in the combo box is skipped; in edit mode, groups without QuckInsert or Edit
+                // permission are dropped from allGroups.
+                CheckBoxComboBoxItem item = groupComboBox.CheckBoxItems.FirstOrDefault(i => i.Text == g.Name);
+                if (item != null)
+                    item.Checked = true;
             }
         }
 
@@ -410,6 +412,11 @@ namespace AlvaLix.ControlLib.Contact.Public
                     // to the server.
                     list.Add(allGroups[i]);
                 }
+            }
+            // An edited contact keeps the groups that the combo box does not list.
+            if (contact != null)
+            {
+                list.AddRange((contact as PublicContact).GroupsProxy.GetValues().Where(g => !allGroups.Any(a => a.Id == g.Id)));
             }
             return list;
         }
