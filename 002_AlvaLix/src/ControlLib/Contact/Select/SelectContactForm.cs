@@ -396,21 +396,21 @@ namespace AlvaLix.ControlLib.Contact.Select
             {
                 if (this.filterConditions.HasMobile)
                 {
-                    isContain = (c.Mobile == contact.Mobile);
+                    isContain = (!string.IsNullOrEmpty(contact.Mobile) && c.Mobile == contact.Mobile);
                 }
 
                 if (isContain) { break; }
 
                 if (this.filterConditions.HasEmail)
                 {
-                    isContain = (c.Email == contact.Email);
+                    isContain = (!string.IsNullOrEmpty(contact.Email) && c.Email == contact.Email);
                 }
 
                 if (isContain) { break; }
 
                 if (this.filterConditions.HasPhone)
                 {
-                    isContain = (c.Telephone == contact.Telephone);
+                    isContain = (!string.IsNullOrEmpty(contact.Telephone) && c.Telephone == contact.Telephone);
                 }
 
                 if (isContain) { break; }
