@@ -111,10 +111,8 @@ namespace AlvaLix.ControlLib.Main
             UnreadMessageQueue.All.ListChanged -= OnUnreadMessage;
             form = null;
 
-            // The image is static, so after disposal later instances hold a disposed image;
-            // imageGroup is not disposed here.
-            if (imagBBS != null)
-                imagBBS.Dispose();
+            // The images are static, shared by every instance and by notices still on screen,
+            // so neither is disposed here.
         }
 
         #endregion
