@@ -46,7 +46,7 @@ namespace AlvaLix.ControlLib.Tools.Fax
         Font font;
         public override Font Font
         {
-            get { return font; }
+            get { return font ?? base.Font; }
             set 
             { 
                 // Both links take the same font.
