@@ -96,8 +96,10 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
             Invoke(new MethodInvoker(() =>
             {
                 this.SuspendLayout();
+                List<FileListItemControl> oldItems = items.Values.ToList();
                 items.Clear();
                 Controls.Clear();
+                foreach (FileListItemControl oldItem in oldItems) oldItem.Dispose();
                 // Only the last displayCount entries are shown, e.g. 10 files with displayCount 4
                 // gives indices 6 to 9; a displayCount larger than the count starts at 0.
                 for (int i = Math.Max(0, fileShareInfos.Count - displayCount); i < fileShareInfos.Count; i++)
