@@ -67,6 +67,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
         {
             if (sender == this)
             {
+                if (!toolStripButtonUpload.Enabled) return;
                 toolStripButtonUpload.PerformClick();
             }
             string[] fileNames = (string[])e.Data.GetData(DataFormats.FileDrop);
@@ -262,9 +263,9 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A cancelled load shows the loading error and leaves Upload and Manage disabled. Only
+            // A cancelled or failed load shows the loading error and leaves Upload and Manage disabled. Only
             // Refresh is enabled again, so the user can retry.
-            if (e.Cancelled)
+            if (e.Cancelled || e.Error != null)
             {
                 this.loadingCtrl.SetLoadingErrorInfo();
             }
