@@ -205,6 +205,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
             if (!ManagerFacade.SessionManager.Myself.IsOnline)
             {
                 MessageBoxHelper.ShowError(this, Resources.MSG266);
+                foc.ResetName(localfsi.FileName);
                 return;
             }
             if (ManagerFacade.FileShareManager.Rename(this.workGroup.Jid, fsi))
@@ -216,7 +217,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
             {
                 // When the server rejects the rename, the row text goes back to the stored name so
                 // the display does not keep the rejected one.
-                foc.Owner.Text = localfsi.FileName;
+                foc.ResetName(localfsi.FileName);
             }
         }
         private void DownloadFile(object sender, EventArgs e)

@@ -83,7 +83,19 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup.FileShare
             this.isEdit = false;
             this.reNameControl1.Visible = false;
             this.lbFileName.Visible = true;
-            this.fileName = this.reNameControl1.FileName;
+        }
+
+        /// <summary>
+        /// Puts back the stored name after a rename that did not go through.
+        /// </summary>
+        public void ResetName(string name)
+        {
+            this.fileName = name;
+            this.lbFileName.Text = name;
+            if (owner != null)
+            {
+                owner.SubItems[col].Text = name;
+            }
         }
 
         private void reNameControl1_Ok(object sender, EventArgs e)
@@ -98,6 +110,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup.FileShare
                 {
                     handler(this, reNameControl1.FileName);
                 }
+                this.fileName = reNameControl1.FileName;
             }
         }
 
