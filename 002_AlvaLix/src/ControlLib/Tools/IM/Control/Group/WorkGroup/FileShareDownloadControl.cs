@@ -228,6 +228,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
                 return;
             }
             int nIndex;
+            decimal oldValue = this.btnUpDown.Value;
             lock (this.lockObj)
             {
                 // The next index is worked out before removal, while the target's position is
@@ -242,6 +243,10 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
                 else
                 {
                     this.SetUpDownButtonValue(0, fileTargets.Count - 1, nIndex);
+                }
+                if (this.btnUpDown.Value == oldValue)
+                {
+                    this.btnUpDown_ValueChanged(this.btnUpDown, EventArgs.Empty);
                 }
                 // Fires once the last queued transfer has finished, failed or been cancelled.
                 if (fileTargets.Count == 0 && this.OnDownloadCompeled != null)
