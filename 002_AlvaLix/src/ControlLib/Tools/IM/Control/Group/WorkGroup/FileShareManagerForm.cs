@@ -110,7 +110,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
         {
             // On cancel the list stays hidden behind the loading error, and upload stays disabled
             // because there is no list to refresh into.
-            if (e.Cancelled)
+            if (e.Cancelled || e.Error != null)
             {
                 this.btnUpload.Enabled = false;
                 this.loadingCtrl.SetLoadingErrorInfo();
@@ -125,7 +125,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
             // Runs on both paths so the page bar always gets a data source; when the load was
             // cancelled it builds an empty list first, giving zero pages.
             this.SetPageBarDatasource();
-            this.pageBar.IsEnabled = !e.Cancelled;
+            this.pageBar.IsEnabled = !e.Cancelled && e.Error == null;
             this.btnRefresh.Enabled = true;
         }
 
@@ -535,6 +535,8 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
             // files to whatever upload form is currently shown.
             if (sender == this)
             {
+                if (!this.btnUpload.Enabled)
+                    return;
                 this.btnUpload.PerformClick();
             }
             String[] fileNames = (String[])e.Data.GetData(DataFormats.FileDrop);
