@@ -162,11 +162,11 @@ namespace AlvaLix.ControlLib.Tools.IM
 		{
 			DataRow dataRow = this.GetDataRow(fileInitiator);
 			if (dataRow is null) return;
-			dataRow["Progress"] = percent;
-			// Invoke marshals the refresh to the UI thread, as progress may be reported from a
-			// transfer thread.
+			// Invoke marshals the row change and refresh to the UI thread, as progress may be
+			// reported from a transfer thread.
 			this.dgvStatus.Invoke((MethodInvoker)delegate ()
 			{
+				dataRow["Progress"] = percent;
 				this.dgvStatus.Refresh();
 			});
 		}
@@ -235,7 +235,16 @@ namespace AlvaLix.ControlLib.Tools.IM
 			// lastStartedIndex is compared with the row count minus one, so the index and
 			// allFileInitiators must stay in step with the grid rows; removing rows shifts this
 			// bound.
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke((MethodInvoker)this.StartNextFileTransfer);
+				return;
+			}
 			if (this.lastStartedIndex == this.dgvStatus.Rows.Count - 1) return;
+			// A re-uploaded file that finishes starts nothing while the queue's own current file
+			// is still being sent.
+			FileTransferStatus? status = this.allFileInitiators[this.lastStartedIndex].FileMessage.Status;
+			if (status == FileTransferStatus.Uploading || status == FileTransferStatus.Sending) return;
 			this.lastStartedIndex++;
 			this.SendOfflineFile();
 		}
@@ -365,6 +374,7 @@ namespace AlvaLix.ControlLib.Tools.IM
 			{
 
 				Application.DoEvents();
+				bool hadFiles = this.dataTable.Rows.Count > 0;
 				this.LoadData(sendBulkFileForm.Colleagues, sendBulkFileForm.Files);
 				// After all earlier files finished, lastStartedIndex still points at the last
 				// finished file, so it is moved onto the first newly loaded file before sending;
@@ -372,8 +382,12 @@ namespace AlvaLix.ControlLib.Tools.IM
 				if (this.IsCompelted)
 				{
 					this.lastStartedIndex++;
+					this.SendOfflineFile();
 				}
-				this.SendOfflineFile();
+				else if (!hadFiles)
+				{
+					this.SendOfflineFile();
+				}
 				DatagridViewCheckBoxHeaderCell cell = this.colCheck.HeaderCell as DatagridViewCheckBoxHeaderCell;
 				if (cell.Checked) cell.CheckBoxState = System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal;
 			}
@@ -403,9 +417,10 @@ namespace AlvaLix.ControlLib.Tools.IM
 					// total can reach the row count again when it finishes.
 					lock (this.failureCountLock)
 					{
-						// The FailureCount setter also calls StartNextFileTransfer, so each
-						// re-upload can start the next queued file as well.
-						this.FailureCount--;
+						// The field is changed directly so the setter does not start the next
+						// queued file as well.
+						this.failureCount--;
+						this.IsCompelted = false;
 					}
 					this.SendOfflineFile(fi);
 				}
