@@ -62,9 +62,9 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
             }
             //添加后才显示
             CurrentCall = call;     
-            // The handler is attached only after the call is listed and shown, so it applies to
-            // the call just added.
-            currentCall.CallObject.CallObjectChangeEvent += CallObjectChangeEvent;
+            // The handler is attached only after the call is listed and shown, and keeps the call
+            // it was added for.
+            currentCall.CallObject.CallObjectChangeEvent += callObject => CallObjectChangeEvent(call, callObject);
         }
 
         /// <summary>
@@ -155,17 +155,18 @@ namespace AlvaLix.ControlLib.Tools.VOIP.Control
         }
 
         /// <summary>
-        /// The call object is replaced on the raising thread. The redraw is posted to the UI thread
-        /// when needed.
+        /// The call object is stored on its own call, on the UI thread. The screen is redrawn only
+        /// when that call is the current one.
         /// </summary>
-        private void CallObjectChangeEvent(CallObject callObject)
-        {            
-            currentCall.CallObject = callObject;
+        private void CallObjectChangeEvent(OneToOneCall call, CallObject callObject)
+        {
             if (InvokeRequired)
             {
-                BeginInvoke(new DisplayIncomingDetailDelegate(DisplayCallDetail));
+                BeginInvoke(new MethodInvoker(() => CallObjectChangeEvent(call, callObject)));
+                return;
             }
-            else
+            call.CallObject = callObject;
+            if (call == currentCall)
             {
                 DisplayCallDetail();
             }
