@@ -84,7 +84,7 @@ namespace AlvaLix.Login
             {
                 // Recomputed on every read, so it follows selectedIndex even after the list has
                 // changed.
-                if (item.Count > 0 && selectedIndex >= 0)
+                if (item.Count > 0 && selectedIndex >= 0 && selectedIndex < item.Count)
                 {
                     selectItem = item[selectedIndex];
                 }
