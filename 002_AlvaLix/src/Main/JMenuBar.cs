@@ -153,6 +153,10 @@ namespace AlvaLix.Main
                     }
                 }
 
+                if (mainMenuPictureBox.ContextMenuStrip == null)
+                {
+                    return;
+                }
                 if (mainMenuSelected)
                 {
                     mainMenuPictureBox.ContextMenuStrip.Close();
@@ -621,7 +625,7 @@ namespace AlvaLix.Main
         private void OAMenuItem_Click(object sender, EventArgs e)
         {
             String URL = netSetting.OAServer;
-            String url = URL + "public/lark_login.jsp?userName=" + Uri.EscapeDataString((SessionManager.Instance.Account).UserName) + "&pwd=" + EncodeBase64("utf-8", SessionManager.Instance.Account.Password);
+            String url = URL + "public/lark_login.jsp?userName=" + Uri.EscapeDataString((SessionManager.Instance.Account).UserName) + "&pwd=" + Uri.EscapeDataString(EncodeBase64("utf-8", SessionManager.Instance.Account.Password));
             Process p = new Process();
             p.StartInfo.FileName = "iexplore.exe";
             p.StartInfo.Arguments = url;
