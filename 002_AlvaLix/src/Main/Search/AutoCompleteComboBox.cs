@@ -334,8 +334,8 @@ namespace AlvaLix.Main.Search
         /// <param name="e"></param>
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
-            // Empty text and the prompt text are treated alike: the panel closes, the results and
-            // selection are cleared, and no lookup starts.
+            // Empty text and the prompt text are treated alike: the panel closes, the results, their
+            // rows and the selection are cleared, and no lookup starts.
             if ((textBox1.Text.Trim().Equals(string.Empty) ||
                 textBox1.Text.Trim().Equals(PromptMessage)))
             {
@@ -351,6 +351,7 @@ namespace AlvaLix.Main.Search
                 this.textBox1.Width = this.Width - this.picSearch.Width + 1;
                 CloseListPanel(false);
                 this.objList.Clear();
+                ResultPanel.Controls.Clear();
                 this.selectedIndex = 0;
                 this.selectItem = null;
             }
@@ -413,7 +414,7 @@ namespace AlvaLix.Main.Search
                 case Keys.Enter:
                     // Enter acts only when the index points at a row in the panel. It fills in the
                     // text box for a contact row and then raises AfterPressedEnterKey.
-                    if (selectedIndex > -1 && selectedIndex < objList.Count + webSearchUriCount)
+                    if (selectedIndex > -1 && selectedIndex < objList.Count + webSearchUriCount && selectedIndex < ResultPanel.Controls.Count)
                     {
                         ComboBoxItemBase cb = ResultPanel.Controls[selectedIndex] as ComboBoxItemBase;
                         SetValueForTextBox(cb);
@@ -795,8 +796,8 @@ namespace AlvaLix.Main.Search
         private void SetSelectedItemStyle()
         {
             // Assumes the panel holds exactly objList.Count plus webSearchUriCount rows, in index
-            // order. A mismatch would throw or leave cb null.
-            for (int i = 0; i < (objList.Count + webSearchUriCount); i++)
+            // order. Rows not yet added to the panel are skipped.
+            for (int i = 0; i < Math.Min(objList.Count + webSearchUriCount, ResultPanel.Controls.Count); i++)
             {
                 ComboBoxItemBase cb = ResultPanel.Controls[i] as ComboBoxItemBase;
                 if (i == selectedIndex)
