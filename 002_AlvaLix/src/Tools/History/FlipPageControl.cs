@@ -28,9 +28,10 @@ namespace AlvaLix.Tools.History
         {
             get
             {
-                // Convert.ToInt32 throws FormatException when the box is empty, and the
-                // TextChanged handler allows the box to be empty.
-                return System.Convert.ToInt32(this.txt_pageSize.Text);
+                // An empty box, which the TextChanged handler allows, reads as zero.
+                int size;
+                int.TryParse(this.txt_pageSize.Text, out size);
+                return size;
             }
             set
             {
