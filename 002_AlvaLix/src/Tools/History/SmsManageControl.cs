@@ -280,6 +280,12 @@ namespace AlvaLix.Tools.History
                 ISmsLog smsLog = this.lvSms.SelectedItems[0].Tag as ISmsLog;
                 if (smsLog == null) return;
                 SMSForm.Instance.SetSmsContent = smsLog.MessageContent;
+                if (SMSForm.Instance.Visible)
+                {
+                    SMSForm.Instance.WindowState = FormWindowState.Normal;
+                    SMSForm.Instance.Activate();
+                    return;
+                }
                 SMSForm.Instance.FormClosed += Instance_FormClosed;
                 SMSForm.Instance.ShowDialog();
             }
