@@ -91,6 +91,18 @@ namespace AlvaLix.Tools.IM.Control
 			SetMessageForwarder();
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && FileTransfer != null)
+			{
+				FileTransfer.ErrorOccured -= new HandleError(FileTransfer_Error);
+				FileTransfer.ProgressChanged -= new HandleProgressChanged(FileTransfer_ProgressChanged);
+				FileTransfer.TransferCompleted -= new EventHandler(FileTransfer_TransferCompleted);
+			}
+
+			base.Dispose(disposing);
+		}
+
 		#region 为了滚动Panel必须设置消息转发，故加上
 
 		private void SetMessageForwarder()

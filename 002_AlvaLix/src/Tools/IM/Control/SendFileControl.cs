@@ -183,6 +183,11 @@ namespace AlvaLix.Tools.IM.Control
             {
                 components.Dispose();
             }
+            if (disposing && fileInitiator != null)
+            {
+                fileInitiator.InitiateResult -= fileInitiator_InitiateResult;
+                fileInitiator.OnlineReceving -= fileInitiator_OnlineReceving;
+            }
 
             base.Dispose(disposing);
         }
