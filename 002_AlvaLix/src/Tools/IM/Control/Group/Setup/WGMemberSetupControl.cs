@@ -180,9 +180,9 @@ namespace AlvaLix.Tools.IM.Control.Group.Setup
 					return;
 				}
 				
-				// Always true for a listed row, so every removed row is queued in RemoveMembers,
-				// including one only just invited.
-				if (IsExisted(member.Chatter.Jid))
+				// A row invited in this dialog is simply withdrawn; any other row is queued in
+				// RemoveMembers.
+				if (!workGroup.InvitedMembers.Remove(member))
 				{
 					workGroup.RemoveMembers.Add(member);
 				}
