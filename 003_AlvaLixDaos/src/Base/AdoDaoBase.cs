@@ -298,13 +298,20 @@ namespace AlvaLix.Daos.Base
 
             IList<IHistoryMsgPageInfo> list = new List<IHistoryMsgPageInfo>();
 
-            while (reader.Read())
+            try
             {
-                HistoryMsgPageInfo pageInfo = new HistoryMsgPageInfo();
-                pageInfo.Date = reader.GetDateTime(0);
-                // The count column is read as Int32.
-                pageInfo.Number = reader.GetInt32(1);
-                list.Add(pageInfo);
+                while (reader.Read())
+                {
+                    HistoryMsgPageInfo pageInfo = new HistoryMsgPageInfo();
+                    pageInfo.Date = reader.GetDateTime(0);
+                    // The count column is read as Int32.
+                    pageInfo.Number = reader.GetInt32(1);
+                    list.Add(pageInfo);
+                }
+            }
+            finally
+            {
+                reader.Close();
             }
 
             return list;
