@@ -124,11 +124,6 @@ namespace AlvaLix.Daos
             // ContactPhone like @ContactPhone2).
             if (!string.IsNullOrEmpty(findText))
             {
-                if (!string.IsNullOrEmpty(condition))
-                {
-                    condition += " and ";
-                }
-
                 int count = 0;
                 string phoneCondition = string.Empty;
                 string[] phones = findText.Split(',');
@@ -151,9 +146,11 @@ namespace AlvaLix.Daos
                     }
                 }
 
-                // If findText holds only commas, phoneCondition stays empty and this appends "()",
-                // which follows an "and" when earlier filters exist.
-                condition += "(" + phoneCondition + ")";
+                // A findText of only commas adds no phone filter.
+                if (!string.IsNullOrEmpty(phoneCondition))
+                {
+                    condition += (string.IsNullOrEmpty(condition) ? "" : " and ") + "(" + phoneCondition + ")";
+                }
             }
 
             IPagerManager<ICallLog> pagerManager = new PagerManager<ICallLog, CallLogDao>(this, condition, string.Empty);
@@ -220,9 +217,8 @@ namespace AlvaLix.Daos
                     parameters.Add(p);
                 }
             }
-            // With no non-empty phone the group closes as "and()", leaving an empty group in the
-            // SQL.
-            sql += phoneSql + ")";
+            // With no non-empty phone only the date range applies.
+            sql = phoneSql.Equals("") ? "TalkTime between @dateStart and @dateEnd" : sql + phoneSql + ")";
             DbParameter p1 = CreateParameter("@dateStart", dateStart);
             {
                 DbParameter p2 = CreateParameter("@dateEnd", dateEnd);
