@@ -59,7 +59,7 @@ namespace AlvaLix.Entities.Help
         /// </summary>
         public virtual void Previous()
         {
-            if (currentPage == 1)
+            if (currentPage <= 1)
             {
                 return;
             }
@@ -78,7 +78,7 @@ namespace AlvaLix.Entities.Help
                 currentPage++;
             }
 
-            startRow = (currentPage - 1) * pageSize;
+            startRow = currentPage > 0 ? (currentPage - 1) * pageSize : 0;
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace AlvaLix.Entities.Help
         public virtual void Last()
         {
             currentPage = totalPages;
-            startRow = (currentPage - 1) * pageSize;
+            startRow = currentPage > 0 ? (currentPage - 1) * pageSize : 0;
         }
 
         #endregion
@@ -111,13 +111,13 @@ namespace AlvaLix.Entities.Help
             get { return currentPage; }
             set
             {
-                if (currentPage < 1)
+                if (value < 1)
                 {
                     currentPage = 0;
                     startRow = 0;
                     return;
                 }
-                else if (currentPage > totalPages)
+                else if (value > totalPages)
                 {
                     currentPage = totalPages;
                     startRow = (currentPage - 1) * pageSize;
