@@ -84,8 +84,8 @@ namespace AlvaLix.Entities.Impl
             if (msg != null)
             {
                 this.MsgId = msg.MsgId;
-                this.FromBareStr = msg.From.Bare;
-                this.ToBareStr = msg.To.Bare;
+                this.FromBareStr = msg.FromBareStr;
+                this.ToBareStr = msg.ToBareStr;
                 this.Body = msg.Body;
                 this.Subject = msg.Subject;
                 this.SendTime = sendTime;
