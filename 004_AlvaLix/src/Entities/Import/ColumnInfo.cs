@@ -26,8 +26,10 @@ namespace AlvaLix.Entities.Import
             T result = default(T);
             try
             {
-                // CurrentRow must be set first. A missing column or a failed cast both end up in
-                // the catch.
+                // CurrentRow must be set first. A missing optional column reads as an empty cell; a missing
+                // required column or a failed cast both end up in the catch.
+                if (!this.isNecessary && !this.CurrentRow.Table.Columns.Contains(name))
+                    return this.Cast(String.Empty);
                 Object value = this.CurrentRow[name];
                 result = this.Cast(value);
             }
