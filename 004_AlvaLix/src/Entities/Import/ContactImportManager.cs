@@ -34,17 +34,17 @@ namespace AlvaLix.Entities.Import
             try
             {
                 IContact newItem = new TempContact(nameCol.GetValue(ref errMsg));
-                if (errMsg != null) return null;
+                if (!String.IsNullOrEmpty(errMsg)) return null;
                 newItem.Sex = sexCol.GetValue(ref errMsg);
-                if (errMsg != null) return null;
+                if (!String.IsNullOrEmpty(errMsg)) return null;
                 newItem.Birthday = birthCol.GetValue(ref errMsg);
-                if (errMsg != null) return null;
+                if (!String.IsNullOrEmpty(errMsg)) return null;
                 newItem.DepartmentName = departCol.GetValue(ref errMsg);
-                if (errMsg != null) return null;
+                if (!String.IsNullOrEmpty(errMsg)) return null;
                 newItem.Position = positionCol.GetValue(ref errMsg);
-                if (errMsg != null) return null;
+                if (!String.IsNullOrEmpty(errMsg)) return null;
                 string mobile = mobileCol.GetValue(ref errMsg);
-                if (errMsg != null) return null;
+                if (!String.IsNullOrEmpty(errMsg)) return null;
                 // An empty mobile passes. Only a non-empty number that fails
                 // CommonUtil.MobileNoMatch is rejected.
                 if(!String.IsNullOrEmpty(mobile) && !CommonUtil.MobileNoMatch(mobile))
