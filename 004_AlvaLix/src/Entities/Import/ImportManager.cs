@@ -51,12 +51,12 @@ namespace AlvaLix.Entities.Import
                 switch (GetExcelEdition(filePath))
                 {
                     case ImportManager.ExcelEdition.Excel2003:
-                        // HDR=False and IMEX=1 are passed to the Jet and ACE Excel providers.
+                        // HDR=Yes and IMEX=1 are passed to the Jet and ACE Excel providers.
                         // Files that are not .xlsx get the Jet 8.0 provider.
-                        connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties='Excel 8.0;HDR=False;IMEX=1'";
+                        connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties='Excel 8.0;HDR=Yes;IMEX=1'";
                         break;
                     case ImportManager.ExcelEdition.Excel2007:
-                        connStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties='Excel 12.0;HDR=False;IMEX=1'";
+                        connStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties='Excel 12.0;HDR=Yes;IMEX=1'";
                         break;
                 }
 
