@@ -78,8 +78,11 @@ namespace AlvaLix.Entities.Proxy {
             Element[] elements = new Element[subEntities.Count];
             int i = 0;
             foreach (M subEntity in subEntities) {
-                elements[i++] = subEntity.Element;
+                if (subEntity != null) {
+                    elements[i++] = subEntity.Element;
+                }
             }
+            System.Array.Resize(ref elements, i);
             return elements;
         }
 
