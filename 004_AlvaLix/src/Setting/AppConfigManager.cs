@@ -14,7 +14,13 @@ namespace AlvaLix.Setting
         /// <param name="value">修改后的值。</param>
         public void SetItem(string key, string value)
         {
-            ConfigurationManager.AppSettings[key] = value;
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            if (config.AppSettings.Settings[key] == null)
+                config.AppSettings.Settings.Add(key, value);
+            else
+                config.AppSettings.Settings[key].Value = value;
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
         /// <summary>
