@@ -16,14 +16,19 @@ namespace AlvaLix.Setting
         static readonly string S_FILE = "file";
 
         private static UserBaseSetting instance;
+        private static string instanceAccount;
 
         /// <summary>
-        /// Every call builds a new instance for the given account and replaces the shared one, so
-        /// handlers attached to an earlier instance stop receiving events from the new one.
+        /// Returns the shared instance for the given account; a new one is built only when the
+        /// account differs, so handlers attached to an earlier account's instance stop receiving events.
         /// </summary>
         public static UserBaseSetting GetInstance(string account)
         {
-            instance = new UserBaseSetting(account);
+            if (instance == null || instanceAccount != account)
+            {
+                instance = new UserBaseSetting(account);
+                instanceAccount = account;
+            }
             return instance;
         }
 
