@@ -601,8 +601,18 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         public bool TransferCall(CallObject callObject)
         {
             int m_nLine = 0;
-            // If no line is idle, -1 is passed to the agent.
-            m_nLine = FindLine(m_nLine, totalLine);
+            // The first line that holds a call is transferred. If no line is busy, -1 is passed to the agent.
+            for (; m_nLine < totalLine; m_nLine++)
+            {
+                if (zalvinorSipAgent.IsLineBusy(m_nLine))
+                {
+                    break;
+                }
+            }
+            if (m_nLine >= totalLine)
+            {
+                m_nLine = -1;
+            }
             return zalvinorSipAgent.TransferCall(m_nLine, callObject.CallNo);
         }
         /// <summary>
