@@ -183,13 +183,12 @@ namespace AlvaLix.Services
                             return;
                         }
 
-                        // A destroy element means the room is gone, so the group named by the
-                        // element's jid attribute is removed.
+                        // A destroy element means the room is gone, so the group of the sending
+                        // room is removed.
                         Element element = pres.MucUser.SelectSingleElement("destroy");
                         if (element != null)//对方bye，删除组
                         {
-                            Jid jid = (Jid)element.GetAttribute("jid");
-                            ManagerFacade.WorkGroupManager.Remove(jid);
+                            ManagerFacade.WorkGroupManager.Remove(pres.From);
                             return;
                         }
 
