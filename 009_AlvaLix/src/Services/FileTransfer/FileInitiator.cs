@@ -387,8 +387,22 @@ namespace AlvaLix.Services.FileTransfer
                 // A file read failure cancels and notifies the contact.
                 CancelTransfer(FileTransferStatus.FileReadError, ex);
             }
-            catch (Exception)
+            catch (UnauthorizedAccessException ex)
             {
+                CancelTransfer(FileTransferStatus.FileReadError, ex);
+            }
+            catch (Exception ex)
+            {
+                // A send callback after a cancel, or after the socket was closed (and reported)
+                // by socks5Socket_OnError, only closes the file.
+                if (Socks5Socket.Interupted || !Socks5Socket.Connected)
+                {
+                    CloseFileStream();
+                }
+                else
+                {
+                    CancelTransfer(FileTransferStatus.Interrupted, ex);
+                }
             }
         }
 
