@@ -18,6 +18,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Net.Sockets;
 using System.Threading;
 using AlvaLix.Entities.Impl;
@@ -529,7 +530,9 @@ namespace AlvaLix.Services.FileTransfer
 
             //// 搜索当前已经存在的文件，获取拥有同样扩展名的和相对应的临时文件
             //// 为了防止正好有整数文件覆盖
-            FileInfo fi = existFileInfo.Where(f => f.Extension.Equals(fileExtName) || f.Extension.Equals(TMP_FILE_EXTENSION)).OrderByDescending(f => f.Name.Length).FirstOrDefault();
+            FileInfo fi = existFileInfo.Where(f => (f.Extension.Equals(fileExtName) || f.Extension.Equals(TMP_FILE_EXTENSION))
+                && Regex.IsMatch(Path.GetFileNameWithoutExtension(f.Name), "^" + Regex.Escape(pureFileName) + @"(\(1\))*$", RegexOptions.IgnoreCase))
+                .OrderByDescending(f => f.Name.Length).FirstOrDefault();
             if (fi != null)
             {
                 saveFilePath = Path.Combine(dir.FullName, Path.GetFileNameWithoutExtension(fi.FullName) + "(1)" + fileExtName);
