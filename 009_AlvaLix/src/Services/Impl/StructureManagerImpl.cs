@@ -288,12 +288,13 @@ namespace AlvaLix.Services.Impl
                     foreach (IDepartment dep in Department.All.Values)
                     {
                         // A department named like the company supplies its parent and grandparent
-                        // names, so it needs two ancestor levels. With departments A > B > Company
+                        // names, left empty where an ancestor is missing. With departments A > B > Company
                         // the label reads "位于:A : B". The last matching department wins.
                         if (dep.Name.Equals(searchCom.name))
                         {
-                            depName = dep.ParentDepartment.Name;
-                            branch = dep.ParentDepartment.ParentDepartment.Name;
+                            depName = dep.ParentDepartment != null ? dep.ParentDepartment.Name : "";
+                            branch = dep.ParentDepartment != null && dep.ParentDepartment.ParentDepartment != null
+                                         ? dep.ParentDepartment.ParentDepartment.Name : "";
                         }
                     }
                     SearchCompany colleague = new SearchCompany(null);
