@@ -131,7 +131,7 @@ namespace AlvaLix.Common.Nodes
         private static void destroyCallBack(object sender, IQ iq, object data)
         {
             IWorkGroup wg = data as IWorkGroup;
-            string key = wg.Jid.Bare;
+            string key = wg.Jid.Bare.ToLower();
             if (WorkGroup.All.ContainsKey(key))
             {
                 // ResetItem runs after the removal so listeners are told the group with this key

@@ -314,9 +314,9 @@ namespace AlvaLix.Tools.IM
 
             // The room is registered once under the bare JID of the responding room, so a repeated
             // callback for the same room does not add a second entry.
-            if (!WorkGroup.All.ContainsKey(iq.From.Bare))
+            if (!WorkGroup.All.ContainsKey(iq.From.Bare.ToLower()))
             {
-                WorkGroup.All.Add(iq.From.Bare, workGroup);
+                WorkGroup.All.Add(iq.From.Bare.ToLower(), workGroup);
             }
 
             //激活房间，向服务器提交房间的相关信息（这里包括房间名字、描述等信息）

@@ -56,15 +56,15 @@ namespace AlvaLix.Services.Impl
             IWorkGroup wg = ManagerFacade.WorkGroupManager.Find(wgJid);
             if (wg != null)
             {
-                WorkGroup.All.Remove(wgJid.Bare);
-                WorkGroup.All.ResetItem(wgJid.Bare, wg);
+                WorkGroup.All.Remove(wgJid.Bare.ToLower());
+                WorkGroup.All.ResetItem(wgJid.Bare.ToLower(), wg);
             }
         }
 
         public IWorkGroup Find(Jid jid)
         {
-            // Looks up the bare JID exactly as given and returns null when no group has that key.
-            string lowJid = jid.Bare;
+            // Looks up the lower-cased bare JID and returns null when no group has that key.
+            string lowJid = jid.Bare.ToLower();
             if (WorkGroup.All.ContainsKey(lowJid))
             {
                 return WorkGroup.All[lowJid];
@@ -227,6 +227,8 @@ namespace AlvaLix.Services.Impl
         private void OnRequestWorkGroupsResult(object sender, IQ iq, object obj)
         {
             agsXMPP.protocol.iq.disco.DiscoItems discoItems = iq.Query as agsXMPP.protocol.iq.disco.DiscoItems;
+            if (discoItems == null)
+                return;
             agsXMPP.protocol.iq.disco.DiscoItem[] items = discoItems.GetDiscoItems();
             agsXMPP.Collections.FullJidComparer comparer = new agsXMPP.Collections.FullJidComparer();
 
@@ -239,7 +241,7 @@ namespace AlvaLix.Services.Impl
                 // Skips rooms that are already registered, so repeated discovery never creates a
                 // group twice. The company room is also skipped, matched on the user part without
                 // regard to case.
-                if (!WorkGroup.All.ContainsKey(item.Jid.Bare) 
+                if (!WorkGroup.All.ContainsKey(item.Jid.Bare.ToLower()) 
                     && !string.Equals(item.Jid.User, DefaultSetting.COMPANY_ROOM_NAME, StringComparison.CurrentCultureIgnoreCase))
                 {
                     // The disco item's Node is used as the owner. Each new room is registered,
