@@ -71,7 +71,7 @@ namespace AlvaLix.Services.Log.Impl
                     if (Friend.All.ContainsKey(id))
                     {
                         frequentContact.ContactObject = Friend.All[id];
-                        frequentContact.ContactPool = new ColleaguePool(Colleague.All);
+                        frequentContact.ContactPool = GetContactPool(frequentContact.ContactObject);
                     }
                 }
                 else if (frequentContact.Type == ContactType.PrivateContact)

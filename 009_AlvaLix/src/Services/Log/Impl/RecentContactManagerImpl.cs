@@ -49,7 +49,7 @@ namespace AlvaLix.Services.Log.Impl {
                     var adminid = recentContact.Key;
                     if (Friend.All.ContainsKey(adminid)) {
                         recentContact.ContactObject = Friend.All[recentContact.Key];
-                        recentContact.ContactPool = new ColleaguePool(Colleague.All);
+                        recentContact.ContactPool = GetContactPool(recentContact.ContactObject);
                     }
                 }
                 else if (recentContact.Type == Entities.Help.ContactType.PrivateContact) {
