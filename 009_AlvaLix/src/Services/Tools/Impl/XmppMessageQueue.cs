@@ -31,6 +31,7 @@ namespace AlvaLix.Services.Tools.Impl
 
         Thread thread;
         AutoResetEvent are = new AutoResetEvent(false);
+        private readonly object syncRoot = new object();
         /// <summary>
         /// Subscribes to the connection before the worker starts, so messages arriving during
         /// construction are queued and handled once the thread runs.
@@ -51,9 +52,12 @@ namespace AlvaLix.Services.Tools.Impl
 
         public void Enqueue(object obj)
         {
-            base.Enqueue(obj);
+            lock (syncRoot)
+            {
+                base.Enqueue(obj);
+            }
             // Wakes the worker after the item is queued; a signal set while the worker is draining
-            // is cleared by the Reset after the drain.
+            // makes it drain again.
             are.Set();
         }
 
@@ -68,10 +72,13 @@ namespace AlvaLix.Services.Tools.Impl
                 // several enqueued items.
                 while (this.Count > 0)
                 {
-                    object obj = this.Dequeue();
+                    object obj;
+                    lock (syncRoot)
+                    {
+                        obj = this.Dequeue();
+                    }
                     ProcessMessage(obj);
                 }
-                are.Reset();
             }
         }
 
