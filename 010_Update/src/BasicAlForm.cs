@@ -526,6 +526,7 @@ namespace Update
                 grafx.Dispose();
                 grafx = null;
             }
+            if (gp != null) { gp.Dispose(); }
             gp = this.CreateGraphics();
             grafx = context.Allocate(gp, new Rectangle(0, 0, this.Width, this.Height));
             DrawToBuffer(grafx.Graphics);
