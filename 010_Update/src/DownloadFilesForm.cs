@@ -227,11 +227,27 @@ namespace Update
                     File.Delete(Config.InfoFileFullName);
                     return;
                 }
+                // Every file came down in an earlier run, so no download completes here to start
+                // the move; it is started as after the last download.
+                if (infofileXmlDoc.SelectNodes("/FILES/File[@Downloaded='0']").Count == 0)
+                {
+                    this.Invoke(new MethodInvoker(delegate
+                    {
+                        File.Delete(Config.InfoFileFullName);
+                        Config.AddLog("MoveFileManager");
+                        MoveFileManager.StartMove();
+                    }));
+                    return;
+                }
                 foreach (XmlNode n in nlFiles)
                 {
                     string fileName = n.Attributes["FileName"].InnerText;
                     long fileSize = Convert.ToInt64(n.Attributes["Size"].InnerText);
                     string fileIfDL = n.Attributes["Downloaded"].InnerText;
+                    if (fileIfDL == "1")
+                    {
+                        continue;
+                    }
 
                     if (!IsInDownloadDir(fileName))
                     {
