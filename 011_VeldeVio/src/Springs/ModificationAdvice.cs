@@ -28,9 +28,9 @@ namespace VeldeVio.Springs
                 IIsModified x = (IIsModified)aProxyTarget;
                 if (IsSetter(aMethodInfo))
                 {
-                    // Each setter call overwrites the flag, so setting a property back to an equal
-                    // value clears a flag set earlier.
-                    x.IsModified = HasModificationOccured(aMethodInfo, invocation.This, invocation.Arguments);
+                    // A setter call only raises the flag; setting a property to an equal value
+                    // does not clear a flag set earlier.
+                    x.IsModified = x.IsModified || HasModificationOccured(aMethodInfo, invocation.This, invocation.Arguments);
                 }
             }
             object result = invocation.Proceed();
