@@ -61,7 +61,7 @@ namespace SyviZo.Engine
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _key == null ? 0 : _key.ToLower().GetHashCode();
         }
 
         public override string ToString()
