@@ -77,17 +77,17 @@ namespace SyviZo.Engine
 
         public void Load()
         {
-            // This path is relative to the working directory. A missing file is first written with
+            // This path is under BaseDirectory, the same file that Save writes. A missing file is first written with
             // default settings, so the read below always finds one.
-            if (!File.Exists(configName + ".xml"))
+            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + configName + ".xml"))
             {
                 config = new Configuration();
-                FileStream fs = new FileStream(configName + ".xml", FileMode.Create, FileAccess.Write);
+                FileStream fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + configName + ".xml", FileMode.Create, FileAccess.Write);
                 XmlSerializer serializer = new XmlSerializer(typeof(Configuration));
                 serializer.Serialize(fs, config);
                 fs.Close();
             }
-            FileStream fs1 = new FileStream(configName + ".xml", FileMode.Open, FileAccess.Read);
+            FileStream fs1 = new FileStream(AppDomain.CurrentDomain.BaseDirectory + configName + ".xml", FileMode.Open, FileAccess.Read);
             XmlSerializer serializer1 = new XmlSerializer(typeof(Configuration));
             // DTDs are rejected and no external resources are resolved while reading.
             XmlReader reader1 = XmlReader.Create(fs1, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
