@@ -42,7 +42,7 @@ namespace SyviZo.Engine
                     // Every type that passes this test is instantiated, so each one must be
                     // creatable from the given constructor arguments. A failure in the fallback
                     // path is not caught.
-                    if (IsTheChildOf(type, typeof(IPlugin)))
+                    if (!type.IsAbstract && IsTheChildOf(type, typeof(IPlugin)))
                     {
                         try
                         {
@@ -166,7 +166,7 @@ namespace SyviZo.Engine
                 Type[] types = assm.GetTypes();
                 foreach (Type type in types)
                 {
-                    if (IsTheChildOf(type, typeof(IMessage)))
+                    if (!type.IsAbstract && IsTheChildOf(type, typeof(IMessage)))
                     {
                         try
                         {
@@ -271,7 +271,7 @@ namespace SyviZo.Engine
                 Type[] types = assm.GetTypes();
                 foreach (Type type in types)
                 {
-                    if (IsTheChildOf(type, typeof(IClass)))
+                    if (!type.IsAbstract && IsTheChildOf(type, typeof(IClass)))
                     {
                         try
                         {
@@ -373,7 +373,7 @@ namespace SyviZo.Engine
                 Type[] types = assm.GetTypes();
                 foreach (Type type in types)
                 {
-                    if (IsTheChildOf(type, typeof(IApplication)))
+                    if (!type.IsAbstract && IsTheChildOf(type, typeof(IApplication)))
                     {
                         try
                         {
@@ -474,7 +474,7 @@ namespace SyviZo.Engine
                 Type[] types = assm.GetTypes();
                 foreach (Type type in types)
                 {
-                    if (IsTheChildOf(type, typeof(IAuthentication)))
+                    if (!type.IsAbstract && IsTheChildOf(type, typeof(IAuthentication)))
                     {
                         try
                         {
@@ -576,7 +576,7 @@ namespace SyviZo.Engine
                 Type[] types = assm.GetTypes();
                 foreach (Type type in types)
                 {
-                    if (IsTheChildOf(type, typeof(IUserinterface)))
+                    if (!type.IsAbstract && IsTheChildOf(type, typeof(IUserinterface)))
                     {
                         try
                         {
