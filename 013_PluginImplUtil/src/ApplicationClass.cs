@@ -193,8 +193,9 @@ namespace PluginImplUtil
                 bool result = true; // 认证结果
                 // 取得应用程序认证插件名
                 string app = AppDomain.CurrentDomain.BaseDirectory + SyviZo.Engine.Common.GetConfigValue(AuthPluginPrefix + appAdapter.Application.PluginKey);
-                if (app != "")
+                if (app != AppDomain.CurrentDomain.BaseDirectory)
                 {
+                    string authArgs = this.appAdapter.Application.ExeInfo is ActionInfo ? ((ActionInfo)this.appAdapter.Application.ExeInfo).Arguments : null;
                     Assembly asm = Assembly.LoadFrom(app);
                     Type[] Types = asm.GetTypes();
                     //找出所有的插件类
@@ -204,12 +205,12 @@ namespace PluginImplUtil
                         { // 如果是验证插件
                             try
                             {
-                                IAuthentication auth = (IAuthentication)SyviZo.Engine.Common.GetInstanceByCache(type.FullName, type, null, new Type[] { typeof(string) }, new object[] { ((ActionInfo)this.appAdapter.Application.ExeInfo).Arguments });
+                                IAuthentication auth = (IAuthentication)SyviZo.Engine.Common.GetInstanceByCache(type.FullName, type, null, new Type[] { typeof(string) }, new object[] { authArgs });
                                 if (!auth.Authentication()) result = false;
                             }
                             catch
                             {
-                                IAuthentication auth = (IAuthentication)Activator.CreateInstance(type, ((ActionInfo)this.appAdapter.Application.ExeInfo).Arguments);
+                                IAuthentication auth = (IAuthentication)Activator.CreateInstance(type, authArgs);
                                 if (!auth.Authentication()) result = false;
                             }
                         }
