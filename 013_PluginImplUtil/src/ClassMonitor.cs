@@ -95,6 +95,7 @@ namespace PluginImplUtil
                 listener.ListenThread = null;
             }
             listener.ListenThread = new Thread(new ThreadStart(FindObjectInEntryAssembly));
+            listener.ListenThread.IsBackground = true;
             listener.ListenThread.Start();
         }
 
