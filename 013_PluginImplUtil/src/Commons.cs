@@ -939,7 +939,7 @@ namespace PluginImplUtil
                                             for (int i = 0; i < args.Length; i++)
                                             {
                                                 parameters[i] = args[i];
-                                                if(args[i].IndexOf("{#Sub#}") > 0 && sub!=""){
+                                                if(args[i].IndexOf("{#Sub#}") > -1 && sub!=""){
                                                     string[] subargs = sub.Split(',');
                                                     object[] ps = new object[subargs.Length];
                                                     for (int j = 0; j < subargs.Length; j++)
@@ -1822,7 +1822,7 @@ namespace PluginImplUtil
                 object instance = assembly.CreateInstance(typeFullName, true);//建立newObject类的实例（可以实即为上下文一中的InvokeMember方法的具体实例）
                 if (instance != null)
                 {
-                    return instance.GetType().InvokeMember(memberName, BindingFlags.IgnoreCase | BindingFlags.Instance, null, instance, args);
+                    return instance.GetType().InvokeMember(memberName, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod, null, instance, args);
                 }
             }
             return null;
@@ -1837,7 +1837,7 @@ namespace PluginImplUtil
         /// <returns>返回值</returns>
         public static object InvokeStaticMember(string assemblyFile, string typeFullName, string memberName, object[] args)
         {
-            return InvokeMember(assemblyFile, typeFullName, memberName, BindingFlags.IgnoreCase | BindingFlags.Static, null, args);
+            return InvokeMember(assemblyFile, typeFullName, memberName, BindingFlags.IgnoreCase | BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, args);
         }
         public static FieldInfo GetField(string assemblyFile, string typeFullName, string fieldName, BindingFlags bindingFlag)
         {
@@ -1856,11 +1856,11 @@ namespace PluginImplUtil
 
         public static FieldInfo GetInstanceField(string assemblyFile, string typeFullName, string fieldName)
         {
-            return GetField(assemblyFile, typeFullName, fieldName, (BindingFlags.IgnoreCase | BindingFlags.Instance));
+            return GetField(assemblyFile, typeFullName, fieldName, (BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public));
         }
         public static FieldInfo GetStaticField(string assemblyFile, string typeFullName, string fieldName)
         {
-            return GetField(assemblyFile, typeFullName, fieldName, (BindingFlags.IgnoreCase | BindingFlags.Static));
+            return GetField(assemblyFile, typeFullName, fieldName, (BindingFlags.IgnoreCase | BindingFlags.Static | BindingFlags.Public));
         }
         public static EventInfo GetEvent(string assemblyFile, string typeFullName, string eventName, BindingFlags bindingFlag)
         {
@@ -1879,11 +1879,11 @@ namespace PluginImplUtil
 
         public static EventInfo GetInstanceEvent(string assemblyFile, string typeFullName, string eventName)
         {
-            return GetEvent(assemblyFile, typeFullName, eventName, (BindingFlags.IgnoreCase | BindingFlags.Instance));
+            return GetEvent(assemblyFile, typeFullName, eventName, (BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public));
         }
         public static EventInfo GetStaticEvent(string assemblyFile, string typeFullName, string eventName)
         {
-            return GetEvent(assemblyFile, typeFullName, eventName, (BindingFlags.IgnoreCase | BindingFlags.Static));
+            return GetEvent(assemblyFile, typeFullName, eventName, (BindingFlags.IgnoreCase | BindingFlags.Static | BindingFlags.Public));
         }
         /// <summary>
         /// 获取类型方法
@@ -1909,11 +1909,11 @@ namespace PluginImplUtil
         }
         public static MethodInfo GetInstanceMethod(string assemblyFile, string typeFullName, string methodName)
         {
-            return GetMethod(assemblyFile, typeFullName, methodName, (BindingFlags.IgnoreCase | BindingFlags.Instance));
+            return GetMethod(assemblyFile, typeFullName, methodName, (BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public));
         }
         public static MethodInfo GetStaticMethod(string assemblyFile, string typeFullName, string methodName)
         {
-            return GetMethod(assemblyFile, typeFullName, methodName, (BindingFlags.IgnoreCase | BindingFlags.Static));
+            return GetMethod(assemblyFile, typeFullName, methodName, (BindingFlags.IgnoreCase | BindingFlags.Static | BindingFlags.Public));
         }
 
         public static PropertyInfo GetProperty(string assemblyFile, string typeFullName, string propertyName, BindingFlags bindingFlag)
@@ -1932,11 +1932,11 @@ namespace PluginImplUtil
         }
         public static PropertyInfo GetInstanceProperty(string assemblyFile, string typeFullName, string propertyName)
         {
-            return GetProperty(assemblyFile, typeFullName, propertyName, (BindingFlags.IgnoreCase | BindingFlags.Instance));
+            return GetProperty(assemblyFile, typeFullName, propertyName, (BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public));
         }
         public static PropertyInfo GetStaticProperty(string assemblyFile, string typeFullName, string propertyName)
         {
-            return GetProperty(assemblyFile, typeFullName, propertyName, (BindingFlags.IgnoreCase | BindingFlags.Static));
+            return GetProperty(assemblyFile, typeFullName, propertyName, (BindingFlags.IgnoreCase | BindingFlags.Static | BindingFlags.Public));
         }
         [Obsolete("由于程序集的隔离，无法获得非本程序集的运行时对象（句柄）", true)]
         public static ToolStrip LoadToolStrip(string assName, string typeFullName)
@@ -2032,6 +2032,7 @@ namespace PluginImplUtil
             foreach (AppSetting setting in items)
             {
                 if (setting == null) continue;
+                data = new List<object>();
                 foreach (AppSetting child in setting.Children)
                 {
                     if (child == null) continue;
