@@ -304,6 +304,7 @@ namespace PluginImplUtil
                     if (!string.IsNullOrEmpty(m.ActionInfo.Uri))
                     {
                         LinkLabel ll = new LinkLabel();
+                        ll.Text = m.Tilte;
                         ll.ForeColor = Color.FromArgb(128, 128, 255);
                         ll.LinkArea = new LinkArea(0, ll.Text.Length);
                         if (ll.Links.Count == 0)
@@ -393,6 +394,7 @@ namespace PluginImplUtil
 
         private void MessageForm_Load(object sender, EventArgs e)
         {
+            timer.SynchronizingObject = this;
             timer.Start();
         }
 
@@ -435,14 +437,14 @@ namespace PluginImplUtil
 
         private void MessageForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!remain)
+            if (!remain && e.CloseReason == CloseReason.UserClosing)
             {
                 for (int i = 0; i < 20; i++)
                 {
                     if (this.Opacity > 0) this.Opacity -= 0.05;
                     this.Refresh();
                     Application.DoEvents();
-                    Thread.Sleep(100 * i);
+                    Thread.Sleep(100);
                     if (this.DesktopBounds.Contains(Cursor.Position))
                     {
                         Opacity = 1;
@@ -452,7 +454,7 @@ namespace PluginImplUtil
                     }
                 }
             }
-            if (!e.Cancel) tip.Dispose();
+            if (!e.Cancel) { timer.Dispose(); tip.Dispose(); }
         }
         
         private void ThreadWebBrowser(string url)
