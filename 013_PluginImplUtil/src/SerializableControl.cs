@@ -9,6 +9,7 @@ namespace PluginImplUtil
     /// ISerializable wrapper that carries only Name, Size, Text, Visible and Tag. Drop-down items,
     /// image, handlers and other settings are not kept.
     /// </summary>
+    [Serializable]
     public class SerializableToolStripSplitButton : ISerializable
     {
         private ToolStripSplitButton splitButton;
@@ -78,6 +79,7 @@ namespace PluginImplUtil
     /// <summary>
     /// Same five-field wrapper for a drop-down button. Its drop-down items are not stored.
     /// </summary>
+    [Serializable]
     public class SerializableToolStripDropDownButton : ISerializable
     {
         private ToolStripDropDownButton button;
@@ -132,6 +134,7 @@ namespace PluginImplUtil
     /// <summary>
     /// 实现<see cref="ToolStripMenuItem"/>类型the serializable  和就初级序列化。
     /// </summary>
+    [Serializable]
     public class SerializableToolStripMenuItem : ISerializable
     {
 
