@@ -51,11 +51,11 @@ namespace PluginImplUtil
             byte[] bytes = Encoding.UTF8.GetBytes(str);
             byte[] compressed = StringCompress.Compress(bytes);
 
-            // Without Base64, the raw gzip bytes are decoded as UTF-8 text.
+            // Without Base64, each raw gzip byte maps to one ISO-8859-1 character.
             if (ToBase64String)
                 outPut = Convert.ToBase64String(compressed);
             else
-                outPut = Encoding.UTF8.GetString(compressed);
+                outPut = Encoding.GetEncoding("iso-8859-1").GetString(compressed);
             return outPut;
         }
 
@@ -73,7 +73,7 @@ namespace PluginImplUtil
             if (FromBase64String)
                 bytes = Convert.FromBase64String(str);
             else
-                bytes = Encoding.UTF8.GetBytes(str);
+                bytes = Encoding.GetEncoding("iso-8859-1").GetBytes(str);
             byte[] decompressed = StringCompress.Decompress(bytes);
             outPut = Encoding.UTF8.GetString(decompressed);
 
