@@ -23,6 +23,7 @@ namespace PluginImplUtil
             set
             {
                 
+                webBrowser1.AllowNavigation = true;
                 try { webBrowser1.Navigate(value); }
                 catch { }
             }
@@ -30,8 +31,15 @@ namespace PluginImplUtil
 
         private void WebForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             this.Hide();
+        }
+
+        private void webBrowser1_Navigated(object sender, WebBrowserNavigatedEventArgs e)
+        {
+            this.webBrowser1.AllowNavigation = false;
         }
 
         /// <summary>
@@ -65,6 +73,7 @@ namespace PluginImplUtil
             this.webBrowser1.Size = new System.Drawing.Size(792, 566);
             this.webBrowser1.TabIndex = 0;
             this.webBrowser1.WebBrowserShortcutsEnabled = false;
+            this.webBrowser1.Navigated += new System.Windows.Forms.WebBrowserNavigatedEventHandler(this.webBrowser1_Navigated);
             // 
             // WebForm
             // 
