@@ -267,7 +267,7 @@ namespace Utility
                 if (savedstream != null)
                     savedstream.Close();
                 
-                if (_filesize == downloaded && OnFileDownloadComplete != null)
+                if (savedstream != null && _filesize == downloaded && OnFileDownloadComplete != null)
                     OnFileDownloadComplete(_filesize, downloaded, _userdata);
             }
             return true;
