@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using agsXMPP;
 using agsXMPP.protocol.client;
 using agsXMPP.protocol.iq.Base;
 using agsXMPP.protocol.iq.roster;
+using AlvaLix.BusinessControl;
 using AlvaLix.Common.MenuItems;
 using AlvaLix.Common.Trees;
 using AlvaLix.ControlLib;
@@ -19,6 +22,7 @@ using AlvaLix.Main;
 using AlvaLix.Services;
 using AlvaLix.Services.Contact;
 using AlvaLix.Services.Log;
+using AlvaLix.Tools.History;
 using AlvaLix.Tools.SMS;
 using AlvaLix.WinFormControl;
 using AlvaLix.Xmpp.Protocol.Iq.Contact;
@@ -187,6 +191,9 @@ namespace AlvaLix.Tests
         public void AnSmsIsSentThroughTheServerLoggedLocallyAndTheBalanceDrops()
         {
             SMSForm form = SMSForm.Instance;
+            // End in the still empty receiver box is taken without a fault.
+            typeof(ContactTextBox).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Find<ContactTextBox>(form, b => true), new object[] { new KeyEventArgs(Keys.End) });
             form.SetContact(Colleague.GetColleague("bob@localhost"));
             form.SetSmsContent = "Meeting at ten";
             form.Show();
@@ -199,6 +206,18 @@ namespace AlvaLix.Tests
             SmsLog log = LogManagerFacade.SmsLogManager.FindAll().Single(l => l.MessageContent == "Meeting at ten");
             Assert.True(log.Sent);
             Assert.Contains("<13800000002>", log.Receivers);
+            // Forwarding the logged message from the history while the SMS window is open brings that window forward.
+            SmsManageControl history = new SmsManageControl();
+            Form historyForm = new Form();
+            historyForm.Controls.Add(history);
+            historyForm.Show();
+            typeof(SmsManageControl).GetMethod("BindDataToList", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ICollection<SmsLog>) }, null)
+                .Invoke(history, new object[] { new List<SmsLog> { log } });
+            Find<ListView>(history, l => true).Items[0].Selected = true;
+            typeof(SmsManageControl).GetMethod("tsm_forwardSms_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(history, new object[] { null, EventArgs.Empty });
+            Assert.Same(form, SMSForm.Instance);
+            Assert.True(form.Visible);
+            historyForm.Close();
             LogManagerFacade.SmsLogManager.Remove(log.Id);
             SMSForm.DeleteInstance();
         }

@@ -120,6 +120,15 @@ namespace AlvaLix.Tests
             MainForm form = new MainForm();
             form.Show();
             AutoCompleteComboBox search = Find<AutoCompleteComboBox>(form, b => true);
+            // Enter before any search has filled the list, and after a search was cleared, does nothing.
+            Action enter = () => typeof(AutoCompleteComboBox).GetMethod("textBox1_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(search, new object[] { null, new KeyEventArgs(Keys.Enter) });
+            enter();
+            Find<TextBox>(search, t => true).Text = "bl";
+            Assert.True(WaitFor(() => search.DataSource.Any(r => r.Contact.Name == "Bob Li")));
+            Assert.True(WaitFor(() => Find<ContactItem>(search, i => true) != null));
+            Find<TextBox>(search, t => true).Text = "";
+            enter();
             Find<TextBox>(search, t => true).Text = "bl";
             Assert.True(WaitFor(() => search.DataSource.Any(r => r.Contact.Name == "Bob Li")));
             Find<TextBox>(search, t => true).Text = "jade " + tag;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using agsXMPP;
 using agsXMPP.protocol.client;
@@ -8,6 +9,7 @@ using AlvaLix.Common.Trees;
 using AlvaLix.Entities;
 using AlvaLix.Forms;
 using AlvaLix.Login;
+using AlvaLix.Main;
 using AlvaLix.Services;
 using Xunit;
 using static AlvaLix.Tests.ServiceFixture;
@@ -34,6 +36,9 @@ namespace AlvaLix.Tests
             MainForm form = new MainForm();
             form.Show();
             Application.DoEvents();
+            // A middle press on the closed main menu's button opens nothing and throws nothing.
+            typeof(JMenuBar).GetMethod("mainMenuPictureBox_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Find<JMenuBar>(form, b => true), new object[] { null, new MouseEventArgs(MouseButtons.Middle, 1, 0, 0, 0) });
             DepartmentStructTreeView tree = Find<DepartmentStructTreeView>(form, t => true);
             DepartmentNode[] departments = tree.Nodes[0].Nodes.Cast<TreeNode>().OfType<DepartmentNode>()
                 .SelectMany(d => new[] { d }.Concat(d.DepartmentNodes)).ToArray();
