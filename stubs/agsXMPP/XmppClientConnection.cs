@@ -265,9 +265,9 @@ namespace agsXMPP
             {
                 HandleIq((IQ)e);
             }
-            else if (e is MessageS)
+            else if (e is Message)
             {
-                Dispatch(() => { if (OnMessage != null) OnMessage(this, (MessageS)e); });
+                Dispatch(() => { if (OnMessage != null) OnMessage(this, (Message)e); });
             }
             else if (e is Presence)
             {

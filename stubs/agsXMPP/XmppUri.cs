@@ -57,7 +57,7 @@ namespace agsXMPP
         {
             object[] table =
             {
-                "iq", CLIENT, typeof(IQ), "message", CLIENT, typeof(MessageS), "presence", CLIENT, typeof(Presence),
+                "iq", CLIENT, typeof(IQ), "message", CLIENT, typeof(Message), "presence", CLIENT, typeof(Presence),
                 "error", CLIENT, typeof(protocol.client.Error), "error", STREAM, typeof(protocol.Error),
                 "query", ROSTER, typeof(Roster), "item", ROSTER, typeof(FriendS),
                 "vCard", VCARD, typeof(Vcard), "PHOTO", VCARD, typeof(Photo),

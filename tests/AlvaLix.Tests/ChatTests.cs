@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using agsXMPP;
 using agsXMPP.protocol.client;
+using Message = agsXMPP.protocol.client.Message;
 using agsXMPP.protocol.iq.disco;
 using System.Collections.Generic;
 using AlvaLix.Common.Nodes;
@@ -42,7 +43,7 @@ namespace AlvaLix.Tests
             this.fixture = fixture;
         }
 
-        private XmppClientConnection Login(string user, Action<MessageS> onMessage)
+        private XmppClientConnection Login(string user, Action<Message> onMessage)
         {
             return fixture.Connect(user, c => c.OnMessage += (sender, m) => { if (m.Body != null) onMessage(m); });
         }
@@ -63,7 +64,7 @@ namespace AlvaLix.Tests
         [Fact]
         public void AChatLineReachesTheContactAndTheLogAndTheReplyIsShownAndLoggedAsRead()
         {
-            MessageS received = null;
+            Message received = null;
             XmppClientConnection bob = Login("bob", m => received = m);
             ChatForm form = SingletonFormManager<ChatForm>.Show(Chatter.FindChatter("bob@localhost"));
             Send(form, "  ");
@@ -73,7 +74,7 @@ namespace AlvaLix.Tests
             Assert.Equal(1, Logged("bob@localhost", "hello from the window"));
             Assert.Equal(0, Logged("bob@localhost", "  "));
 
-            bob.Send(new MessageS { To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "hi alice" });
+            bob.Send(new Message { To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "hi alice" });
             Assert.True(WaitFor(() => Find<RichTextBoxEx>(form, r => r.ReadOnly).Text.Contains("hi alice")));
             Assert.Contains(LogManagerFacade.ChatLogManager.FindAll(), m => m.Body == "hi alice" && !m.Unread);
             form.Close();
@@ -120,7 +121,7 @@ namespace AlvaLix.Tests
             ColleagueNode node = new ColleagueNode(Colleague.GetColleague("bob@localhost"));
             bool noticed = false;
             node.OnMessageArrived += delegate { noticed = true; };
-            bob.Send(new MessageS { To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "are you in" });
+            bob.Send(new Message { To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "are you in" });
             Assert.True(WaitFor(() => noticed && node.UnreadMessageCount > 0));
             Assert.IsAssignableFrom<IColleague>(LogManagerFacade.RecentContactManager.RecentContactList.First().ContactObject);
 
@@ -137,7 +138,7 @@ namespace AlvaLix.Tests
             MessageBoxForm.Instance.Show();
             MessageBoxForm.Instance.Close();
             IChatter carol = Chatter.FindChatter("carol@localhost");
-            IChatMessage line = LogManagerFacade.ChatLogManager.Create(new MessageS { From = new Jid("carol@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "after the centre closed" }, ChatScene.OneToOne, carol);
+            IChatMessage line = LogManagerFacade.ChatLogManager.Create(new Message { From = new Jid("carol@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "after the centre closed" }, ChatScene.OneToOne, carol);
             // Queued on another thread, as the message thread does.
             Exception thrown = null;
             Thread thread = new Thread(() => { try { carol.AppendMessage(line); } catch (Exception e) { thrown = e; } });
@@ -180,7 +181,7 @@ namespace AlvaLix.Tests
         [Fact]
         public void AWorkGroupLineReachesAMemberAndTheRoomEchoIsNotLoggedTwice()
         {
-            MessageS received = null;
+            Message received = null;
             XmppClientConnection bob = Login("bob", m => received = m);
             Jid room = new Jid("team" + Guid.NewGuid().ToString("N"), ManagerFacade.SessionManager.WorkGroupService, null);
             IWorkGroup workGroup = ManagerFacade.WorkGroupManager.Create(room, ManagerFacade.SessionManager.Myself.Jid, "Team", "", "", true);
@@ -210,7 +211,7 @@ namespace AlvaLix.Tests
         [Fact]
         public void ADepartmentLineGoesToNoOneOutsideAndALineToTheDepartmentShowsInItsWindow()
         {
-            MessageS received = null;
+            Message received = null;
             XmppClientConnection bob = Login("bob", m => received = m);
             IDepartment department = ManagerFacade.SessionManager.Myself.GetSelfDepartment();
             DepartmentChatForm form = SingletonFormManager<DepartmentChatForm>.Show(department);
@@ -218,7 +219,7 @@ namespace AlvaLix.Tests
             Assert.False(WaitFor(() => received != null, 1500));
             Assert.Equal(1, Logged(department.Jid.Bare, "to my department"));
 
-            bob.Send(new MessageS { To = department.Jid, Type = MessageType.chat, Body = "hello head office" });
+            bob.Send(new Message { To = department.Jid, Type = MessageType.chat, Body = "hello head office" });
             Assert.True(WaitFor(() => Find<RichTextBoxEx>(form, r => r.ReadOnly).Text.Contains("hello head office")));
             Assert.Equal(1, Logged(department.Jid.Bare, "hello head office"));
             form.Close();

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using agsXMPP;
 using agsXMPP.protocol.client;
+using Message = agsXMPP.protocol.client.Message;
 using AlvaLix.Common.Nodes;
 using AlvaLix.Common.RichTextBox;
 using AlvaLix.Common.Trees;
@@ -64,7 +65,7 @@ namespace AlvaLix.Tests
             IChatter bob = Chatter.FindChatter("bob@localhost");
             for (int i = 0; i <= 50; i++)
             {
-                MessageS m = new MessageS { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "hist-" + i.ToString("00") };
+                Message m = new Message { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "hist-" + i.ToString("00") };
                 LogManagerFacade.ChatLogManager.ChangeUnread(LogManagerFacade.ChatLogManager.Create(m, ChatScene.OneToOne, bob), false);
             }
             MessageManageForm form = MessageManageForm.Instance;

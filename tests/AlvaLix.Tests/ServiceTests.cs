@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using agsXMPP;
 using agsXMPP.protocol.client;
+using Message = agsXMPP.protocol.client.Message;
 using AlvaLix.Entities;
 using AlvaLix.Entities.Help;
 using AlvaLix.Entities.Impl;
@@ -133,9 +134,9 @@ namespace AlvaLix.Tests
         public void OnlyTheUnreadIncomingChatComesBackOnLoad()
         {
             IChatter bobChatter = Chatter.FindChatter("bob@localhost");
-            MessageS read = new MessageS { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "seen already" };
+            Message read = new Message { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "seen already" };
             LogManagerFacade.ChatLogManager.ChangeUnread(LogManagerFacade.ChatLogManager.Create(read, ChatScene.OneToOne, bobChatter), false);
-            MessageS incoming = new MessageS { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "are you there" };
+            Message incoming = new Message { From = new Jid("bob@localhost/test"), To = new Jid("alice@localhost"), Type = MessageType.chat, Body = "are you there" };
             LogManagerFacade.ChatLogManager.Create(incoming, ChatScene.OneToOne, bobChatter);
             LogManagerFacade.ChatLogManager.LoadUnreadChatMessage();
             for (int i = 0; i < 50 && bobChatter.UnreadMessageQueue.MessageCount == 0; i++)

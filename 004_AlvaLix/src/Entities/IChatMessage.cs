@@ -97,7 +97,7 @@ namespace AlvaLix.Entities
         /// The protocol message behind this one. Its headers carry the custom type that MessageFlag
         /// reflects.
         /// </summary>
-        MessageS InnerMessage { get; }
+        Message InnerMessage { get; }
 
         /// <summary>
         /// 未读

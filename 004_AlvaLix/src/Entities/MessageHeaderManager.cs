@@ -15,7 +15,7 @@ namespace AlvaLix.Entities
         /// Any message without headers is TextChatMessage. One with a non-empty custom type header is
         /// CustomMessage.
         /// </summary>
-        public static ChatMessageType GetChatMsgType(this MessageS messageS)
+        public static ChatMessageType GetChatMsgType(this Message messageS)
         {
             if (messageS.Headers == null)
                 return ChatMessageType.TextChatMessage;
@@ -31,7 +31,7 @@ namespace AlvaLix.Entities
         /// <summary>
         /// Maps the type header back to an enum value. Unknown or empty values give Undefined.
         /// </summary>
-        public static CustomMsgType GetCustomMsgType(this MessageS messageS)
+        public static CustomMsgType GetCustomMsgType(this Message messageS)
         {
             if (messageS.Headers == null)
                 return CustomMsgType.Undefined;
@@ -70,12 +70,12 @@ namespace AlvaLix.Entities
         /// <summary>
         /// Sets only the type header, with no value header.
         /// </summary>
-        public static void SetHeaderValue(this MessageS messageS, CustomMsgType customMsgType)
+        public static void SetHeaderValue(this Message messageS, CustomMsgType customMsgType)
         {
             SetHeaderValue(messageS, customMsgType, null);
         }
 
-        public static void SetHeaderValue(this MessageS messageS, CustomMsgType customMsgType, string customMsgValue)
+        public static void SetHeaderValue(this Message messageS, CustomMsgType customMsgType, string customMsgValue)
         {
             // Replaces any existing headers, so earlier headers on the message are lost.
             messageS.Headers = new Headers();
@@ -91,7 +91,7 @@ namespace AlvaLix.Entities
         /// Returns the custom value header, or an empty string when there are no headers, no value
         /// header, or the value is null.
         /// </summary>
-        public static string GetHeaderValue(this MessageS messageS)
+        public static string GetHeaderValue(this Message messageS)
         {
             if (messageS.Headers == null)
                 return string.Empty;

@@ -5,7 +5,6 @@ using agsXMPP.Xml.Dom;
 using agsXMPP.protocol.client;
 using AlvaLix.Entities;
 using AlvaLix.Services;
-using System.Windows.Forms;
 using AlvaLix.Entities.Help;
 using agsXMPP.protocol.x.muc.iq.user;
 using agsXMPP.protocol.iq.roster;
@@ -271,7 +270,7 @@ namespace AlvaLix.Services
         /// </summary>
         public IChatMessage SendMessage(IChatSession chatSession, ChatScene scene, string body, string bodyRtf)
         {
-            MessageS msg = new MessageS();
+            Message msg = new Message();
             msg.Type = scene == ChatScene.WorkGroup ? MessageType.groupchat : (scene == ChatScene.DepartmentGroup ? MessageType.user : MessageType.chat);
             msg.From = Connection.MyJID;
             msg.To = chatSession.Jid;
@@ -318,7 +317,7 @@ namespace AlvaLix.Services
             string from = chatter.Name;
             DateTime time = ManagerFacade.TimerManager.Now;
 
-            MessageS msg = new MessageS();
+            Message msg = new Message();
             msg.From = iq.From;
             msg.To = iq.To;
             msg.Type = msgType;

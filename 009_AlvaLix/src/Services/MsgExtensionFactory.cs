@@ -13,11 +13,11 @@ namespace AlvaLix.Services
         /// Builds an outgoing message from the signed-in user, with one custom header set. The send
         /// time is local time.
         /// </summary>
-        public static MessageS Create(MessageType type, Jid to, CustomMsgType customMsgType,string headerValue)
+        public static Message Create(MessageType type, Jid to, CustomMsgType customMsgType,string headerValue)
         {
             Jid from = ManagerFacade.SessionManager.Myself.Jid;
             string name = ManagerFacade.SessionManager.Myself.Name;
-            MessageS msg = new MessageS();
+            Message msg = new Message();
             msg.Type = type;
             msg.From = from;
             msg.To = to;

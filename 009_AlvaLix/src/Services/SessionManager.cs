@@ -429,7 +429,7 @@ namespace AlvaLix.Services
         }
 
         
-        void connection_OnMessage(object sender, MessageS msg)
+        void connection_OnMessage(object sender, Message msg)
         {
             DebugWrite("OnMessage");
         }

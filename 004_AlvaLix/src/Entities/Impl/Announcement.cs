@@ -25,7 +25,7 @@ namespace AlvaLix.Entities.Impl {
         /// Builds an announcement from a message, with the subject as title and the body as
         /// content. The other fields keep their defaults, so Unread is false.
         /// </summary>
-        public Announcement(agsXMPP.protocol.client.MessageS msg)
+        public Announcement(agsXMPP.protocol.client.Message msg)
         {
             this.Title = msg.Subject;
             this.Content = msg.Body;

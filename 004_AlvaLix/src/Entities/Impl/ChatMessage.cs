@@ -12,7 +12,7 @@ namespace AlvaLix.Entities.Impl
         /// <summary>
         /// 消息节点，可以为空
         /// </summary>
-        private MessageS innerMessage;
+        private Message innerMessage;
         private IChatSession chatSession;
 
 
@@ -26,7 +26,7 @@ namespace AlvaLix.Entities.Impl
         /// <summary>
         /// 原始的Xmpp消息，如果有的话
         /// </summary>
-        public agsXMPP.protocol.client.MessageS InnerMessage
+        public agsXMPP.protocol.client.Message InnerMessage
         {
             get { return innerMessage; }
         }
@@ -56,7 +56,7 @@ namespace AlvaLix.Entities.Impl
         /// From and To go through their setters, which already fill the bare strings. The bare
         /// strings are then set again from msg.
         /// </summary>
-        protected ChatMessage(MessageS msg, DateTime sendTime, ChatScene scene, IChatSession chatSession)
+        protected ChatMessage(Message msg, DateTime sendTime, ChatScene scene, IChatSession chatSession)
             : this(scene, chatSession)
         {
             if (msg != null)

@@ -16,10 +16,10 @@ namespace AlvaLix.Entities.Impl
         public TextChatMessage() { }
 
         /// <summary>
-        /// Built from an incoming MessageS; the message starts unread and flagged as a dialog
+        /// Built from an incoming Message; the message starts unread and flagged as a dialog
         /// message.
         /// </summary>
-        public TextChatMessage(MessageS messageS, DateTime sendTime, ChatScene scene, string senderName, IChatSession chatSession)
+        public TextChatMessage(Message messageS, DateTime sendTime, ChatScene scene, string senderName, IChatSession chatSession)
             : base(messageS, sendTime, scene, chatSession)
         {
             this.Subject = messageS.Subject;
@@ -32,7 +32,7 @@ namespace AlvaLix.Entities.Impl
         }
 
         /// <summary>
-        /// Same as the MessageS overload but copies from an existing IChatMessage, taking its Rtf
+        /// Same as the Message overload but copies from an existing IChatMessage, taking its Rtf
         /// as the body.
         /// </summary>
         public TextChatMessage(IChatMessage messageS, DateTime sendTime, ChatScene scene, string senderName, IChatSession chatSession)

@@ -496,7 +496,7 @@ namespace AlvaLix.Services.FileTransfer
         /// </summary>
         public void SendFileCompeletedMsg(MessageType type)
         {
-            MessageS msg = MsgExtensionFactory.Create(type, TargetJid, CustomMsgType.FileCompleted, Sid);
+            Message msg = MsgExtensionFactory.Create(type, TargetJid, CustomMsgType.FileCompleted, Sid);
             Connection.Send(msg);
         }
         #endregion
@@ -522,7 +522,7 @@ namespace AlvaLix.Services.FileTransfer
         public void SendCancelFileMsg(bool transferOnlineToOffline)
         {
             CustomMsgType cmt = transferOnlineToOffline ? CustomMsgType.OnlineToOffline : CustomMsgType.FileCancelMessage;
-            MessageS msg = MsgExtensionFactory.Create(MessageType.chat, FileMessage.To, cmt, Sid);
+            Message msg = MsgExtensionFactory.Create(MessageType.chat, FileMessage.To, cmt, Sid);
 
             Connection.Send(msg);
             FileMessage.MsgId = msg.MsgId;

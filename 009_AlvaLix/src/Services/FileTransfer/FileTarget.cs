@@ -726,7 +726,7 @@ namespace AlvaLix.Services.FileTransfer
             bool sendSuccess = (this.offlineType == FileElementTag.TransferFile);
             CustomMsgType customMsgType = sendSuccess ? CustomMsgType.OfflineFileAcceptSuccess : CustomMsgType.ChatImageMessage;
             string msgContent = this.FileMessage.FileName + ";" + StringUtils.HRSize(this.FileMessage.FileSize) + ";" + sendSuccess;
-            MessageS messageS = MsgExtensionFactory.Create(MessageType.chat, InitiatorJid, customMsgType, msgContent);
+            Message messageS = MsgExtensionFactory.Create(MessageType.chat, InitiatorJid, customMsgType, msgContent);
             Connection.Send(messageS);
         }
         /// <summary>

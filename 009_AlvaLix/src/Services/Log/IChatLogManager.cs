@@ -11,8 +11,8 @@ namespace AlvaLix.Services.Log
     /// </summary>
     public interface IChatLogManager : ILocalEntityManager<IChatMessage, MessageDao>
     {
-        IChatMessage Create(MessageS messageS, ChatScene scene, string senderName, IChatSession chatSession);
-        IChatMessage Create(MessageS messageS, ChatScene scene, IChatter chatter);
+        IChatMessage Create(Message messageS, ChatScene scene, string senderName, IChatSession chatSession);
+        IChatMessage Create(Message messageS, ChatScene scene, IChatter chatter);
         IChatMessage Create(IChatMessage chatMessage);
         IChatMessage Create(IFileChatMessage fileMessage, IChatter chatter);
         string GetSenderName(IChatter chatter);

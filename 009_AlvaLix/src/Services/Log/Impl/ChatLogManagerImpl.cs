@@ -16,12 +16,12 @@ namespace AlvaLix.Services.Log.Impl
     /// </summary>
     public class ChatLogManagerImpl : LocalEntityManagerBase<IChatMessage, MessageDao>, IChatLogManager
     {
-        public IChatMessage Create(MessageS messageS, ChatScene scene, string senderName, IChatSession chatSession)
+        public IChatMessage Create(Message messageS, ChatScene scene, string senderName, IChatSession chatSession)
         {
             return Create(new TextChatMessage(messageS, ManagerFacade.TimerManager.Now, scene, senderName, chatSession));
         }
 
-        public IChatMessage Create(MessageS messageS, ChatScene scene, IChatter chatter)
+        public IChatMessage Create(Message messageS, ChatScene scene, IChatter chatter)
         {
             return Create(messageS, scene, GetSenderName(chatter), chatter);
         }

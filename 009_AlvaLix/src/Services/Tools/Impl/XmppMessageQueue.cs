@@ -45,7 +45,7 @@ namespace AlvaLix.Services.Tools.Impl
             thread.Start();
         }
 
-        private void XmppConnection_OnMessage(object sender, agsXMPP.protocol.client.MessageS msg)
+        private void XmppConnection_OnMessage(object sender, agsXMPP.protocol.client.Message msg)
         {
             Enqueue(msg);
         }
@@ -97,9 +97,9 @@ namespace AlvaLix.Services.Tools.Impl
                     LogManagerFacade.RecentContactManager.Register(chatter);
                 }
             }
-            if (obj is agsXMPP.protocol.client.MessageS)
+            if (obj is agsXMPP.protocol.client.Message)
             {
-                agsXMPP.protocol.client.MessageS msg = obj as agsXMPP.protocol.client.MessageS;
+                agsXMPP.protocol.client.Message msg = obj as agsXMPP.protocol.client.Message;
                 CustomMsgType customMsgType = msg.GetCustomMsgType();
                 // The arrival sound needs the user's sound setting on, and is never played for the
                 // ipcc or pcr custom types.
@@ -162,7 +162,7 @@ namespace AlvaLix.Services.Tools.Impl
             }
         }
 
-        private void ProcessWorkGroupInviteMsg(agsXMPP.protocol.client.MessageS msg)
+        private void ProcessWorkGroupInviteMsg(agsXMPP.protocol.client.Message msg)
         {
             User muWorkGroup = msg.SelectSingleElement<User>();
             // A MUC user element without an invite is ignored.
@@ -183,7 +183,7 @@ namespace AlvaLix.Services.Tools.Impl
             NotifyMessageBox.Instance.AddFirst(announcement);
         }
 
-        private void ProcessDepartmentMsg(agsXMPP.protocol.client.MessageS msg)
+        private void ProcessDepartmentMsg(agsXMPP.protocol.client.Message msg)
         {
             // The sender's user part must be numeric; long.Parse throws on anything else, and
             // nothing here catches it.
@@ -246,7 +246,7 @@ namespace AlvaLix.Services.Tools.Impl
             ProcessChatSession(chatMessage);
         }
 
-        private void ProcessWorkGroupChatMsg(agsXMPP.protocol.client.MessageS msg)
+        private void ProcessWorkGroupChatMsg(agsXMPP.protocol.client.Message msg)
         {
             if (msg.MucUser != null)
             {
@@ -298,7 +298,7 @@ namespace AlvaLix.Services.Tools.Impl
         /// a side effect. Returns the chatter's name, or null when no chatter is known for that
         /// JID.
         /// </summary>
-        private string GetAccountName(string accountName, ref agsXMPP.protocol.client.MessageS msg)
+        private string GetAccountName(string accountName, ref agsXMPP.protocol.client.Message msg)
         {
             Jid from = new Jid(accountName, ManagerFacade.SessionManager.Server, null);
             msg.To = from;
@@ -325,7 +325,7 @@ namespace AlvaLix.Services.Tools.Impl
             }
         }
 
-        private void ProcessPrivateMsg(agsXMPP.protocol.client.MessageS msg)
+        private void ProcessPrivateMsg(agsXMPP.protocol.client.Message msg)
         {
             // Messages from unknown senders are dropped before any message object is created.
             IChatter chatter = Chatter.FindChatter(msg.From.Bare);

@@ -124,7 +124,7 @@ namespace agsXMPP.protocol.x.muc
 
         public void ChangeSubject(Jid room, string subject)
         {
-            MessageS m = GroupMessage(room);
+            Message m = GroupMessage(room);
             m.Subject = subject;
             connection.Send(m);
         }
@@ -136,7 +136,7 @@ namespace agsXMPP.protocol.x.muc
 
         public void Invite(Jid[] to, Jid room, string reason)
         {
-            MessageS m = new MessageS();
+            Message m = new Message();
             m.To = room;
             User x = new User();
             foreach (Jid j in to)
@@ -200,9 +200,9 @@ namespace agsXMPP.protocol.x.muc
             connection.Send(GroupMessage(room, notice, string.Join(";", jids)));
         }
 
-        private MessageS GroupMessage(Jid room, string type = null, string value = null)
+        private Message GroupMessage(Jid room, string type = null, string value = null)
         {
-            MessageS m = new MessageS();
+            Message m = new Message();
             m.To = room;
             m.Type = MessageType.groupchat;
             if (type != null)

@@ -42,7 +42,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
         /// <param name="senderName">发送人姓名。</param>
         /// <param name="chatSession">聊天会话项</param>
         /// <param name="customMsgType">自定义消息类型</param>
-        public CustomMessage(MessageS msg, System.DateTime sendTime, ChatScene scene, string senderName, IChatSession chatSession, CustomMsgType customMsgType)
+        public CustomMessage(Message msg, System.DateTime sendTime, ChatScene scene, string senderName, IChatSession chatSession, CustomMsgType customMsgType)
             : base(msg, sendTime, scene, chatSession) {
 
             Subject = msg.Subject;
@@ -55,7 +55,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             ProcessMessage(msg);
         }
 
-        private void ProcessMessage(MessageS msg) {
+        private void ProcessMessage(Message msg) {
             switch (customMsgType) {
                 case CustomMsgType.OfflineFileAcceptSuccess:
                 case CustomMsgType.WorkGroupAddOfflineFile:
@@ -95,13 +95,13 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
         }
 
 
-        private void ProcessInputStatus(MessageS msg) {
+        private void ProcessInputStatus(Message msg) {
             Stored = false;
             NeedAppendMsgQueue = false;
             Unread = false;
         }
 
-        private void ProcessOfflineFileMessage(MessageS msg) {
+        private void ProcessOfflineFileMessage(Message msg) {
             string content = GetOfflineFileContent(msg);
 
             Body = content;
@@ -110,14 +110,14 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             Unread = true;
         }
 
-        private void ProcessChatImageMessage(MessageS msg) {
+        private void ProcessChatImageMessage(Message msg) {
             Body = MessageHeaderManager.GetHeaderValue(msg);
             Stored = false;
             NeedAppendMsgQueue = true;
             Unread = false;
         }
 
-        private void ProcessFileCancelMessage(MessageS msg) {
+        private void ProcessFileCancelMessage(Message msg) {
             Body = MessageHeaderManager.GetHeaderValue(msg);
             Stored = false;
             NeedAppendMsgQueue = false;
@@ -126,14 +126,14 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             CancelFileFilckMsgNotify(Body);
         }
 
-        private void ProcessWorkGroupAddFile(MessageS msg) {
+        private void ProcessWorkGroupAddFile(Message msg) {
             Body = MessageHeaderManager.GetHeaderValue(msg);
             Stored = true;
             NeedAppendMsgQueue = true;
             Unread = true;
         }
 
-        private void ProcessWorkGroupAddMember(MessageS msg) {
+        private void ProcessWorkGroupAddMember(Message msg) {
             IWorkGroup workGroup = WorkGroup.FindWorkGroup(msg.From.Bare);
             string jidStrings = MessageHeaderManager.GetHeaderValue(msg);
             string[] jidStrs = jidStrings.Split(';');
@@ -153,7 +153,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             Unread = false;
         }
 
-        private void ProcessWorkGroupDelMember(MessageS msg) {
+        private void ProcessWorkGroupDelMember(Message msg) {
             IWorkGroup workGroup = WorkGroup.FindWorkGroup(msg.From.Bare);
             string jidStrings = MessageHeaderManager.GetHeaderValue(msg);
             string[] jidStrs = jidStrings.Split(';');
@@ -172,7 +172,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             Unread = false;
         }
 
-        private void ProcessWorkGroupNameChanged(MessageS msg) {
+        private void ProcessWorkGroupNameChanged(Message msg) {
             IWorkGroup workGroup = WorkGroup.FindWorkGroup(msg.From.Bare);
             string values = MessageHeaderManager.GetHeaderValue(msg);
             string[] valueArray = values.Split(';');
@@ -185,7 +185,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             Unread = false;
         }
 
-        private void ProcessWorkGroupSubjectChanged(MessageS msg) {
+        private void ProcessWorkGroupSubjectChanged(Message msg) {
             IWorkGroup workGroup = WorkGroup.FindWorkGroup(msg.From.Bare);
             workGroup.Announcement = msg.Subject;
             Stored = false;
@@ -193,7 +193,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             Unread = false;
         }
 
-        private void ProcessOfflineFileCancel(MessageS msg) {
+        private void ProcessOfflineFileCancel(Message msg) {
             Body = GetOfflineFileCanel(msg);
             Stored = false;
             NeedAppendMsgQueue = true;
@@ -241,7 +241,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
         /// 取得离线文件消息。
         /// </summary>
         /// <returns>离线文件消息。</returns>
-        private string GetOfflineFileContent(MessageS message) {
+        private string GetOfflineFileContent(Message message) {
             string content = MessageHeaderManager.GetHeaderValue(message);
             string[] contentArray = content.Split(';');
 
@@ -258,7 +258,7 @@ namespace AlvaLix.Entities.Tools.IM.Impl {
             return messageShowContent;
         }
 
-        private string GetOfflineFileCanel(MessageS message) {
+        private string GetOfflineFileCanel(Message message) {
             string content = MessageHeaderManager.GetHeaderValue(message);
             string[] contentAry = content.Split(';');
 

@@ -1,4 +1,4 @@
-// Stands in for the agsXMPP library part protocol.client.Message (named MessageS in this project's build), written from this project's callers.
+// Stands in for the agsXMPP library part protocol.client.Message, written from this project's callers.
 using System;
 using agsXMPP.protocol.Base;
 using agsXMPP.protocol.extensions.shim;
@@ -19,11 +19,11 @@ namespace agsXMPP.protocol.client
         user
     }
 
-    public delegate void MessageHandler(object sender, MessageS msg);
+    public delegate void MessageHandler(object sender, Message msg);
 
-    public class MessageS : Stanza
+    public class Message : Stanza
     {
-        public MessageS()
+        public Message()
         {
             TagName = "message";
             Namespace = XmppUri.CLIENT;
