@@ -1,17 +1,23 @@
 using System;
+using AlvaLix.Common;
 
 namespace AlvaLix.Entities.Import
 {
     public class StringColumnInfo : ColumnInfo<string>
     {
-        public StringColumnInfo(String name,bool isNecessary) : base(name,isNecessary)
-        {
-        }
+        public StringColumnInfo(string name, bool isNecessary) : base(name, isNecessary) { }
 
-        protected override String Cast(object value)
+        /// <summary>
+        /// A required column rejects an empty value by throwing. An optional column returns
+        /// whatever the cell's ToString gives. value must not be null.
+        /// </summary>
+        protected override string Cast(object value)
         {
-            // A DBNull cell is not null, so it gives its string form rather than null.
-            return ( null == value ? null : value.ToString() );
+            if (IsNecessary&&string.IsNullOrEmpty(value.ToString()))
+            {
+                throw new Exception();
+            }
+            return value.ToString();
         }
     }
 }

@@ -1,17 +1,15 @@
-using AlvaLix.Entities;
-
 namespace AlvaLix.Services.Log
 {
-    public interface ICallLogManager : ILocalEntityManager<ICallLog>
+    using AlvaLix.Daos;
+    using AlvaLix.Entities;
+
+    /// <summary>
+    /// Stores call records locally; separate entry points add, save, or update the recording path.
+    /// </summary>
+    public interface ICallLogManager : ILocalEntityManager<ICallLog, CallLogDao>
     {
         void AddCallLog(ICallLog callLog);
         void SaveCallLog(ICallLog callLog);
-
-        /// <summary>
-        /// 修改音频文件
-        /// </summary>
-        /// <param name="callLog"></param>
-        /// <param name="recordPath"></param>
         void UpdateCallLogForRecordPath(ICallLog callLog, string recordPath);
     }
 }

@@ -1,18 +1,18 @@
-using agsXMPP.protocol.iq.Base;
 using agsXMPP.Xml.Dom;
 using agsXMPP.protocol.iq.roster;
+using agsXMPP.protocol.x.data;
+using AlvaLix.Enums;
 
 namespace AlvaLix.Xmpp.Protocol.Iq.Contact
 {
     /// <summary>
-    /// 个人通讯录　群组
+    /// Adds no members to ContactGroupBaseS; it is the group type that PrivateContactS.GroupList
+    /// selects.
     /// </summary>
-    public class PrivateContactGroupS : PublicContactGroupBaseS
+    public class PrivateContactGroupS:ContactGroupBaseS
     {
         public PrivateContactGroupS()
-            : base()
         {
-
         }
     }
 }
