@@ -4,7 +4,7 @@
 # because logging off restarts the program on the same display.
 set -eu
 cd "$(dirname "$0")"
-app=002_AlvaLix/bin/Debug/AlvaLix.exe
+app=AlvaLix/bin/Debug/AlvaLix.exe
 server=stubs/XmppServer/bin/Debug/XmppServer.exe
 [ -f "$app" ] && [ -f "$server" ] || dotnet build AlvaLix.sln -nologo -v q
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }

@@ -21,7 +21,7 @@ namespace AlvaLix.Tests
         public void RightClickOnAColleagueAddsTheConfiguredPluginItemForThatColleague()
         {
             string bin = Path.GetDirectoryName(typeof(PluginMenuTests).Assembly.Location) + "/";
-            string program = Path.GetFullPath(bin + "../../../../002_AlvaLix/bin/Debug/");
+            string program = Path.GetFullPath(bin + "../../../../AlvaLix/bin/Debug/");
             Directory.CreateDirectory(bin + "plugins");
             File.Copy(program + "plugins/Hello.dll", bin + "plugins/Hello.dll", true);
             // The plug-in's path in App.config is relative to the program's folder, where the program runs.

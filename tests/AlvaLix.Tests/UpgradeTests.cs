@@ -66,7 +66,7 @@ namespace AlvaLix.Tests
         public void ProgramStartsTheUpdaterForANewerVersionWhichInstallsTheFileAndRestartsIt()
         {
             string url = Publish("9.9.9.9");
-            string dir = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UpgradeTests).Assembly.Location), "../../../../002_AlvaLix/bin/Debug"));
+            string dir = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(UpgradeTests).Assembly.Location), "../../../../AlvaLix/bin/Debug"));
             foreach (string f in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
             {
                 string to = Path.Combine(app, f.Substring(dir.Length + 1));
