@@ -312,8 +312,9 @@ namespace AlvaLix.Tools.IM
                 return;
             }
 
-            // The room is registered once under the bare JID of the responding room, so a repeated
-            // callback for the same room does not add a second entry.
+            // The room is registered once under the lower-cased bare JID of the responding room, as
+            // WorkGroupManager looks it up, so a repeated callback for the same room does not add a
+            // second entry.
             if (!WorkGroup.All.ContainsKey(iq.From.Bare.ToLower()))
             {
                 WorkGroup.All.Add(iq.From.Bare.ToLower(), workGroup);

@@ -59,9 +59,9 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group
 
         #region 拖拽处理
         /// <summary>
-        /// A drop on the control itself first opens a new upload form. UploadFiles then finds an
-        /// UploadFileForm in maskPanel. A drop on the mask panel or its form assumes the upload
-        /// form is already showing.
+        /// A drop on the control itself first opens a new upload form, and is ignored while Upload is
+        /// disabled. UploadFiles then finds an UploadFileForm in maskPanel. A drop on the mask panel
+        /// or its form assumes the upload form is already showing.
         /// </summary>
         private void OnFileDragDrop(object sender, DragEventArgs e)
         {

@@ -108,8 +108,8 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // On cancel the list stays hidden behind the loading error, and upload stays disabled
-            // because there is no list to refresh into.
+            // On cancel or failure the list stays hidden behind the loading error, and upload stays
+            // disabled because there is no list to refresh into.
             if (e.Cancelled || e.Error != null)
             {
                 this.btnUpload.Enabled = false;
@@ -123,7 +123,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
                 this.btnUpload.Enabled = true;
             }
             // Runs on both paths so the page bar always gets a data source; when the load was
-            // cancelled it builds an empty list first, giving zero pages.
+            // cancelled or failed it builds an empty list first, giving zero pages.
             this.SetPageBarDatasource();
             this.pageBar.IsEnabled = !e.Cancelled && e.Error == null;
             this.btnRefresh.Enabled = true;
@@ -532,7 +532,7 @@ namespace AlvaLix.ControlLib.Tools.IM.Control.Group.WorkGroup
         private void OnFileDragDrop(object sender, DragEventArgs e)
         {
             // A drop on the main window opens the upload form first, because UploadFiles adds the
-            // files to whatever upload form is currently shown.
+            // files to whatever upload form is currently shown; while upload is disabled it is ignored.
             if (sender == this)
             {
                 if (!this.btnUpload.Enabled)
