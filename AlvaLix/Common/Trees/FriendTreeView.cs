@@ -57,11 +57,6 @@ namespace AlvaLix.Common.Trees
         private XmppClientConnection connection = ManagerFacade.SessionManager.XmppConnection;
 
         /// <summary>
-        /// 缓存好友组节点
-        /// </summary>
-        private Dictionary<String, FriendGroupNode> friendGroupNodes = new Dictionary<string, FriendGroupNode>();
-
-        /// <summary>
         /// 好友组节点
         /// </summary>
         private FriendGroupNode friendGroupNode;
@@ -122,10 +117,6 @@ namespace AlvaLix.Common.Trees
             FriendGroupNode node = new FriendGroupNode(group);
             // Fixed groups cannot be renamed in the tree.
             node.IsEditable = !group.IsFixed;
-
-            // Group names are the cache key and must be unique; Add throws on a name already
-            // cached. GetGroupNode checks for this before calling.
-            friendGroupNodes.Add(group.Name, node);
             return node;
         }
 
@@ -159,24 +150,6 @@ namespace AlvaLix.Common.Trees
             }
         }
 
-        /// <summary>
-        /// 获取指定好友分组
-        /// </summary>
-        /// <param name="group"></param>
-        /// <returns></returns>
-        private FriendGroupNode GetGroupNode(IFriendGroup group)
-        {
-            FriendGroupNode groupNode;
-            if (friendGroupNodes.ContainsKey(group.Name))
-            {
-                groupNode = friendGroupNodes[group.Name];
-            }
-            else
-            {
-                groupNode = CreateGroupNode(group);
-            }
-            return groupNode;
-        }
         #endregion
 
         #region 公共方法
@@ -191,7 +164,6 @@ namespace AlvaLix.Common.Trees
 
             BeginUpdate();
             Nodes.Clear();
-            friendGroupNodes.Clear();
 
             friendGroupNode = CreateGroupNode(new MyFriendGroup());
             int imageIndex = GetImageIndex("treeNodeCollapse");
