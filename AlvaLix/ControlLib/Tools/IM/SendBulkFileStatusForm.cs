@@ -417,10 +417,9 @@ namespace AlvaLix.ControlLib.Tools.IM
 					// total can reach the row count again when it finishes.
 					lock (this.failureCountLock)
 					{
-						// The field is changed directly so the setter does not start the next
-						// queued file as well.
-						this.failureCount--;
-						this.IsCompelted = false;
+						// The FailureCount setter also calls StartNextFileTransfer, which starts
+						// nothing while the queue's current file is still being sent.
+						this.FailureCount--;
 					}
 					this.SendOfflineFile(fi);
 				}
