@@ -196,9 +196,7 @@ namespace AlvaLix.Daos
         {
             string[] phones = phone.Split(',');
             List<DbParameter> parameters = new List<DbParameter>();
-            // The parenthesis keeps the OR-ed phone terms under the date range, which AND would
-            // otherwise bind only to the first term.
-            string sql = "TalkTime between @dateStart and @dateEnd and(";
+            string sql = "TalkTime between @dateStart and @dateEnd";
             string orderBy = "TalkTime desc";
             string phoneSql = "";
             int count = 0;
@@ -217,8 +215,12 @@ namespace AlvaLix.Daos
                     parameters.Add(p);
                 }
             }
-            // With no non-empty phone only the date range applies.
-            sql = phoneSql.Equals("") ? "TalkTime between @dateStart and @dateEnd" : sql + phoneSql + ")";
+            // With no non-empty phone only the date range applies. The parenthesis keeps the OR-ed
+            // phone terms under the date range, which AND would otherwise bind only to the first term.
+            if (!phoneSql.Equals(""))
+            {
+                sql += " and(" + phoneSql + ")";
+            }
             DbParameter p1 = CreateParameter("@dateStart", dateStart);
             {
                 DbParameter p2 = CreateParameter("@dateEnd", dateEnd);
