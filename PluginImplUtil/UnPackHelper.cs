@@ -45,15 +45,17 @@ namespace PluginImplUtil
                 process.StartInfo.CreateNoWindow = true;
                 process.Start();
                 process.WaitForExit();
-                // The exit code is only written to the console. A nonzero code does not throw, so
-                // the caller cannot tell success from failure.
+                // A nonzero exit code throws, so the caller does not go on without the archive.
                 if (process.HasExited)
                 {
                     int returnValue = process.ExitCode;
                     if (returnValue == 0)
                         Console.WriteLine("{0} 正常完成", returnValue.ToString());
                     else
+                    {
                         Console.WriteLine("{0} 非正常结束", returnValue.ToString());
+                        throw new ApplicationException(string.Format("{0} 非正常结束", returnValue), typeof(UnPackHelper).FullName);
+                    }
                 }
                 Console.WriteLine("压缩完成");
             }

@@ -265,6 +265,11 @@ namespace Update
             {
                 Config.AddLog(exp.Message + Environment.NewLine + exp.GetType() + Environment.NewLine
                     + exp.Message + Environment.NewLine + exp.ToString());
+                // The user is told; 取消 then ends the update.
+                if (!this.IsDisposed)
+                {
+                    this.Invoke(new ShowMsgBoxHandler(ShowMsg), exp.Message, Config.ProductName);
+                }
             }
         }
 

@@ -24,7 +24,13 @@ namespace AlvaLix.Daos
 		private IList<DbParameter> parameters = null;
 
 		public IList<DbParameter> Parameters {
-			set { this.parameters = value; }
+			set {
+				this.parameters = value;
+				// A condition is counted again with its parameters bound.
+				if (!String.IsNullOrEmpty(this.condition)) {
+					this.pager = new Pager(this.dao.GetCount(this.condition, value));
+				}
+			}
 		}		
 
 		public PagerManager(D dao, String condition, String orderby)
@@ -33,7 +39,7 @@ namespace AlvaLix.Daos
 			this.condition = condition;
 			this.orderby = orderby;
 			// This constructor counts before Parameters can be assigned, so a condition with
-			// placeholders is counted with no parameters bound.
+			// placeholders is counted with no parameters bound until Parameters counts it again.
 			if (String.IsNullOrEmpty(condition)) {
 				this.pager = new Pager(dao.GetCount());
 			}

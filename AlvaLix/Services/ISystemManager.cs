@@ -21,9 +21,10 @@ namespace AlvaLix.Services
         string GetConsoleURL();
         string GetTemplateURL();
         /// <summary>
-        /// Returns the server's time, which can differ from the local clock.
+        /// Returns the server's time, which can differ from the local clock. When it cannot be
+        /// read, the local time is returned, or DateTime.MinValue when localTimeOnFailure is false.
         /// </summary>
-        DateTime GetServerTime();
+        DateTime GetServerTime(bool localTimeOnFailure = true);
 
         ServerArgs ServerArgs { get; }
     }

@@ -7,18 +7,18 @@ namespace AlvaLix.Util
     public class ZipWrapper
     {
         /// <summary>
-        /// Text to ANSI bytes, gzip, then Base64. The inner Base64 encode and decode returns the
+        /// Text to UTF-8 bytes, gzip, then Base64. The inner Base64 encode and decode returns the
         /// same bytes.
         /// </summary>
         public static string Compress(string str)
         {
-            return Convert.ToBase64String(ZipWrapper.Compress(Convert.FromBase64String(Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(str)))));
+            return Convert.ToBase64String(ZipWrapper.Compress(Convert.FromBase64String(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(str)))));
         }
 
         public static string Decompress(string str)
         {
             // Expects Base64 gzip data made by Compress; other input throws.
-            return System.Text.Encoding.Default.GetString(ZipWrapper.Decompress(Convert.FromBase64String(str)));
+            return System.Text.Encoding.UTF8.GetString(ZipWrapper.Decompress(Convert.FromBase64String(str)));
         }
 
         public static byte[] Compress(byte[] bytes)

@@ -2,10 +2,12 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using AlvaLix.Common.Select;
 using AlvaLix.ControlLib.Common.Trees;
 using AlvaLix.ControlLib.Common.Trees.Nodes;
+using AlvaLix.ControlLib.Contact.Company;
 using AlvaLix.ControlLib.Contact.Public;
 using AlvaLix.ControlLib.Contact.Select;
 using AlvaLix.Entities.Impl;
@@ -30,6 +32,19 @@ namespace AlvaLix.Tests
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             ContactManagerFacade.CompanyManager.Create("Acme " + tag, null, null, null, null, null, null, null, null, ContactManagerFacade.CompanyGroupManager.GetAll());
             Company acme = ContactManagerFacade.CompanyManager.GetAll().Single(c => c.Name == "Acme " + tag);
+            // The company picker, typed into before its loader has the companies, lists the
+            // matches once they come; closed at once, its loader stops before it reaches the form.
+            using (CompanySearchForm search = new CompanySearchForm())
+            {
+                Find<AlSkin.AlControl.AlTextBox>(search, t => true).Text = tag;
+                search.Show();
+                Assert.True(WaitFor(() => Find<ListBox>(search, l => true).Items.Count == 1));
+            }
+            using (CompanySearchForm closed = new CompanySearchForm())
+            {
+                closed.Show();
+                closed.Close();
+            }
             PublicContactGroup partners = ContactManagerFacade.PublicContactGroupManager.GetAll().Single(g => g.Name == "Partners");
             string name = "Ivy " + tag;
             Action create = () => ContactManagerFacade.PublicContactManager.Create(new BaseInfo(name, "iv", Enums.Sex.Female, null, null, null),
@@ -109,6 +124,18 @@ namespace AlvaLix.Tests
             ContactManagerFacade.PrivateContactManager.Save(kit.Id, baseInfo, contactInfo, position, new PrivateContactGroup[0]);
             Assert.True(WaitFor(() => shownUnder().SequenceEqual(new[] { "默认分组" })));
             Assert.Empty(kit.GroupsProxy.GetValues());
+            // Two saved off the window's thread, as a push arrives, into the emptied group: the
+            // first one's node goes in while the second, which sorts before it, has none yet.
+            Thread saver = new Thread(() =>
+            {
+                ContactManagerFacade.PrivateContactManager.Create(new BaseInfo("Lee " + tag, null, Enums.Sex.Male, null, null, null), contactInfo, position, new[] { from });
+                ContactManagerFacade.PrivateContactManager.Create(new BaseInfo("Kay " + tag, null, Enums.Sex.Male, null, null, null), contactInfo, position, new[] { from });
+            });
+            saver.Start();
+            saver.Join();
+            TreeNode fromNode = tree.Nodes.Cast<TreeNode>().Single(g => g.Text.StartsWith(from.Name + " ("));
+            Assert.True(WaitFor(() => fromNode.Nodes.Count == 2));
+            Assert.Equal(new[] { "Kay " + tag, "Lee " + tag }, fromNode.Nodes.Cast<TreeNode>().Select(n => n.Text.Substring(0, n.Text.IndexOf(tag) + tag.Length)));
             host.Hide();
         }
 

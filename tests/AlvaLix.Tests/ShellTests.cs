@@ -45,6 +45,12 @@ namespace AlvaLix.Tests
             DepartmentNode sales = departments.Single(d => d.Department.Name == "Sales");
             Assert.Contains(sales.ColleagueNodes, c => c.Colleague.UserName == "bob");
             Assert.Equal("Sales (0/2)", sales.Text);
+            // A colleague coming online moves above the offline ones of the department.
+            XmppClientConnection carol = fixture.Connect("carol", c => { });
+            carol.Send(new Presence { To = new Jid("1000000@conference.localhost/carol"), Show = ShowType.chat });
+            Assert.True(WaitFor(() => sales.Nodes.OfType<ColleagueNode>().First().Colleague.UserName == "carol"));
+            carol.Close();
+            Assert.True(WaitFor(() => sales.Text == "Sales (0/2)"));
 
             XmppClientConnection bob = fixture.Connect("bob", c => { });
             // A client announces itself to the company room, as StructureManager.PresentCompany does.

@@ -216,9 +216,9 @@ namespace AlvaLix.Common.Trees
         protected override void OnAfterChatterChanged(TreeNode curNode, OnlineStatus newStatus, OnlineStatus oldStatus)
         {
             base.OnAfterChatterChanged(curNode, newStatus, oldStatus);
-            // When the current user's own state is Online, no re-sorting is done on a colleague's
-            // status change.
-            if ((ManagerFacade.SessionManager.Myself as AlvaLix.Entities.Impl.Chatter).OnlineState == OnlineStatus.Online)
+            // While the current user is offline, no re-sorting is done on a colleague's status
+            // change.
+            if ((ManagerFacade.SessionManager.Myself as AlvaLix.Entities.Impl.Chatter).OnlineState == OnlineStatus.Offline)
             {
                 return;
             }

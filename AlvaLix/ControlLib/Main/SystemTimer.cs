@@ -55,7 +55,7 @@ namespace AlvaLix.ControlLib.Main
         /// <param name="e"></param>
         private static void adjustTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            DateTime time = ManagerFacade.SystemManager.GetServerTime();
+            DateTime time = ManagerFacade.SystemManager.GetServerTime(false);
             // A MinValue reply is treated as a failed fetch and the running clock is kept.
             if (time.CompareTo(DateTime.MinValue) == 0)
             {

@@ -15,9 +15,12 @@ namespace AlvaLix.Entities.Help
 
         public new bool Remove(TKey key)
         {
-            // Detach before removing; this indexer throws on a missing key before either step
-            // runs.
-            this.ReleaseChatter(this[key]);
+            // Detach before removing; a missing key detaches nothing and Remove returns false.
+            TValue value;
+            if (this.TryGetValue(key, out value))
+            {
+                this.ReleaseChatter(value);
+            }
             return base.Remove(key);
         }
 

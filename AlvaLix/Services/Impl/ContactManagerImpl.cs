@@ -169,7 +169,7 @@ namespace AlvaLix.Services.Impl
 
         public IList<IRecentContact> GetRecentContactList()
         {
-            IList<IRecentContact> recentContacts = null;
+            IList<IRecentContact> recentContacts = new List<IRecentContact>(Log.LogManagerFacade.RecentContactManager.RecentContactList);
 
             foreach (IContactObjectRefrence refObj in recentContacts)
             {

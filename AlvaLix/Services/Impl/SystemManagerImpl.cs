@@ -314,7 +314,7 @@ namespace AlvaLix.Services.Impl
         /// 从服务器获取当前时间，格式为标准的UTC时间
         /// </summary>
         /// <returns></returns>
-        public DateTime GetServerTime()
+        public DateTime GetServerTime(bool localTimeOnFailure = true)
         {
             // DateTime.MinValue marks failure, both for an IqError and for a missing or non-result
             // reply.
@@ -336,7 +336,7 @@ namespace AlvaLix.Services.Impl
             }
 
             // 获取失败时为本地时间
-            if (result == DateTime.MinValue)
+            if (result == DateTime.MinValue && localTimeOnFailure)
             {
                 // If the server time cannot be obtained, the result is DateTime.Now, which is
                 // local time rather than UTC.

@@ -65,7 +65,7 @@ namespace AlvaLix.Services.Impl
         /// </summary>
         void adjustTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            DateTime serverTime = ManagerFacade.SystemManager.GetServerTime();
+            DateTime serverTime = ManagerFacade.SystemManager.GetServerTime(false);
             // A MinValue result counts as a failed read, so the local clock keeps running instead
             // of being reset.
             if (serverTime.CompareTo(DateTime.MinValue) == 0)

@@ -496,6 +496,7 @@ namespace AlvaLix.Tools.VOIP
 				else
 				{
 					MessageBoxHelper.ShowWarning(Instance,Resource.AppMessage.GetMessage(Resource.Properties.Resources.MSG118));
+					return;
 				}
 			}
 			

@@ -339,5 +339,18 @@ namespace AlvaLix.ControlLib.Common.Trees
                 SingletonFormManager<PublicConatctForm>.Show(pc);
             }
         }
+
+        /// <summary>
+        /// The stores outlive the tree, so their handlers are detached here.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                XmppDaoBase<Company, CompanyQuery, CompanyS>.All.DicChanged -= Company_DicChanged;
+                XmppDaoBase<CompanyGroup, CompanyGroupQuery, CompanyGroupS>.All.DicChanged -= CompanyGroup_DicChanged;
+            }
+            base.Dispose(disposing);
+        }
     }
 }

@@ -295,13 +295,13 @@ namespace AlvaLix.ControlLib.Common.Trees
 
         private int GetContactNodeInsertPos(PrivateContactGroupNode groupNode, PrivateContact pc)
         {
-            // The position comes from the group's current member list sorted by name, so the
-            // contact must already be in that list. The last index of a matching name is used.
-            int insertPos = groupNode.ContactGroup.ItemsProxy
-                                .GetValues()
+            // The contact is sorted by name among the nodes already under the group, so the
+            // position never passes their count; it goes after any node with the same name.
+            int insertPos = groupNode.Nodes.Cast<PrivateContactNode>().Select(n => n.PrivateContact)
+                                .Concat(new IPrivateContact[] { pc })
                                 .OrderBy(c => c.Name)
                                 .ToList()
-                                .FindLastIndex(c => c.Name == pc.Name);
+                                .FindLastIndex(c => c == pc);
 
             if (insertPos < 0)
             {
@@ -391,6 +391,19 @@ namespace AlvaLix.ControlLib.Common.Trees
                 // SingletonFormManager is given the contact to show a PrivateConatctForm.
                 SingletonFormManager<PrivateConatctForm>.Show(pc);
             }
+        }
+
+        /// <summary>
+        /// The stores outlive the tree, so their handlers are detached here.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                XmppDaoBase<PrivateContact, PrivateContactQuery, PrivateContactS>.All.DicChanged -= PrivateContact_DicChanged;
+                XmppDaoBase<PrivateContactGroup, PrivateContactGroupQuery, PrivateContactGroupS>.All.DicChanged -= PrivateContactGroup_DicChanged;
+            }
+            base.Dispose(disposing);
         }
     }
 }

@@ -317,12 +317,12 @@ namespace AlvaLix.ControlLib.Common.Trees
         /// <returns></returns>
         private int GetContactNodeInsertPos(PublicContactGroupNode groupNode, PublicContact pc)
         {
-            var list = (from c in groupNode.ContactGroup.ItemsProxy.GetValues()
+            var list = (from c in groupNode.Nodes.Cast<PublicContactNode>().Select(n => n.PublicContact).Concat(new IPublicContact[] { pc })
                         orderby c.CompanyShortName ?? c.CompanyName ?? string.Empty descending, c.Name
                         select c).ToList();
-            // Matching is by name, so when two contacts share a name, the last one in sort order
-            // sets the position.
-            int pos = list.FindLastIndex(c => c.Name == pc.Name);
+            // The contact is sorted among the nodes already under the group, so the position never
+            // passes their count; it goes after any node that sorts equal to it.
+            int pos = list.FindLastIndex(c => c == pc);
             if (pos < 0)
             {
                 LogManager.AddError(string.Format("【{0}】分组下插入的【{1}】公共联系人结点不存在", groupNode.Text, pc.Name));
@@ -394,6 +394,23 @@ namespace AlvaLix.ControlLib.Common.Trees
 
                 ConatctCardForm.Instance.Hide();
             }
+        }
+
+        /// <summary>
+        /// The stores and the setting outlive the tree, so their handlers are detached here.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                XmppDaoBase<PublicContact, PublicContactQuery, PublicContactS>.All.DicChanged -= PublicContact_DicChanged;
+                XmppDaoBase<PublicContactGroup, PublicContactGroupQuery, PublicContactGroupS>.All.DicChanged -= PublicContactGroup_DicChanged;
+                if (ManagerFacade.SessionManager.Myself != null)
+                {
+                    ManagerFacade.SessionManager.Myself.UserBaseSetting.PublicDisplayStyleChanged -= PublicDisplayStyleChanged;
+                }
+            }
+            base.Dispose(disposing);
         }
     }
 }

@@ -174,6 +174,7 @@ namespace AlvaLix.ControlLib.Contact.Company
         {
             InitializeComponent();
             keyWordTextBox.TextChanged += keyWordTextBox_TextChanged;
+            FormClosed += CompanySearchForm_FormClosed;
             companyListView.DoubleClick += (a, c) => btnOk.PerformClick();
             loadDataThread = new Thread(InitialDataSouce);
             loadDataThread.IsBackground = true;
@@ -193,9 +194,9 @@ namespace AlvaLix.ControlLib.Contact.Company
             companyManager = ContactManagerFacade.CompanyManager;
             companies = companyManager.GetAll();
             // Runs on the loader thread, so list and label updates are marshalled through Invoke.
-            // Invoke needs the window handle, so this can throw if the form is closed or not yet
-            // shown when loading ends.
-            companyListView.Invoke(new Action<IEnumerable<Entities.Impl.Company>>(BindDataToListView), new object[] {companies});
+            // A closed form aborts this thread first. The list is bound through the keyword
+            // typed so far.
+            companyListView.Invoke(new EventHandler(keyWordTextBox_TextChanged), new object[] {keyWordTextBox, EventArgs.Empty});
             recCountLabel.Invoke(new MethodInvoker(SetLabelRecCount));
         }
 
@@ -204,12 +205,17 @@ namespace AlvaLix.ControlLib.Contact.Company
             // Trimmed and lower-cased once; each field is lower-cased per row, so "AB" and "ab"
             // match alike.
             string txtInput = keyWordTextBox.Text.Trim().ToLower();
+            // Until the loader has the companies, there is nothing to search; it binds the
+            // keyword typed by then.
+            if (companies == null)
+            {
+                return;
+            }
 
             IEnumerable<Entities.Impl.Company> result = null;
             if (txtInput.Length > 0)
             {
-                // Deferred query: it runs during BindDataToListView. If typing starts before the
-                // loader sets companies, this source is null and enumerating it throws.
+                // Deferred query: it runs during BindDataToListView.
                 result = from cp in companies
                          where ((!string.IsNullOrEmpty(cp.QuickSearchCode) && cp.QuickSearchCode.ToLower().Contains(txtInput)) ||
                                 (!string.IsNullOrEmpty(cp.ShortName) && cp.ShortName.ToLower().Contains(txtInput)) || cp.Name.ToLower().Contains(txtInput))

@@ -53,6 +53,11 @@ namespace AlvaLix.ControlLib.Tools.VOIP
            // change or control call is made.
            var agIndex = 0;
            var lineNo = SoftPhone.SdkFun.AcceptCall(agIndex, callId);
+           // -1: no idle line or the SDK refused, so the call stays incoming.
+           if (lineNo == -1)
+           {
+               return;
+           }
            LineNo = lineNo;
 
            CallType = CallType.Incoming;

@@ -568,19 +568,17 @@ namespace AlvaLix.ControlLib.Tools.VOIP
         /// </summary>
         /// <param name="currentLineNo">当前线路</param>
         /// <param name="callId">应答CALL标识</param>
-        /// <returns>线路号，失败返回0</returns>
+        /// <returns>线路号，失败返回-1</returns>
         public int AcceptCall(int currentLineNo, string callId)
         {
             int m_nLine = FindLine(currentLineNo, totalLine);
             if (m_nLine == -1)
             {
-                // Failure returns 0, which is also a valid line number, so callers cannot tell a
-                // failure from line 0.
-                return 0;
+                return -1;
             }
             if (!zalvinorSipAgent.AcceptCall(m_nLine, callId, -1, -1))
             {
-                return 0;
+                return -1;
             }
             return m_nLine;
         }
