@@ -102,7 +102,6 @@ namespace AlvaLix.Tests
             }
             http.Stop();
 
-            window.SetValue(null, null);
             Assert.False(updater.IsAlive);
             return reported;
         }

@@ -195,9 +195,8 @@ namespace AlvaLix.ControlLib.Contact.Company
             companies = companyManager.GetAll();
             // Runs on the loader thread, so list and label updates are marshalled through Invoke.
             // A closed form aborts this thread first. The list is bound through the keyword
-            // typed so far.
+            // typed so far, which also sets the record count.
             companyListView.Invoke(new EventHandler(keyWordTextBox_TextChanged), new object[] {keyWordTextBox, EventArgs.Empty});
-            recCountLabel.Invoke(new MethodInvoker(SetLabelRecCount));
         }
 
         private void keyWordTextBox_TextChanged(object sender, EventArgs e)
